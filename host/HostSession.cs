@@ -1,0 +1,217 @@
+// The host's session: starts the engine stand-in on a data folder, loads the launch scene and
+// carries out the user's commands (tap, key, wait, show, quit).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace GameHost
+{
+	public class HostSession
+	{
+		public const string LaunchScene = "LaunchScene";
+		private readonly TextWriter m_out;
+		private int m_loads;
+
+		public HostSession(TextWriter output)
+		{
+			m_out = output;
+		}
+
+		public static string DefaultDataDir()
+		{
+			string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+			if (string.IsNullOrEmpty(dir))
+				dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "sniper-game");
+			return dir;
+		}
+
+		public static string StreamingAssetsDir()
+		{
+			return Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+		}
+
+		// The build's step: every plain <name>.xml of the system data becomes the encrypted
+		// <name>.bytes the game reads, through the game's own FileManage.EncryptSystemFile.
+		public static int EncryptSystemData(string dir)
+		{
+			EngineLoop.Reset(Path.Combine(Path.GetTempPath(), "game-encrypt"), dir);
+			int failed = 0;
+			foreach (string file in Directory.GetFiles(dir, "*.xml"))
+			{
+				string name = Path.GetFileName(file);
+				if (!FileManage.EncryptSystemFile(name, Path.ChangeExtension(name, ".bytes")))
+				{
+					Console.Error.WriteLine("could not encrypt " + name);
+					failed++;
+				}
+			}
+			return failed == 0 ? 0 : 1;
+		}
+
+		public void Start(string dataDir)
+		{
+			Directory.CreateDirectory(dataDir);
+			EngineLoop.Reset(dataDir, StreamingAssetsDir());
+			EngineLoop.SceneBuilder = BuildScene;
+			EngineLoop.LoadScene(LaunchScene);
+			Settle();
+		}
+
+		private void BuildScene(string name)
+		{
+			m_loads++;
+			Scenes.Build(name);
+			m_out.WriteLine("scene " + name + " loaded");
+		}
+
+		// Carries out one command; false when the program is to end.
+		public bool Execute(string line)
+		{
+			string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				return true;
+			switch (words[0])
+			{
+				case "tap":
+					if (words.Length >= 2)
+						Tap(words[1], words[2..]);
+					else
+						m_out.WriteLine("usage: tap Script.Method [arguments]");
+					break;
+				case "key":
+					KeyCode key;
+					if (words.Length == 2 && Enum.TryParse(words[1], true, out key))
+					{
+						EngineLoop.PressKey(key);
+						Settle();
+					}
+					else
+						m_out.WriteLine("usage: key Escape");
+					break;
+				case "wait":
+					float seconds;
+					if (words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+						EngineLoop.Run(seconds);
+					else
+						m_out.WriteLine("usage: wait seconds");
+					break;
+				case "show":
+					Show();
+					break;
+				case "quit":
+					return false;
+				default:
+					m_out.WriteLine("commands: tap Script.Method [arguments], key Name, wait seconds, show, quit");
+					break;
+			}
+			m_out.Flush();
+			return !EngineLoop.QuitRequested;
+		}
+
+		// A tap on a button: calls the public handler the scene's NGUI button would call, on the
+		// script of that type that is on the screen, then runs a frame.
+		private void Tap(string target, string[] args)
+		{
+			int dot = target.LastIndexOf('.');
+			Type type = dot > 0 ? FindType(target.Substring(0, dot)) : null;
+			if (type == null)
+			{
+				m_out.WriteLine("no script " + target);
+				return;
+			}
+			UnityEngine.Object script = UnityEngine.Object.FindObjectOfType(type);
+			if (script == null)
+			{
+				m_out.WriteLine(type.Name + " is not on the screen");
+				return;
+			}
+			string methodName = target.Substring(dot + 1);
+			MethodInfo method = null;
+			foreach (MethodInfo m in type.GetMethods(BindingFlags.Public | BindingFlags.Instance))
+				if (m.Name == methodName && m.GetParameters().Length == args.Length)
+					method = m;
+			if (method == null)
+			{
+				m_out.WriteLine("no handler " + target + " with " + args.Length + " arguments");
+				return;
+			}
+			ParameterInfo[] pars = method.GetParameters();
+			object[] values = new object[args.Length];
+			for (int i = 0; i < args.Length; i++)
+			{
+				Type p = pars[i].ParameterType;
+				values[i] = p.IsEnum ? Enum.Parse(p, args[i], true) : Convert.ChangeType(args[i], p, CultureInfo.InvariantCulture);
+			}
+			try
+			{
+				method.Invoke(script, values);
+			}
+			catch (TargetInvocationException e)
+			{
+				m_out.WriteLine("error in " + target + ": " + e.InnerException);
+			}
+			Settle();
+		}
+
+		// Runs a frame, and more while each frame loads a scene (LoadingScene hands on at once).
+		private void Settle()
+		{
+			for (int i = 0; i < 10; i++)
+			{
+				int loads = m_loads;
+				EngineLoop.Step();
+				if (loads == m_loads)
+					break;
+			}
+		}
+
+		private static Type FindType(string name)
+		{
+			Type t = typeof(HostSession).Assembly.GetType(name);
+			return t != null && typeof(UnityEngine.Object).IsAssignableFrom(t) ? t : null;
+		}
+
+		// What is on the screen: the scene, its active panels and the text of its active labels.
+		private void Show()
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.AppendLine("scene " + Application.loadedLevelName);
+			foreach (GameObject go in EngineLoop.SceneObjects)
+			{
+				if (!go.activeInHierarchy)
+					continue;
+				if (go.GetComponent<UIPanel>() != null)
+					sb.AppendLine("panel " + PathOf(go.transform));
+				UILabel label = go.GetComponent<UILabel>();
+				if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
+					sb.AppendLine("label " + PathOf(go.transform) + ": " + label.text);
+			}
+			m_out.Write(sb.ToString());
+		}
+
+		private static string PathOf(Transform t)
+		{
+			return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+		}
+
+		// With no more input: frames in real time until the game quits.
+		public void RunUntilQuit()
+		{
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			long frames = 0;
+			while (!EngineLoop.QuitRequested)
+			{
+				EngineLoop.Step();
+				frames++;
+				long due = (long)(frames * EngineLoop.FrameTime * 1000);
+				long now = clock.ElapsedMilliseconds;
+				if (due > now)
+					System.Threading.Thread.Sleep((int)(due - now));
+			}
+		}
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the TalkingData game analytics SDK (TalkingDataGA). It records nothing and sends
+// nothing.
+using System.Collections.Generic;
+
+public static class TalkingDataGA
+{
+	public static void OnStart(string appId, string channelId)
+	{
+	}
+
+	public static void OnEvent(string actionId, Dictionary<string, object> parameters)
+	{
+	}
+}
