@@ -371,7 +371,7 @@ public class EnemyHealth : MonoBehaviour
     /// <param name="distance">距离</param>
     /// <param name="opMater">操作类型</param>
     /// <param name="specialBullet">特殊子弹类型</param>
-    public void CastBlood(float castNum, EnumDeath t_hitType, float distance, bool opMater = false, bool specialBullet = false)
+    public void CastBlood(float castNum, EnumDeath t_hitType, float distance = 0f, bool opMater = false, bool specialBullet = false)
     {
         // Once health has reached zero every later hit is ignored, so death statistics and the
         // dying sequence run at most once per enemy. An instant kill on an enemy still above zero
@@ -503,7 +503,7 @@ public class EnemyHealth : MonoBehaviour
     /// This trial version works on a copy of health, so m_blood is never changed. After the first
     /// predicted death, m_hasTest blocks every later trial.
     /// </summary>
-    public void TestCastBlood(float castNum, int hitType)
+    public void TestCastBlood(float castNum, int hitType = 0)
     {
         if (m_hasTest)
         {

@@ -50,4 +50,6 @@ public enum GameScene
 	GameShootScene,
 	GameAimScene,
 	GamePauseScene,
+	GameIndex = BuyGunScene,
+	ChoseGunScene = BuyGunScene,
 }

@@ -12,7 +12,7 @@ public class GuideTargetActive : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        if(PlayerData.Instance.MapRegion == 1 && PlayerData.Instance.getStartGameType() == StartGameType.normal) { // 关卡
+        if(PlayerData.Instance.MapRegion == 1 && PlayerData.Instance.getStartGameType() == MapType.MainMap) { // 关卡
             if(m_id == 0) { // 止痛药
                 if(PlayerData.Instance.MapPrimary == 9 || PlayerData.Instance.MapPrimary == 10) {
                     gameObject.SetActive(true);

@@ -9,4 +9,5 @@ public enum MapType
 	KillMap, 					// 击杀获取图类型
 	SnipMap, 					// 狙击获取图类型
 	DailyMap, 				// 每日赠送
+	MasterMap = MainMap,		// 主线任务
 }

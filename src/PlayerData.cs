@@ -992,6 +992,7 @@ public class PlayerData : TSingleton<PlayerData>{
 				}
 				break;
 			case MapType.KillMap:
+				addKillTotal();
 				if(m_startLevel == MapZhongjiChallenge && getLevelFinish() == 0){
 					// First clear of the current kill level pays its gold.
 					SmallMapStruct killJob = getStartMap();
@@ -1014,6 +1015,7 @@ public class PlayerData : TSingleton<PlayerData>{
 			addMoney(money);
 			addExperience(exp);
 			if(m_startType == MapType.KillMap){
+				addKillTotal();
 				checkKillTaskOpen();
 			}
 			if(!(MapRegion == 1 && MapPrimary < 6)){
@@ -1076,6 +1078,12 @@ public class PlayerData : TSingleton<PlayerData>{
 			return decryptNum(m_killTotal);
 		}
 
+		private void addKillTotal(){
+			GameDataControl data = GameDataControl.getInstance;
+			if(data != null && data.KillNumber > 0){
+				m_killTotal = encryptNum(getKillTaskTotal() + data.KillNumber);
+			}
+		}
 
 		// *** 关卡 (从0开始) 已通关: 当前关卡之前的都已通关
 		public bool checkKillTaskFinish(int level){

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class BreakBox : MonoBehaviour {
+	public void setMaterials(Material material) {}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EnemyHeavyGun : MonoBehaviour {
+	public void shoot() {}
+	public void shootStop() {}
+	public void stopMusic() {}
+}

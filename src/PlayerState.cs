@@ -1,0 +1,8 @@
+public enum PlayerState {
+	BornStay,
+	YawnStay,
+	PatrolStay,
+	TurnStay,
+	ShootingStay,
+	StandMove,
+}

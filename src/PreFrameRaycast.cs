@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class PreFrameRaycast : MonoBehaviour {
+	public RaycastHit GetHitInfo() { return new RaycastHit(); }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UISceneMapSwitch : MonoBehaviour {
+	public int unit = 1;
+	public void SwtichMove(int region) {}
+}
