@@ -80,7 +80,7 @@ namespace GameHost
 					if (words.Length >= 2)
 						Tap(words[1], words[2..]);
 					else
-						m_out.WriteLine("usage: tap Script.Method [arguments]");
+						m_out.WriteLine("usage: tap [Path/]Script.Method [arguments]");
 					break;
 				case "key":
 					KeyCode key;
@@ -91,6 +91,9 @@ namespace GameHost
 					}
 					else
 						m_out.WriteLine("usage: key Escape");
+					break;
+				case "touch":
+					TouchScreen();
 					break;
 				case "wait":
 					float seconds;
@@ -105,7 +108,7 @@ namespace GameHost
 				case "quit":
 					return false;
 				default:
-					m_out.WriteLine("commands: tap Script.Method [arguments], key Name, wait seconds, show, quit");
+					m_out.WriteLine("commands: tap [Path/]Script.Method [arguments], touch, key Name, wait seconds, show, quit");
 					break;
 			}
 			m_out.Flush();
@@ -114,8 +117,13 @@ namespace GameHost
 
 		// A tap on a button: calls the public handler the scene's NGUI button would call, on the
 		// script of that type that is on the screen, then runs a frame.
+		// "Path/Script.Method" picks the active object whose path (as show prints it) ends with Path,
+		// among several carrying the script (job cards, shop cells, award rows...).
 		private void Tap(string target, string[] args)
 		{
+			int slash = target.LastIndexOf('/');
+			string path = slash > 0 ? target.Substring(0, slash) : null;
+			target = target.Substring(slash + 1);
 			int dot = target.LastIndexOf('.');
 			Type type = dot > 0 ? FindType(target.Substring(0, dot)) : null;
 			if (type == null)
@@ -123,10 +131,10 @@ namespace GameHost
 				m_out.WriteLine("no script " + target);
 				return;
 			}
-			UnityEngine.Object script = UnityEngine.Object.FindObjectOfType(type);
+			UnityEngine.Object script = path == null ? UnityEngine.Object.FindObjectOfType(type) : FindOnPath(path, type);
 			if (script == null)
 			{
-				m_out.WriteLine(type.Name + " is not on the screen");
+				m_out.WriteLine(type.Name + " is not on the screen" + (path == null ? "" : " at " + path));
 				return;
 			}
 			string methodName = target.Substring(dot + 1);
@@ -157,6 +165,15 @@ namespace GameHost
 			Settle();
 		}
 
+		// A touch on the screen away from any button (what closes a level-up or a tutorial
+		// dialogue): EasyTouch's touch-down, and the touch for the next frame.
+		private void TouchScreen()
+		{
+			EngineLoop.SetTouches(new Touch { fingerId = 0, phase = TouchPhase.Began, tapCount = 1 });
+			EasyTouch.Raise("On_TouchDown", new Gesture());
+			Settle();
+		}
+
 		// Runs a frame, and more while each frame loads a scene (LoadingScene hands on at once).
 		private void Settle()
 		{
@@ -167,6 +184,20 @@ namespace GameHost
 				if (loads == m_loads)
 					break;
 			}
+		}
+
+		private static Component FindOnPath(string path, Type type)
+		{
+			foreach (GameObject go in EngineLoop.SceneObjects)
+			{
+				if (!go.activeInHierarchy)
+					continue;
+				string p = PathOf(go.transform);
+				Component c = go.GetComponent(type);
+				if (c != null && (p == path || p.EndsWith("/" + path)))
+					return c;
+			}
+			return null;
 		}
 
 		private static Type FindType(string name)
@@ -189,6 +220,14 @@ namespace GameHost
 				UILabel label = go.GetComponent<UILabel>();
 				if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
 					sb.AppendLine("label " + PathOf(go.transform) + ": " + label.text);
+				// A picture a script chose (an icon, a state, an energy point), with its tint.
+				UITexture picture = go.GetComponent<UITexture>();
+				if (picture != null && picture.enabled && picture.mainTexture != null)
+				{
+					Color tint = picture.color;
+					sb.AppendLine("texture " + PathOf(go.transform) + ": " + picture.mainTexture.name
+						+ (tint.r == 1f && tint.g == 1f && tint.b == 1f ? "" : string.Format(CultureInfo.InvariantCulture, " tint {0:0.##},{1:0.##},{2:0.##}", tint.r, tint.g, tint.b)));
+				}
 			}
 			m_out.Write(sb.ToString());
 		}

@@ -38,6 +38,31 @@ namespace GameHost
 			return Obj(name, parent, typeof(T)).GetComponent<T>();
 		}
 
+		// count blank assets of type T named name1, name2... (art a script indexes in an array).
+		public static T[] Blank<T>(string name, int count) where T : UnityEngine.Object
+		{
+			T[] list = new T[count];
+			for (int i = 0; i < count; i++)
+				list[i] = (T)Resources.Load(name + (i + 1), typeof(T));
+			return list;
+		}
+
+		// count child objects named prefix1, prefix2... each carrying T.
+		public static T[] Children<T>(string prefix, Transform parent, int count) where T : Component
+		{
+			T[] list = new T[count];
+			for (int i = 0; i < count; i++)
+				list[i] = Child<T>(prefix + (i + 1), parent);
+			return list;
+		}
+
+		// The object, made inactive (as the scene holds a panel a script shows later).
+		public static GameObject Hidden(GameObject go)
+		{
+			go.SetActive(false);
+			return go;
+		}
+
 		// Every public field of the script still empty that holds a scene object, a component or an
 		// asset gets a placeholder: a child object named after the field (with that component), or a
 		// blank asset. Arrays and prefabs are the builder's to set before.

@@ -13,6 +13,17 @@ namespace GameHost
 				case "LoadingScene":
 					LaunchScenes.BuildLoading();
 					break;
+				case "Scene_KillMap":
+				case "Scene_Daily":
+				case "Scene_1":
+				case "Scene_2":
+				case "Scene_3":
+				case "Scene_4":
+					LevelScenes.Build(name);
+					break;
+				case MenuScene.Name:
+					MenuScene.Build();
+					break;
 			}
 		}
 	}

@@ -781,9 +781,14 @@ public class Gun : MonoBehaviour
                 tmpNum++;
             }
         }
+        // A final shot that hits no enemy collider (an explosive ends the level) is a plain shot;
+        // the explosion's camera ends play.
+        if (tmpNum == 0)
+        {
+            BulletRun(ray, hits);
+            return;
+        }
         // A counting pass sizes the array, and a second pass fills it with enemy hits only.
-        // FinalHits[0] is read below, so this path expects at least one enemy collider among the
-        // hits.
         RaycastHit[] FinalHits = new RaycastHit[tmpNum];
         int finalCount = 0;
         foreach (RaycastHit hit in hits)

@@ -965,6 +965,12 @@ public class PlayerData : TSingleton<PlayerData>{
 			return info != null ? info : string.Empty;
 		}
 
+		// *** 计时类型 (1 倒计时, 2 警戒条)
+		public int getMapTimeType(){
+			SmallMapStruct map = getStartMap();
+			return map != null ? map.getTimeType() : 1;
+		}
+
 		/// <summary>
 		/// A won mission: adds money and experience and moves on the progress of the mission that
 		/// was started (only when it was the current one), then saves.

@@ -227,9 +227,8 @@ public class SnipeEnemy : Enemy
 			    && animatorInfo.normalizedTime >= 1.0 && Time.time - backTime >= m_bornStandTime && _isStartShow)
 			{
 				m_animator.SetInteger("states", (int)(PlayerState.YawnStay));
-				// The animator gets YawnStay while m_states becomes StandMove; StandMove has no
-				// case in doStaus, so from here the movement relies on the path mover and its
-				// messages.
+				// The animator gets YawnStay (the walk) while m_states becomes StandMove, which is
+				// the patrol state.
 				m_states = (int)(PlayerState.StandMove);
 				m_navMove.Resume();
 				backTime = Time.time;

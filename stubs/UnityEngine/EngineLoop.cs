@@ -78,7 +78,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		// What Resources.Load(path) returns.
+		// What Resources.Load(path) returns (a null asset: the path is missing, Load gives null).
 		public static void RegisterResource(string path, Object asset) { Resources.Register(path, asset); }
 
 		// The live scene objects (active or not), in creation order.

@@ -1,6 +1,7 @@
 // Stands in for the Unity engine (headless): Resources — Load returns what the host registered
-// with EngineLoop.RegisterResource, else a blank placeholder of the asked type (no type: a blank
-// prefab GameObject named after the path). UnloadUnusedAssets does nothing.
+// with EngineLoop.RegisterResource (null for a path registered with a null asset: a missing one),
+// else a blank placeholder of the asked type (no type: a blank prefab GameObject named after the
+// path). UnloadUnusedAssets does nothing.
 using System;
 using System.Collections.Generic;
 
@@ -43,6 +44,8 @@ namespace UnityEngine
 			Type type = systemTypeInstance ?? typeof(Object);
 			string key = Normalize(path);
 			Object asset;
+			// A path registered with no asset is missing: Load gives null, as Unity does.
+			if (s_registered.TryGetValue(key, out asset) && (object)asset == null) return null;
 			if (s_registered.TryGetValue(key, out asset) && asset)
 			{
 				if (type.IsInstanceOfType(asset)) return asset;
