@@ -1,5 +1,5 @@
 // The host's session: starts the engine stand-in on a data folder, loads the launch scene and
-// carries out the user's commands (tap, key, wait, show, quit).
+// carries out the user's commands (tap, touch, drag, swipe, key, wait, show, quit).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -95,6 +95,22 @@ namespace GameHost
 				case "touch":
 					TouchScreen();
 					break;
+				case "swipe":
+					float sx, sy;
+					if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out sx)
+						&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out sy))
+						Swipe(sx, sy);
+					else
+						m_out.WriteLine("usage: swipe dx dy");
+					break;
+				case "drag":
+					float dx, dy;
+					if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+						&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+						Drag(dx, dy);
+					else
+						m_out.WriteLine("usage: drag dx dy");
+					break;
 				case "wait":
 					float seconds;
 					if (words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
@@ -108,7 +124,7 @@ namespace GameHost
 				case "quit":
 					return false;
 				default:
-					m_out.WriteLine("commands: tap [Path/]Script.Method [arguments], touch, key Name, wait seconds, show, quit");
+					m_out.WriteLine("commands: tap [Path/]Script.Method [arguments], touch, drag dx dy, swipe dx dy, key Name, wait seconds, show, quit");
 					break;
 			}
 			m_out.Flush();
@@ -171,6 +187,38 @@ namespace GameHost
 		{
 			EngineLoop.SetTouches(new Touch { fingerId = 0, phase = TouchPhase.Began, tapCount = 1 });
 			EasyTouch.Raise("On_TouchDown", new Gesture());
+			Settle();
+		}
+
+		// A finger dragged over the screen by (dx, dy) pixels from its middle: a moving touch over
+		// a few frames (what turns the view in a level).
+		private void Drag(float dx, float dy)
+		{
+			const int frames = 5;
+			Vector2 step = new Vector2(dx / frames, dy / frames);
+			Vector2 at = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+			for (int i = 0; i < frames; i++)
+			{
+				at += step;
+				EngineLoop.SetTouches(new Touch { fingerId = 0, phase = TouchPhase.Moved, position = at, deltaPosition = step, deltaTime = EngineLoop.FrameTime });
+				EngineLoop.Step();
+			}
+		}
+
+		// A finger swiped from the middle of the screen by (dx, dy) pixels over ten frames: EasyTouch's
+		// swipe start, a swipe event each frame at the finger's place, the swipe end (what turns a gun
+		// in the showroom).
+		private void Swipe(float dx, float dy)
+		{
+			const int steps = 10;
+			Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+			EasyTouch.Raise("On_SwipeStart", new Gesture { position = from });
+			for (int i = 0; i <= steps; i++)
+			{
+				EasyTouch.Raise("On_Swipe", new Gesture { position = new Vector2(from.x + dx * i / steps, from.y + dy * i / steps) });
+				EngineLoop.Step();
+			}
+			EasyTouch.Raise("On_SwipeEnd", new Gesture { position = new Vector2(from.x + dx, from.y + dy) });
 			Settle();
 		}
 

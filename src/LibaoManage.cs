@@ -247,7 +247,7 @@ public class LibaoManage : MonoBehaviour {
 
     /// <summary>
     /// Maps alert ids to packs: 1 to 1, 2 to 2, 3 to 4, 4 to 5, 5 to 6. Ids 4 and 5 go through
-    /// showBig, which leaves m_id unchanged, so buyGoods buys whatever m_id held before.
+    /// showBig, which selects the pack it shows for buyGoods.
     /// </summary>
     public void AlertLiBao(int id)
     {
@@ -295,6 +295,7 @@ public class LibaoManage : MonoBehaviour {
         { 
             case 4:
                 {
+                    m_id = 5;
                     m_item[3].setClick();
 
                     if (PlayerData.Instance.getLockInfo(5) == 1)
@@ -314,6 +315,7 @@ public class LibaoManage : MonoBehaviour {
                 }
             case 5:
                 {
+                    m_id = 6;
                     m_item[4].setClick();
 
                     if (PlayerData.Instance.getLockInfo(6) == 1)

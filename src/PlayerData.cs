@@ -59,7 +59,7 @@ public class PlayerData : TSingleton<PlayerData>{
 		// *** 购买礼包, 新手礼包成功
 		public bool m_isBuyLiBao = false;
 		public bool m_isBuyXinshou = false;
-		// *** 游戏中购买道具成功 (道具 1-5)
+		// *** 游戏中购买道具成功 (道具 1-5): read by PropAddEffectManage; nothing sold for RMB sets it
 		public bool m_isBuyPropSuccess = false;
 		public int m_isBuyPropId = 0;
 
@@ -529,8 +529,9 @@ public class PlayerData : TSingleton<PlayerData>{
 			setDailyChallenge(dayNum);
 
 			// The offer pops up once a day, after the daily trial opens (region 1 map 6), while the
-			// gun is not owned.
-			if(!(MapRegion == 1 && MapPrimary < 6) && getPlayerGunStruct(m_dailyGunType - 1, m_dailyGunId - 1) == null){
+			// gun is not owned and can be bought (the first assault rifle only once unlocked).
+			if(!(MapRegion == 1 && MapPrimary < 6) && getPlayerGunStruct(m_dailyGunType - 1, m_dailyGunId - 1) == null
+				&& !(m_dailyGunType == (int)enGunInfoType.Gun_Type_2 && m_dailyGunId == 1 && getLockInfo(3) != 1)){
 				m_showDailyBuy = true;
 			}
 		}
@@ -1273,25 +1274,36 @@ public class PlayerData : TSingleton<PlayerData>{
 			return true;
 		}
 
-		// *** 引导赠送的道具数量
+		// *** 引导赠送的道具数量 (in a level the HUD's counts follow, so the prop can be used at once)
 		public void setBombNum(string num){
 			m_bomb = encryptNum(parseInt(num));
 			saveData();
+			updatePlayerProps();
 		}
 
 		public void setSpecilalBullet(string num){
 			m_specialBullet = encryptNum(parseInt(num));
 			saveData();
+			updatePlayerProps();
 		}
 
 		public void setSlowTime(string num){
 			m_slowTime = encryptNum(parseInt(num));
 			saveData();
+			updatePlayerProps();
 		}
 
 		public void setTargetFind(string num){
 			m_targetFind = encryptNum(parseInt(num));
 			saveData();
+			updatePlayerProps();
+		}
+
+		private static void updatePlayerProps(){
+			Player player = (Player)UnityEngine.Object.FindObjectOfType(typeof(Player));
+			if(player != null){
+				player.UpdatePropsNum();
+			}
 		}
 #endregion
 
@@ -1739,8 +1751,8 @@ public class PlayerData : TSingleton<PlayerData>{
 
 		/// <summary>
 		/// 0-5 Coin packs, 6-11 Money packs (IapManage), 12/13/20/21/22 gift packs (LiBaoDataManage,
-		/// locks 1/2/4/5/6), 14-18 in-game props 1-5 (GoodsManage), 19 the first assault rifle
-		/// unlocked (lock 3), 23 the starter pack: 1000 Money (lock 7).
+		/// locks 1/2/4/5/6), 19 the first assault rifle unlocked (lock 3), 23 the starter pack:
+		/// 1000 Money (lock 7). No other id is sold.
 		/// </summary>
 		private bool giveRMBGoods(int goodsId){
 			if(goodsId >= 0 && goodsId <= 5){
@@ -1762,9 +1774,6 @@ public class PlayerData : TSingleton<PlayerData>{
 			int liBao = Array.IndexOf(m_liBaoGoodsId, goodsId);
 			if(liBao >= 0){
 				return giveLiBao(liBao);
-			}
-			if(goodsId >= 14 && goodsId <= 18){
-				return giveProp(goodsId - 13);
 			}
 			if(goodsId == 19){
 				m_lockInfo[2] = 1;
@@ -1799,26 +1808,6 @@ public class PlayerData : TSingleton<PlayerData>{
 			}
 			m_lockInfo[m_liBaoLockId[index] - 1] = 1;
 			m_isBuyLiBao = true;
-			return true;
-		}
-
-		// *** 游戏中购买道具 1-4 (GoodsManage 每次数量), 5 组合 (PropAddEffectManage 显示的内容)
-		private bool giveProp(int propId){
-			GoodsStruct goods = TSingleton<GoodsManage>.Instance.m_goods[propId == 5 ? 0 : propId - 1];
-			if(goods == null){
-				return false;
-			}
-			if(propId == 5){
-				foreach(KeyValueStruct item in goods.m_goodsList){
-					if(item != null){
-						addGoods(item.getMapType(), item.getMapValue());
-					}
-				}
-			}else{
-				addGoods(propId, goods.getItem1Num());
-			}
-			m_isBuyPropId = propId;
-			m_isBuyPropSuccess = true;
 			return true;
 		}
 #endregion

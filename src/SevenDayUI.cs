@@ -208,11 +208,19 @@ public class SevenDayUI : MonoBehaviour {
 
             m_button.GetComponent<UIButton>().isEnabled = false;
         }
+        else if (m_endCallBack != null)
+        {
+            m_endCallBack();
+        }
         m_parents.SetActive(false);
     }
 
     public void close()
     {
+        if (m_endCallBack != null)
+        {
+            m_endCallBack();
+        }
         m_parents.SetActive(false);
     }
 }

@@ -62,6 +62,10 @@ public class UIInputControl : MonoBehaviour {
 	/// </summary>
 	public float m_TeachMoveAngle = 10f;
 	public float m_EnemyShootBloodTime = 1f;
+	/// <summary>
+	/// The tutorial of the level: told when play starts (m_inGame) and given the lens readout.
+	/// </summary>
+	public GuideManage m_guideManage;
 
 	private static UIInputControl _instance;
 	public static UIInputControl getInstance {
@@ -493,6 +497,9 @@ public class UIInputControl : MonoBehaviour {
 		} else {
 			PlayerData.Instance.m_playerInScene = GameScene.GameShootScene;
 		}
+		if (m_guideManage != null) {
+			m_guideManage.m_inGame = true;
+		}
 	}
 
 	/// <summary>
@@ -559,6 +566,9 @@ public class UIInputControl : MonoBehaviour {
 	public void setAimPress(string zoom) {
 		if (m_AimPressLabel != null) {
 			m_AimPressLabel.text = zoom;
+		}
+		if (m_guideManage != null) {
+			m_guideManage.setInfo(zoom);
 		}
 	}
 

@@ -304,7 +304,8 @@ public class UpdateAttrManage : MonoBehaviour {
 			// With the timer running, the countdown is shown with the next level's cost and time.
 			if (gun.getAttrButeTime((EnumUpdateAttribute)attrId) > 0) {
 				GunAttributeManage attrL = gunStruct.m_gunAttribute[attrId, level];
-				m_updateControl.showCDTime( attrL.UpdateType,attrId, gun, attrL.getCdTime(),attr.getCdTime(),attr.getNeedMoney());
+				GunAttributeManage attrN = level + 1 < GunDataManage.GunMaxLevel ? gunStruct.m_gunAttribute[attrId, level + 1] : null;
+				m_updateControl.showCDTime( attrL.UpdateType,attrId, gun, attrL.getCdTime(),attrN != null ? attrN.getCdTime() : 0,attrN != null ? attrN.getNeedMoney() : 0);
 			} else {
 				m_updateControl.showUpdate( attr.UpdateType,attr.getNeedMoney(),attr.getCdTime());
 			}

@@ -33,10 +33,17 @@ public class EnemyTests
 
 	private const int MainMap = 0, MoneyMap = 1;
 
-	// Started with these prop counts (piercing rounds, slow time, spotters, air strikes).
+	// Started with these prop counts (piercing rounds, slow time, spotters, air strikes), by a
+	// player who has reached mission 1-14, where the last of the props' buttons shows (a region 1
+	// player sees each from the mission whose lesson brings it: GuideBulltActive and the like).
 	private static GameRun WithProps(string dir, int count)
 	{
 		GameRun run = InMenu(dir);
+		for (int level = 1; level < 14; level++)
+		{
+			run.Player.startGame((dynamic)Enum.ToObject(run.Type("MapType"), MainMap), 1, level, true);
+			run.Player.mapSuc(0, 0);
+		}
 		run.Player.setSpecilalBullet(count.ToString());
 		run.Player.setSlowTime(count.ToString());
 		run.Player.setTargetFind(count.ToString());

@@ -5,7 +5,8 @@
 // for the mission that was started (read from PlayerPrefs _type/_unit/_level as the menu saved
 // them). The player stands at the origin looking along +z, eyes at y 1.6; the first spawn point's
 // enemy is born on that line 15 units (150 m) away, so aiming and shooting from the HUD hits it.
-// Objects are named after the fields that hold them where that reads well; art is blank.
+// Objects are named after the fields that hold them where that reads well; art is blank. The
+// tutorial's parts of a level are LevelGuide's.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -55,6 +56,7 @@ namespace GameHost
 			BuildWorld(p);
 			UIInputControl ui = BuildHud(p);
 			BuildGame(p, ui);
+			LevelGuide.Add(p, ui);
 			BuildPrefabs(p);
 			LevelKinds.Add(p);
 		}
@@ -227,7 +229,11 @@ namespace GameHost
 			ui.m_DistanceLabel = Label("Distance", hud);
 			ui.m_ShootNameLabel = Label("ShootName", hud);
 			ui.m_SignSlider = SceneKit.Obj("SignSlider", hud, typeof(UISlider)).GetComponent<UISlider>();
-			ui.m_AimSlider = SceneKit.Obj("AimSlider", hud, typeof(UISlider)).GetComponent<UISlider>();
+			// The lens slider (aimControl, as the tutorial's copy of it names it) with the number on
+			// its thumb, which only the tutorial's copy shows; its collider kept out of the world's rays.
+			ui.m_AimSlider = SceneKit.Obj("aimControl", hud, typeof(UISlider), typeof(BoxCollider)).GetComponent<UISlider>();
+			ui.m_AimSlider.gameObject.layer = MenuGuide.IgnoreRaycast;
+			SceneKit.Obj("Thumb", ui.m_AimSlider.transform, typeof(UILabel));
 			ui.m_AimSlider.value = 0f;
 			ui.m_AimPressLabel = Label("AimPress", hud);
 			ui.m_AimBtnOnObj = SceneKit.Obj("AimOn", hud, typeof(UISprite));

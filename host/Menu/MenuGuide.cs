@@ -1,7 +1,8 @@
 // SwitchUIScene, the tutorial: GuideManage (lessons and steps), its mask layer (dialogue, dimmed
 // screen with a hole, pointing hand; a touch closes a dialogue, a tap on the highlighted copy of a
 // button closes a highlight), the first gun's reveal (GuideGetGun) and the hand near the start
-// button. The level's controls the tutorial also points at belong to the level scenes: empty here.
+// button. The level's controls the tutorial also points at belong to the level scenes: empty here
+// (host/Level/LevelGuide.cs builds the level's tutorial with the same mask layer and hands).
 using UnityEngine;
 
 namespace GameHost
@@ -15,7 +16,7 @@ namespace GameHost
 			guide.m_root = m.Root.gameObject;
 			guide.m_showGun = m.ShowGun;
 			guide.m_inputControl = m.Control;
-			guide.m_layer = Layer(m);
+			guide.m_layer = Layer(m.Root);
 			guide.m_getGun = GetGun(m);
 			guide.m_StartItemShou = SceneKit.Hidden(Hand("m_StartItemShou", m.StartPanel));
 			guide.m_switch_BackItemObj = m.BackButton;
@@ -35,10 +36,13 @@ namespace GameHost
 			click.AddComponent<GuideClickStart>().m_guide = guide.m_layer.gameObject;
 		}
 
-		// The mask layer, hidden until a lesson shows something.
-		private static GuideMaskLayer Layer(MenuParts m)
+		// The mask layer, hidden until a lesson shows something (the level has one too). Its
+		// collider (what catches the touches meant for the controls under the mask) is kept out of
+		// the world's rays: here the UI stands where the world does.
+		internal static GuideMaskLayer Layer(Transform root)
 		{
-			GameObject obj = SceneKit.Hidden(SceneKit.Obj("m_layer", m.Root, typeof(UIPanel), typeof(BoxCollider), typeof(GuideMaskLayer)));
+			GameObject obj = SceneKit.Hidden(SceneKit.Obj("m_layer", root, typeof(UIPanel), typeof(BoxCollider), typeof(GuideMaskLayer)));
+			obj.layer = IgnoreRaycast;
 			GuideMaskLayer layer = obj.GetComponent<GuideMaskLayer>();
 			Transform t = obj.transform;
 			layer.m_bg = SceneKit.Obj("m_bg", t, typeof(UITexture));
@@ -52,11 +56,11 @@ namespace GameHost
 			layer.m_guideMessage = SceneKit.Hidden(SceneKit.Obj("m_guideMessage", t, typeof(UITexture)));
 			layer.m_showInfo = SceneKit.Child<UILabel>("m_showInfo", layer.m_guideMessage.transform);
 			layer.m_shou = SceneKit.Hidden(Hand("m_shou", t));
-			layer.m_guideImage = SceneKit.Hidden(SceneKit.Obj("m_guideImage", t, typeof(UITexture)));
+			layer.m_guideImage = SceneKit.Hidden(Picture("m_guideImage", t, "guide_image"));
 			layer.m_guideImageBg = SceneKit.Hidden(SceneKit.Obj("m_guideImageBg", t, typeof(UITexture)));
-			layer.m_guideLR = SceneKit.Hidden(SceneKit.Obj("m_guideLR", t, typeof(UITexture)));
+			layer.m_guideLR = SceneKit.Hidden(Picture("m_guideLR", t, "guide_lr"));
 			layer.m_aimZi = SceneKit.Hidden(SceneKit.Obj("m_aimZi", t, typeof(UILabel)));
-			layer.m_xia = SceneKit.Hidden(SceneKit.Obj("m_xia", t, typeof(UITexture)));
+			layer.m_xia = SceneKit.Hidden(Picture("m_xia", t, "guide_xia"));
 			return layer;
 		}
 
@@ -73,9 +77,23 @@ namespace GameHost
 			return get;
 		}
 
-		private static GameObject Hand(string name, Transform parent)
+		// A picture of the lesson's (named, so show tells it).
+		private static GameObject Picture(string name, Transform parent, string texture)
 		{
-			return SceneKit.Obj(name, parent, typeof(UITexture), typeof(GuideShouAnim));
+			GameObject go = SceneKit.Obj(name, parent, typeof(UITexture));
+			go.GetComponent<UITexture>().mainTexture = (Texture)Resources.Load(texture, typeof(Texture));
+			return go;
+		}
+
+		// Unity's "Ignore Raycast" layer.
+		internal const int IgnoreRaycast = 2;
+
+		// A pointing hand (its picture named "shou", so show tells when it is up).
+		internal static GameObject Hand(string name, Transform parent)
+		{
+			GameObject go = SceneKit.Obj(name, parent, typeof(UITexture), typeof(GuideShouAnim));
+			go.GetComponent<UITexture>().mainTexture = (Texture)Resources.Load("shou", typeof(Texture));
+			return go;
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // SwitchUIScene, the shop area: the shop (six silver and six gold packs), the gift packs and their
 // icon, the starter pack and its icon, the assault-rifle unlock, and the gift-pack reward with its
 // gun (HasGunGetGoodsManage). Real-money buying goes through PlayerData.RMBBuyGoods and the
-// billing stand-in, which answers unpaid.
+// billing stand-in, which answers unpaid. The icons, the buy buttons and the "bought" marker carry
+// placeholder art named after their role, so `show` tells them apart.
 using UnityEngine;
 
 namespace GameHost
@@ -17,10 +18,10 @@ namespace GameHost
 			c.m_taskUnlockObj = Unlock();
 			c.m_HasGunObj = HasGun(m);
 
-			GameObject libao = MenuScene.Button("m_chuji", m.TopPanel);
-			libao.AddComponent<LibaoIco>().m_effect = SceneKit.Obj("m_effect", libao.transform, typeof(UITexture));
+			GameObject libao = ArtButton("m_chuji", m.TopPanel, "libaoIcon");
+			libao.AddComponent<LibaoIco>().m_effect = Art("m_effect", libao.transform, "libaoEffect").gameObject;
 			c.m_chuji = libao;
-			GameObject xinshou = MenuScene.Button("m_xinshou", m.TopPanel);
+			GameObject xinshou = ArtButton("m_xinshou", m.TopPanel, "xinshouIcon");
 			xinshou.AddComponent<XinshouIco>();
 			c.m_xinshou = xinshou;
 		}
@@ -53,12 +54,13 @@ namespace GameHost
 			lm.m_parents = panel;
 			lm.m_infoImage = SceneKit.Blank<Texture>("libaoInfo", 6);
 			lm.m_btnImage = SceneKit.Blank<Texture>("libaoButton", 3);
-			lm.m_button = MenuScene.Button("buyGoods", t).GetComponent<UIButton>();
+			lm.m_button = ArtButton("buyGoods", t, "libaoBuy").GetComponent<UIButton>();
+			lm.m_hasBuy = Art("m_hasBuy", t, "libaoHasBuy").gameObject;
 			lm.m_item = new LibaoItem[5];
 			string[] tabs = { "newUser", "shalu", "jusha", "shaluda", "jushada" };
 			for (int i = 0; i < tabs.Length; i++)
 			{
-				LibaoItem item = SceneKit.Obj(tabs[i], t, typeof(UITexture), typeof(UIButton), typeof(LibaoItem)).GetComponent<LibaoItem>();
+				LibaoItem item = ArtButton(tabs[i], t, "libaoTab" + (i + 1)).AddComponent<LibaoItem>();
 				item.m_btn = item.GetComponent<UITexture>();
 				item.m_jiao = SceneKit.Obj("m_jiao", item.transform, typeof(UITexture));
 				item.m_color = new Color[] { Color.white, Color.grey };
@@ -75,7 +77,7 @@ namespace GameHost
 		private static GameObject XinShou()
 		{
 			GameObject panel = SceneKit.Prefab("m_XinShouPanelObj", typeof(UIPanel), typeof(LibaoXinShou));
-			MenuScene.Button("buyGoods", panel.transform);
+			ArtButton("buyGoods", panel.transform, "xinshouBuy");
 			MenuScene.Button("exit", panel.transform);
 			return panel;
 		}
@@ -84,7 +86,7 @@ namespace GameHost
 		private static GameObject Unlock()
 		{
 			GameObject panel = SceneKit.Prefab("m_taskUnlockObj", typeof(UIPanel), typeof(UnlockTask));
-			MenuScene.Button("buy", panel.transform);
+			ArtButton("buy", panel.transform, "unlockBuy");
 			MenuScene.Button("close", panel.transform);
 			return panel;
 		}
@@ -110,6 +112,21 @@ namespace GameHost
 			MenuScene.Button("back", obj.transform);
 			SceneKit.Fill(hg);
 			return obj;
+		}
+
+		// A picture with placeholder art named after its role, so `show` tells it apart.
+		private static UITexture Art(string name, Transform parent, string art)
+		{
+			UITexture tex = SceneKit.Child<UITexture>(name, parent);
+			tex.mainTexture = Resources.Load<Texture>(art);
+			return tex;
+		}
+
+		private static GameObject ArtButton(string name, Transform parent, string art)
+		{
+			GameObject button = MenuScene.Button(name, parent);
+			button.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>(art);
+			return button;
 		}
 	}
 }

@@ -20,7 +20,8 @@ namespace GameHost
 		}
 
 		// Kill tasks: levels Kill_1..Kill_20 (KillTaskManage reads the number after the first five
-		// characters of the centred one's name), the level card is the start panel's kill card.
+		// characters of the centred one's name), the level card is the start panel's kill card. A
+		// level is chosen by centring it: a tap on it (`tap Kill_2/UICenterOnClick.OnClick`).
 		private static void BuildKillPanel(MenuParts m)
 		{
 			GameObject panel = SceneKit.Hidden(SceneKit.Obj("m_KillTaskPanelObj", m.StartPanel, typeof(UIPanel), typeof(KillTaskManage)));
@@ -38,7 +39,7 @@ namespace GameHost
 			km.m_gameObjs = new GameObject[20];
 			for (int i = 0; i < km.m_gameObjs.Length; i++)
 			{
-				GameObject level = SceneKit.Obj("Kill_" + (i + 1), grid.transform, typeof(UITexture), typeof(TaskKillItemShow));
+				GameObject level = SceneKit.Obj("Kill_" + (i + 1), grid.transform, typeof(UITexture), typeof(TaskKillItemShow), typeof(UICenterOnClick));
 				level.transform.localPosition = new Vector3(248f * i, 0f, 0f);
 				TaskKillItemShow show = level.GetComponent<TaskKillItemShow>();
 				show.m_id = i + 1;
@@ -57,6 +58,9 @@ namespace GameHost
 			award.m_BloodTiao = SceneKit.Obj("m_BloodTiao", award.transform, typeof(UITexture)).transform;
 			award.m_effect = SceneKit.Hidden(SceneKit.Obj("m_effect", award.transform, typeof(UITexture)));
 			award.m_dianji = SceneKit.Hidden(SceneKit.Obj("m_dianji", award.transform, typeof(UITexture)));
+			// The kill total: hidden until KillShowAward.init shows it (and writes it) when no award
+			// waits.
+			award.m_num = SceneKit.Hidden(SceneKit.Obj("m_num", award.transform, typeof(UILabel))).GetComponent<UILabel>();
 			SceneKit.Fill(award);
 			MenuScene.Button("KillTaskAwardItem", t);
 
@@ -152,10 +156,13 @@ namespace GameHost
 			MenuScene.Button("close", panel.transform);
 			m.Control.m_SevenDay = panel;
 
+			// The icon and its pulse carry placeholder art, so `show` tells when each is up.
 			GameObject icon = MenuScene.Button("SevenDay", m.TopPanel);
+			icon.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("sevenDayIcon");
 			SevenDayActive active = icon.AddComponent<SevenDayActive>();
 			active.m_parents = icon;
 			active.m_effect = SceneKit.Hidden(SceneKit.Obj("m_effect", icon.transform, typeof(UITexture)));
+			active.m_effect.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("sevenDayEffect");
 		}
 
 		// The achievement panel (no script of its own in the game), its count badge on the achievement
@@ -166,6 +173,7 @@ namespace GameHost
 
 			Transform button = m.TopPanel.Find("AchievementItem");
 			AchievementNum count = SceneKit.Obj("m_achievementNum", button, typeof(UITexture), typeof(AchievementNum)).GetComponent<AchievementNum>();
+			count.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("achievementNum");
 			count.m_Label = SceneKit.Child<UILabel>("m_Label", count.transform);
 			m.Control.m_achievementNum = count;
 
