@@ -27,15 +27,18 @@ namespace GameHost
 			return go;
 		}
 
-		public static T Add<T>(GameObject go) where T : Component
-		{
-			return go.AddComponent<T>();
-		}
-
 		// A child object carrying one component, returned.
 		public static T Child<T>(string name, Transform parent) where T : Component
 		{
 			return Obj(name, parent, typeof(T)).GetComponent<T>();
+		}
+
+		// A picture with placeholder art (named art, or after the picture), so `show` tells it apart.
+		public static UITexture Art(string name, Transform parent, string art = null)
+		{
+			UITexture tex = Child<UITexture>(name, parent);
+			tex.mainTexture = Resources.Load<Texture>(art ?? name);
+			return tex;
 		}
 
 		// count blank assets of type T named name1, name2... (art a script indexes in an array).

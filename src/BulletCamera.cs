@@ -177,36 +177,27 @@ public class BulletCamera : MonoBehaviour {
 				continue;
 			}
 			enemyHealthList.Add(enemyHealth);
+			// A kill by this hit: 2 a headshot, 1 any other.
+			int killType = 1;
 			if (isFD) {
 				if (tag.CompareTo("Enemy_FD_2") == 0 || !m_isPiercing) {
 					enemyHealth.CastBlood(0.1f, EnumDeath.CastBlood, m_distance, m_isSnooper, m_isPiercing);
 				}
-				if (enemyHealth.Blood <= 0) {
-					enemyDeathType = 1;
-				}
 			} else if (isType3Out) {
 				showHit(gun, hit, hitTransform, Vector3.zero);
-				if (enemyHealth.Blood <= 0) {
-					enemyDeathType = 1;
-				}
 			} else if (tag.CompareTo("Enemy_head") == 0) {
 				enemyHealth.CastBlood(m_damage * piercingScale, EnumDeath.KillHeadDeath, m_distance, m_isSnooper, m_isPiercing);
 				showHit(gun, hit, hitTransform, Vector3.zero);
-				if (enemyHealth.Blood <= 0) {
-					enemyDeathType = 2;
-				}
+				killType = 2;
 			} else if (tag.CompareTo("Enemy_head2") == 0) {
 				enemyHealth.CastBlood(m_damage * piercingScale, EnumDeath.CastBlood, m_distance, m_isSnooper, m_isPiercing);
 				showHit(gun, hit, hitTransform, Vector3.zero);
-				if (enemyHealth.Blood <= 0) {
-					enemyDeathType = 1;
-				}
 			} else if (tag.CompareTo("Enemy_body") == 0) {
 				enemyHealth.CastBlood(m_damage * 0.5f * piercingScale, EnumDeath.CastBlood, m_distance, m_isSnooper, m_isPiercing);
 				showHit(gun, hit, hitTransform, m_bodyBloodOffset);
-				if (enemyHealth.Blood <= 0) {
-					enemyDeathType = 1;
-				}
+			}
+			if (enemyHealth.Blood <= 0) {
+				enemyDeathType = killType;
 			}
 		}
 

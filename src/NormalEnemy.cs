@@ -11,9 +11,9 @@ using SWS;
 /// </summary>
 public class NormalEnemy : Enemy
 {
-	private const int STATE_WAIT = -1;		// 等待开场结束
-	private const int STATE_BORN = 0;		// 站立
-	private const int STATE_WALK = 1;		// 巡逻走
+	protected const int STATE_WAIT = -1;	// 等待开场结束
+	protected const int STATE_BORN = 0;		// 站立
+	protected const int STATE_WALK = 1;		// 巡逻走
 	private const int STATE_TURN = 3;		// 转身
 	private const int STATE_FIND = 4;		// 发现玩家
 	private const int STATE_LOOK = 5;		// 四处看
@@ -24,7 +24,7 @@ public class NormalEnemy : Enemy
 	private const int STATE_CASTWALK = 17;	// 受伤走
 
 	public float m_activityBackTime;
-	private bool m_isInEsc;
+	protected bool m_isInEsc;
 	private int m_fightPoint;
 	private int m_hasShootNum;
 
@@ -61,7 +61,7 @@ public class NormalEnemy : Enemy
 		}
 	}
 
-	public void StartShow()
+	public virtual void StartShow()
 	{
 		if (m_states == STATE_WAIT)
 		{
@@ -146,7 +146,7 @@ public class NormalEnemy : Enemy
 			doPatrol();
 			break;
 		case STATE_TURN:
-			doTurn();
+			doTurn(m_patrolstandTime);
 			break;
 		case STATE_FIND:
 			doShootingStay();
@@ -167,7 +167,7 @@ public class NormalEnemy : Enemy
 	}
 
 	// Any calm state hands over to "found" once the alarm is up.
-	private bool doFind()
+	protected virtual bool doFind()
 	{
 		if (m_isInEsc)
 		{
@@ -180,7 +180,7 @@ public class NormalEnemy : Enemy
 		return false;
 	}
 
-	private void doBornStay()
+	protected void doBornStay()
 	{
 		if (doFind())
 		{
@@ -198,7 +198,7 @@ public class NormalEnemy : Enemy
 		}
 	}
 
-	private void doPatrol()
+	protected void doPatrol()
 	{
 		if (doFind())
 		{
@@ -213,7 +213,7 @@ public class NormalEnemy : Enemy
 		}
 	}
 
-	private void doTurn()
+	protected void doTurn(float standTime)
 	{
 		if (doFind())
 		{
@@ -222,7 +222,7 @@ public class NormalEnemy : Enemy
 		AnimatorStateInfo stateInfo = m_animator.GetCurrentAnimatorStateInfo(0);
 		if (stateInfo.nameHash == Animator.StringToHash("Base Layer.turn") &&
 			!m_animator.IsInTransition(0) && stateInfo.normalizedTime >= 1.0f &&
-			(Time.time - backTime) >= m_patrolstandTime)
+			(Time.time - backTime) >= standTime)
 		{
 			m_animator.SetInteger("states", STATE_WALK);
 			m_states = STATE_WALK;
@@ -288,13 +288,7 @@ public class NormalEnemy : Enemy
 
 	private void doRunToPoint()
 	{
-		// Below 80% health it limps, once.
-		if (!m_isCastMove && m_enemyHealth.Blood / m_enemyHealth.m_bloodMax < 0.8f)
-		{
-			m_navMove.ChangeSpeed(m_castBloodWalkSpeed);
-			m_isCastMove = true;
-			m_animator.SetInteger("states", STATE_CASTWALK);
-		}
+		doCastWalk();
 		if (m_agent.velocity.magnitude <= 0.01f && !m_navMove.isPlaying)
 		{
 			m_fightPoint++;
@@ -335,7 +329,18 @@ public class NormalEnemy : Enemy
 		}
 	}
 
-	private void doChangeWalk()
+	// Below 80% health it limps, once.
+	protected void doCastWalk()
+	{
+		if (!m_isCastMove && m_enemyHealth.Blood / m_enemyHealth.m_bloodMax < 0.8f)
+		{
+			m_navMove.ChangeSpeed(m_castBloodWalkSpeed);
+			m_isCastMove = true;
+			m_animator.SetInteger("states", STATE_CASTWALK);
+		}
+	}
+
+	protected void doChangeWalk()
 	{
 		if (m_enemyHealth.Blood / m_enemyHealth.m_bloodMax < 0.8f)
 		{

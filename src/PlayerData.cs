@@ -1239,67 +1239,51 @@ public class PlayerData : TSingleton<PlayerData>{
 		}
 
 		public bool castBombNum(int num){
-			if(num <= 0 || getBombNum() < num){
-				return false;
-			}
-			m_bomb = encryptNum(getBombNum() - num);
-			saveData();
-			return true;
+			return castProp(ref m_bomb, num);
 		}
 
 		public bool castSpecilalBullet(int num){
-			if(num <= 0 || getSpecilalBullet() < num){
-				return false;
-			}
-			m_specialBullet = encryptNum(getSpecilalBullet() - num);
-			saveData();
-			return true;
+			return castProp(ref m_specialBullet, num);
 		}
 
 		public bool castSlowTime(int num){
-			if(num <= 0 || getSlowTime() < num){
-				return false;
-			}
-			m_slowTime = encryptNum(getSlowTime() - num);
-			saveData();
-			return true;
+			return castProp(ref m_slowTime, num);
 		}
 
 		public bool castTargetFind(int num){
-			if(num <= 0 || getTargetFind() < num){
+			return castProp(ref m_targetFind, num);
+		}
+
+		private bool castProp(ref string prop, int num){
+			int have = decryptNum(prop);
+			if(num <= 0 || have < num){
 				return false;
 			}
-			m_targetFind = encryptNum(getTargetFind() - num);
+			prop = encryptNum(have - num);
 			saveData();
 			return true;
 		}
 
 		// *** 引导赠送的道具数量 (in a level the HUD's counts follow, so the prop can be used at once)
 		public void setBombNum(string num){
-			m_bomb = encryptNum(parseInt(num));
-			saveData();
-			updatePlayerProps();
+			setProp(ref m_bomb, num);
 		}
 
 		public void setSpecilalBullet(string num){
-			m_specialBullet = encryptNum(parseInt(num));
-			saveData();
-			updatePlayerProps();
+			setProp(ref m_specialBullet, num);
 		}
 
 		public void setSlowTime(string num){
-			m_slowTime = encryptNum(parseInt(num));
-			saveData();
-			updatePlayerProps();
+			setProp(ref m_slowTime, num);
 		}
 
 		public void setTargetFind(string num){
-			m_targetFind = encryptNum(parseInt(num));
-			saveData();
-			updatePlayerProps();
+			setProp(ref m_targetFind, num);
 		}
 
-		private static void updatePlayerProps(){
+		private void setProp(ref string prop, string num){
+			prop = encryptNum(parseInt(num));
+			saveData();
 			Player player = (Player)UnityEngine.Object.FindObjectOfType(typeof(Player));
 			if(player != null){
 				player.UpdatePropsNum();

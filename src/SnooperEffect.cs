@@ -8,11 +8,8 @@ using UnityEngine;
 // 热成像效果
 public class SnooperEffect : MonoBehaviour {
 
-	private bool _snooperEffect = false;
-
 	public bool snooperEffect {
 		set {
-			_snooperEffect = value;
 			if (EnemyController.getInstance == null || EnemyController.getInstance.Enemies == null) {
 				return;
 			}
@@ -24,7 +21,7 @@ public class SnooperEffect : MonoBehaviour {
 				EnemySet enemySet = enemy.GetComponent<EnemySet>();
 				// Dead enemies are put back to the basic material by EnemySet.DeadDel.
 				if (enemySet != null && health != null && health.Blood > 0) {
-					enemySet.setSnooper(_snooperEffect);
+					enemySet.setSnooper(value);
 				}
 			}
 		}

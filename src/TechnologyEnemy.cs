@@ -9,17 +9,16 @@ using SWS;
 /// m_killPeopleTime seconds (treats, mends the radio) and runs off along its fight path; at the
 /// path's end it has escaped. Alerted with no target, it stands m_findPlayerStayTime seconds and
 /// runs off the same way. m_isRun is set from the moment it runs.
-/// The states follow HeavyEnemy's numbers: 0 stand, 2 patrol, 3 turn, 4 alerted, 7 run to the
-/// target, 8 work at the target, 10 run off.
+/// It stands, patrols and turns as NormalEnemy does (its turn lasts m_turnTime), but a wound
+/// gives no alarm and the opening show's end does not restart its stand time. The states: 0
+/// stand, 1 patrol, 3 turn, 4 alerted, 7 run to the target, 8 work at the target, 10 run off.
 /// </summary>
-public class TechnologyEnemy : Enemy
+public class TechnologyEnemy : NormalEnemy
 {
 	public bool m_isRun;		//是否在跑(去目标或离开)
 	public bool m_hasWounded;	//是否有要去的目标(伤员或电台)
 
 	public PathManager pa;
-	private bool m_isInEsc;		//是否处于警惕状态
-	private bool _isStartShow;
 
 	void Awake()
 	{
@@ -27,70 +26,12 @@ public class TechnologyEnemy : Enemy
 		m_enemyHealth = GetComponent<EnemyHealth>();
 	}
 
-	void Start()
+	public override void StartShow()
 	{
-		m_animator = GetComponent<Animator>();
-		m_animator.SetInteger("states", 0);
-		m_animator.SetBool("isdeath", false);
-
-		m_agent = GetComponent<NavMeshAgent>();
-		m_navMove = GetComponent<navMove>();
-		m_mes = m_navMove.messages;
-
-		m_states = 0;
-		m_playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
-		m_selfTransform = transform;
-
-		backTime = Time.time;
-		m_shoot = GetComponent<EnemyShoot>();
-		if(m_shoot)
+		if(m_states == STATE_WAIT)
 		{
-			m_shoot.m_isSnipe = false;
+			m_states = STATE_BORN;
 		}
-		addToNavMove();
-		init();
-
-		// Enemies born after the opening show start at once.
-		GameScene scene = PlayerData.Instance.m_playerInScene;
-		if(scene == GameScene.GameShootScene || scene == GameScene.GameAimScene || scene == GameScene.GamePauseScene)
-		{
-			StartShow();
-		}
-	}
-
-	public void StartShow()
-	{
-		_isStartShow = true;
-	}
-
-	public override void init()
-	{
-		string wayName = m_patrolWayName;
-		if(EnemyController.getInstance.m_enemyFindPlayer == true)
-		{
-			wayName = m_fightWayName;
-		}
-		// Every waypoint gets a Pause message, so the walker stops at each one and the state
-		// machine decides when to go on.
-		for(int i=0; i<WaypointManager.Paths[wayName].waypoints.Length; ++i)
-		{
-			MessageOptions messOp = m_mes.GetMessageOption(i);
-			messOp.message.Add("Pause");
-			m_mes.FillOptionWithValues(messOp);
-		}
-		m_navMove.SetPath(WaypointManager.Paths[wayName]);
-		if(EnemyController.getInstance.m_enemyFindPlayer == true)
-		{
-			m_navMove.loopType = navMove.LoopType.none;
-			m_navMove.ChangeSpeed(m_shootRunSpeed);
-		}
-		else
-		{
-			m_navMove.loopType = navMove.LoopType.pingPong;
-			m_navMove.ChangeSpeed(m_patrolRunSpeed);
-		}
-		m_navMove.StartMove();
-		m_navMove.Pause();
 	}
 
 	void Update()
@@ -124,12 +65,12 @@ public class TechnologyEnemy : Enemy
 			doBornStay();
 			break;
 		//巡逻
-		case 2:
+		case 1:
 			doPatrol();
 			break;
 		//转身
 		case 3:
-			doTurn();
+			doTurn(m_turnTime);
 			break;
 		//发现玩家
 		case 4:
@@ -153,75 +94,14 @@ public class TechnologyEnemy : Enemy
 	}
 
 	// A calm state is left for a target first, then for the alarm.
-	private bool doCalmEnd()
+	protected override bool doFind()
 	{
 		if(m_hasWounded && m_woundedTransform != null)
 		{
 			runToWounded();
 			return true;
 		}
-		if(m_isInEsc)
-		{
-			backTime = Time.time;
-			m_animator.SetInteger("states",4);
-			m_navMove.Pause();
-			m_states = 4;
-			return true;
-		}
-		return false;
-	}
-
-	private void doBornStay()
-	{
-		if(doCalmEnd())
-		{
-			return;
-		}
-		AnimatorStateInfo stateInfo = m_animator.GetCurrentAnimatorStateInfo(0);
-		if(stateInfo.nameHash == Animator.StringToHash("Base Layer.idle") &&
-			!m_animator.IsInTransition(0) && stateInfo.normalizedTime >= 1.0f &&
-			(Time.time - backTime) >= m_bornStandTime && _isStartShow)
-		{
-			m_animator.SetInteger("states",1);
-			m_states = 2;
-			m_navMove.Resume();
-			backTime = Time.time;
-		}
-	}
-
-	//巡逻
-	private void doPatrol()
-	{
-		if(doCalmEnd())
-		{
-			return;
-		}
-		// Stopped and not playing means the walker paused at a waypoint.
-		if(m_agent.velocity.magnitude <= 0.01f && m_navMove.isPlaying == false)
-		{
-			backTime = Time.time;
-			m_animator.SetInteger("states",3);
-			m_states = 3;
-		}
-	}
-
-	//转身
-	private void doTurn()
-	{
-		if(doCalmEnd())
-		{
-			return;
-		}
-		AnimatorStateInfo stateInfo = m_animator.GetCurrentAnimatorStateInfo(0);
-		if(stateInfo.nameHash == Animator.StringToHash("Base Layer.turn") &&
-			!m_animator.IsInTransition(0) && stateInfo.normalizedTime >= 1.0f &&
-			(Time.time - backTime) >= m_turnTime)
-		{
-			m_states = 2;
-			m_navMove.Resume();
-			backTime = Time.time;
-			m_animator.SetInteger("states",1);
-		}
+		return base.doFind();
 	}
 
 	//发现玩家
@@ -273,33 +153,6 @@ public class TechnologyEnemy : Enemy
 			m_animator.speed = 0;
 			m_navMove.Stop();
 			m_enemyHealth.CastBlood(0f,EnumDeath.DestoryDeath);
-		}
-	}
-
-	// Below 80% health it switches to the wounded walk once.
-	private void doCastWalk()
-	{
-		if(!m_isCastMove && m_enemyHealth.Blood/m_enemyHealth.m_bloodMax < 0.8f)
-		{
-			m_navMove.ChangeSpeed(m_castBloodWalkSpeed);
-			m_isCastMove = true;
-			m_animator.SetInteger("states",17);
-		}
-	}
-
-	private void doChangeWalk()
-	{
-		if(m_enemyHealth.Blood/m_enemyHealth.m_bloodMax < 0.8f)
-		{
-			m_navMove.ChangeSpeed(m_castBloodWalkSpeed);
-			m_isCastMove = true;
-			m_animator.SetInteger("states",17);
-		}
-		else
-		{
-			m_navMove.ChangeSpeed(m_shootRunSpeed);
-			m_isCastMove = false;
-			m_animator.SetInteger("states",7);
 		}
 	}
 

@@ -86,7 +86,6 @@ public class UIInputControl : MonoBehaviour {
 	private float m_startShowOverTime = -1;
 
 	private bool _isBulletCameraRun = false;
-	private bool m_isStopTouch = false;
 	private bool m_isStopPlay = false;
 	private float m_stopPlayOverTime = -1;
 	private bool m_hasStopPlayPos = false;
@@ -107,21 +106,11 @@ public class UIInputControl : MonoBehaviour {
 			m_mainCamera = gun.m_MainCameraObj.camera;
 			m_cameraDefault = m_mainCamera.fieldOfView;
 		}
-		if (m_PausePanel != null) {
-			m_PausePanel.SetActive(false);
-		}
-		if (m_AimObj != null) {
-			m_AimObj.SetActive(false);
-		}
-		if (m_DeadTexture != null) {
-			m_DeadTexture.gameObject.SetActive(false);
-		}
-		if (m_EnemyShootBlood != null) {
-			m_EnemyShootBlood.SetActive(false);
-		}
-		if (m_ShowMessage != null) {
-			m_ShowMessage.SetActive(false);
-		}
+		m_PausePanel.SetActive(false);
+		m_AimObj.SetActive(false);
+		m_DeadTexture.gameObject.SetActive(false);
+		m_EnemyShootBlood.SetActive(false);
+		m_ShowMessage.SetActive(false);
 		setAimBtnState(false);
 	}
 
@@ -163,7 +152,7 @@ public class UIInputControl : MonoBehaviour {
 	/// </summary>
 	private bool isCanTouch {
 		get {
-			return m_isStartShowOver && !m_isStopTouch && !m_isStopPlay && !_isBulletCameraRun && !m_isGameOver
+			return m_isStartShowOver && !m_isStopPlay && !_isBulletCameraRun && !m_isGameOver
 				&& GameControl.getInstance.GameStatus == GameControl.enGameStatus.play;
 		}
 	}
@@ -193,31 +182,19 @@ public class UIInputControl : MonoBehaviour {
 	private void AimInfoUpdate() {
 		Player player = Player.getInstance;
 		if (player.GunAim) {
-			if (m_DistanceLabel != null) {
-				m_DistanceLabel.text = player.getAimDistanceStr();
-			}
+			m_DistanceLabel.text = player.getAimDistanceStr();
 			string shootName = player.getShootNameStr();
-			if (m_ShootNameLabel != null) {
-				m_ShootNameLabel.text = shootName;
-				m_ShootNameLabel.color = player.getShootNameColor();
-			}
+			m_ShootNameLabel.text = shootName;
+			m_ShootNameLabel.color = player.getShootNameColor();
 			float percent = player.getShootNamePercent();
-			if (m_SignSlider != null) {
-				m_SignSlider.gameObject.SetActive(percent >= 0);
-				if (percent >= 0) {
-					m_SignSlider.value = percent;
-				}
+			m_SignSlider.gameObject.SetActive(percent >= 0);
+			if (percent >= 0) {
+				m_SignSlider.value = percent;
 			}
 		} else {
-			if (m_DistanceLabel != null) {
-				m_DistanceLabel.text = string.Empty;
-			}
-			if (m_ShootNameLabel != null) {
-				m_ShootNameLabel.text = player.getShootNameStr();
-			}
-			if (m_SignSlider != null) {
-				m_SignSlider.gameObject.SetActive(false);
-			}
+			m_DistanceLabel.text = string.Empty;
+			m_ShootNameLabel.text = player.getShootNameStr();
+			m_SignSlider.gameObject.SetActive(false);
 		}
 	}
 
@@ -240,9 +217,7 @@ public class UIInputControl : MonoBehaviour {
 			return;
 		}
 		value = Mathf.Clamp01(value);
-		if (m_AimSlider != null) {
-			m_AimSlider.value = value;
-		}
+		m_AimSlider.value = value;
 		Player.getInstance.SetGunAimSlider(value);
 	}
 
@@ -425,7 +400,7 @@ public class UIInputControl : MonoBehaviour {
 
 	private bool isKillTask {
 		get {
-			return PlayerData.Instance.getStartGameType() == MapType.KillMap && m_KillTaskGameOverControl != null;
+			return PlayerData.Instance.getStartGameType() == MapType.KillMap;
 		}
 	}
 
@@ -447,15 +422,9 @@ public class UIInputControl : MonoBehaviour {
 	/// </summary>
 	public void StartShow() {
 		m_startShowOverTime = Time.realtimeSinceStartup + m_StartShowTime;
-		if (m_GamePanel != null) {
-			m_GamePanel.SetActive(false);
-		}
-		if (m_StartPanel != null) {
-			m_StartPanel.SetActive(true);
-		}
-		if (m_StartInfoLabel != null) {
-			m_StartInfoLabel.text = PlayerData.Instance.getMapInfo();
-		}
+		m_GamePanel.SetActive(false);
+		m_StartPanel.SetActive(true);
+		m_StartInfoLabel.text = PlayerData.Instance.getMapInfo();
 		PlayerData.Instance.m_playerInScene = GameScene.GameShowPersonScene;
 	}
 
@@ -486,10 +455,8 @@ public class UIInputControl : MonoBehaviour {
 				}
 			}
 		}
-		if (m_StartPanel != null) {
-			m_StartPanel.SetActive(false);
-		}
-		if (m_GamePanel != null && !m_isGameOver) {
+		m_StartPanel.SetActive(false);
+		if (!m_isGameOver) {
 			m_GamePanel.SetActive(true);
 		}
 		if (GameControl.getInstance.GameStatus == GameControl.enGameStatus.pause) {
@@ -497,18 +464,14 @@ public class UIInputControl : MonoBehaviour {
 		} else {
 			PlayerData.Instance.m_playerInScene = GameScene.GameShootScene;
 		}
-		if (m_guideManage != null) {
-			m_guideManage.m_inGame = true;
-		}
+		m_guideManage.m_inGame = true;
 	}
 
 	/// <summary>
 	/// The mission's time: a countdown (time type 1) or the bar of the enemies' alarm (2).
 	/// </summary>
 	public void setTimeType(float time) {
-		if (m_TimePanelSet != null) {
-			m_TimePanelSet.setTimeType(PlayerData.Instance.getMapTimeType(), time);
-		}
+		m_TimePanelSet.setTimeType(PlayerData.Instance.getMapTimeType(), time);
 	}
 	#endregion
 
@@ -519,19 +482,13 @@ public class UIInputControl : MonoBehaviour {
 	public void setGunInfoType(GunInfo info) {
 		m_gunType = (int)info.m_GunInfo_Type;
 		bool isSnipe = info.m_GunInfo_Type == enGunInfoType.Gun_Type_1;
-		if (m_AimSlider != null) {
-			m_AimSlider.gameObject.SetActive(isSnipe);
-		}
-		if (m_AimPressLabel != null) {
-			m_AimPressLabel.gameObject.SetActive(isSnipe);
-		}
+		m_AimSlider.gameObject.SetActive(isSnipe);
+		m_AimPressLabel.gameObject.SetActive(isSnipe);
 	}
 
 	public string CartridgeLabel {
 		set {
-			if (m_CartridgeLabel != null) {
-				m_CartridgeLabel.text = value;
-			}
+			m_CartridgeLabel.text = value;
 		}
 	}
 
@@ -539,9 +496,7 @@ public class UIInputControl : MonoBehaviour {
 	/// 瞄准镜 (sniper rifles)
 	/// </summary>
 	public void setAimActive(bool active) {
-		if (m_AimObj != null) {
-			m_AimObj.SetActive(active);
-		}
+		m_AimObj.SetActive(active);
 	}
 
 	/// <summary>
@@ -555,21 +510,13 @@ public class UIInputControl : MonoBehaviour {
 	}
 
 	private void setAimBtnState(bool active) {
-		if (m_AimBtnOnObj != null) {
-			m_AimBtnOnObj.SetActive(active);
-		}
-		if (m_AimBtnOffObj != null) {
-			m_AimBtnOffObj.SetActive(!active);
-		}
+		m_AimBtnOnObj.SetActive(active);
+		m_AimBtnOffObj.SetActive(!active);
 	}
 
 	public void setAimPress(string zoom) {
-		if (m_AimPressLabel != null) {
-			m_AimPressLabel.text = zoom;
-		}
-		if (m_guideManage != null) {
-			m_guideManage.setInfo(zoom);
-		}
+		m_AimPressLabel.text = zoom;
+		m_guideManage.setInfo(zoom);
 	}
 
 	/// <summary>
@@ -595,25 +542,18 @@ public class UIInputControl : MonoBehaviour {
 	/// 开火反馈: the HUD kicks, and a shot ends the alarm bar.
 	/// </summary>
 	public void alsoFire() {
-		if (m_AlsoFireAnima != null) {
-			m_AlsoFireAnima.fireAnima();
-		}
+		m_AlsoFireAnima.fireAnima();
 		GameTime.playerShoot = true;
 	}
 
 	public void KillTypeShow(int id, bool isSlow) {
-		if (m_GameKillTypeShow != null) {
-			m_GameKillTypeShow.createNew(id, isSlow);
-		}
+		m_GameKillTypeShow.createNew(id, isSlow);
 	}
 
 	/// <summary>
 	/// 1 piercing rounds, 2 slow motion.
 	/// </summary>
 	public void setPropEffect(bool open, int type) {
-		if (m_PropEffect == null) {
-			return;
-		}
 		if (open) {
 			m_PropEffect.openEffect(type);
 		} else {
@@ -627,7 +567,7 @@ public class UIInputControl : MonoBehaviour {
 	/// 警报: the enemies found the player.
 	/// </summary>
 	public void shootMusic() {
-		if (m_ShootMusic != null && GameAudioControl.getInstance != null) {
+		if (GameAudioControl.getInstance != null) {
 			GameAudioControl.getInstance.PlayOneShot(m_ShootMusic, 1f);
 		}
 	}
@@ -636,7 +576,7 @@ public class UIInputControl : MonoBehaviour {
 	/// An enemy's shot: blood on the screen for a moment.
 	/// </summary>
 	public void EnemyShootBlood(Transform t) {
-		if (m_EnemyShootBlood == null || m_isGameOver) {
+		if (m_isGameOver) {
 			return;
 		}
 		m_EnemyShootBlood.SetActive(true);
@@ -683,9 +623,7 @@ public class UIInputControl : MonoBehaviour {
 	/// </summary>
 	public void StopTouch() {
 		_isBulletCameraRun = true;
-		if (m_GamePanel != null) {
-			m_GamePanel.SetActive(false);
-		}
+		m_GamePanel.SetActive(false);
 		setAimActive(false);
 	}
 
@@ -703,7 +641,7 @@ public class UIInputControl : MonoBehaviour {
 		_isBulletCameraRun = false;
 		if (GameDataControl.getInstance.m_gameType != 0) {
 			GameControl.getInstance.GameStatus = GameControl.enGameStatus.gameover;
-		} else if (m_GamePanel != null && !m_isGameOver) {
+		} else if (!m_isGameOver) {
 			m_GamePanel.SetActive(true);
 		}
 	}
@@ -714,16 +652,12 @@ public class UIInputControl : MonoBehaviour {
 	public void Dead() {
 		stopInput();
 		Player.getInstance.Dead();
-		if (m_DeadTexture != null) {
-			m_DeadTexture.gameObject.SetActive(true);
-			m_DeadTexture.alpha = 0;
-		}
+		m_DeadTexture.gameObject.SetActive(true);
+		m_DeadTexture.alpha = 0;
 	}
 
 	public void setDeadTexture(float alpha) {
-		if (m_DeadTexture != null) {
-			m_DeadTexture.alpha = alpha;
-		}
+		m_DeadTexture.alpha = alpha;
 	}
 
 	private void stopInput() {
@@ -747,12 +681,8 @@ public class UIInputControl : MonoBehaviour {
 		Time.timeScale = 1;
 		Time.fixedDeltaTime = 0.02f;
 		Player.getInstance.GameOver();
-		if (m_GamePanel != null) {
-			m_GamePanel.SetActive(false);
-		}
-		if (m_PausePanel != null) {
-			m_PausePanel.SetActive(false);
-		}
+		m_GamePanel.SetActive(false);
+		m_PausePanel.SetActive(false);
 		setAimActive(false);
 
 		int result = GameDataControl.getInstance.m_gameType;
@@ -761,10 +691,8 @@ public class UIInputControl : MonoBehaviour {
 		} else {
 			TSingleton<CollectData>.Instance.faildGame();
 		}
-		if (m_ExperienceLabel != null) {
-			m_ExperienceLabel.gameObject.SetActive(true);
-			m_ExperienceLabel.text = (result == 1 ? PlayerData.Instance.MapSucExperces() : PlayerData.Instance.MapFailExperces()).ToString();
-		}
+		m_ExperienceLabel.gameObject.SetActive(true);
+		m_ExperienceLabel.text = (result == 1 ? PlayerData.Instance.MapSucExperces() : PlayerData.Instance.MapFailExperces()).ToString();
 		if (isKillTask) {
 			m_KillTaskGameOverControl.gameObject.SetActive(true);
 			m_KillTaskGameOverControl.GameOverAnimationRun(result);
@@ -779,17 +707,13 @@ public class UIInputControl : MonoBehaviour {
 	public void PauseGame() {
 		m_oldTimeScale = Time.timeScale;
 		Time.timeScale = 0;
-		if (m_PausePanel != null) {
-			m_PausePanel.SetActive(true);
-		}
+		m_PausePanel.SetActive(true);
 		PlayerData.Instance.m_playerInScene = GameScene.GamePauseScene;
 	}
 
 	public void ResumeGame() {
 		Time.timeScale = m_oldTimeScale;
-		if (m_PausePanel != null) {
-			m_PausePanel.SetActive(false);
-		}
+		m_PausePanel.SetActive(false);
 		if (m_isStartShowOver) {
 			PlayerData.Instance.m_playerInScene = Player.getInstance.GunAim ? GameScene.GameAimScene : GameScene.GameShootScene;
 		} else {
@@ -802,9 +726,6 @@ public class UIInputControl : MonoBehaviour {
 	/// 提示: type picks the button, 1 OK, 2 to the shop for gold.
 	/// </summary>
 	public void ShowMessage(string message, int type) {
-		if (m_ShowMessage == null) {
-			return;
-		}
 		m_ShowMessage.SetActive(true);
 		ShowMessage showMessage = m_ShowMessage.GetComponent<ShowMessage>();
 		showMessage.switchButton(type);

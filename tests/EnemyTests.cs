@@ -5,32 +5,6 @@ namespace Game.Tests;
 // the five props and their counts; EnemyBomb's blast radius and the props refused at zero.
 public class EnemyTests
 {
-	// ---- starting a level ----
-
-	private static GameRun InMenu(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		run.Do("tap GameStart.Start_Item");
-		return run;
-	}
-
-	// A mission started as the menu starts one (see LevelTests.Mission).
-	private static GameRun Mission(string dir, int mapType, int unit, int level, string scene)
-	{
-		GameRun run = InMenu(dir);
-		run.Static("CollectData", "Instance").playGame();
-		int[] prefsType = { 1, 2, 4, 5, 3 };
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_type", prefsType[mapType]);
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_unit", unit);
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetString", "_level", level.ToString());
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_MapTime", 1);
-		Assert.True((bool)run.Player.startGame((dynamic)Enum.ToObject(run.Type("MapType"), mapType), unit, level, true));
-		run.Type("g_LoadName").GetField("_LoadName").SetValue(null, scene);
-		run.CallStatic("UnityEngine.EngineLoop", "LoadScene", "LoadingScene");
-		Assert.Contains("scene " + scene + " loaded", run.Do("wait 0.1"));
-		return run;
-	}
-
 	private const int MainMap = 0, MoneyMap = 1;
 
 	// Started with these prop counts (piercing rounds, slow time, spotters, air strikes), by a
@@ -38,12 +12,8 @@ public class EnemyTests
 	// player sees each from the mission whose lesson brings it: GuideBulltActive and the like).
 	private static GameRun WithProps(string dir, int count)
 	{
-		GameRun run = InMenu(dir);
-		for (int level = 1; level < 14; level++)
-		{
-			run.Player.startGame((dynamic)Enum.ToObject(run.Type("MapType"), MainMap), 1, level, true);
-			run.Player.mapSuc(0, 0);
-		}
+		GameRun run = GameRun.InMenu(dir);
+		run.ClearMainMissions(14);
 		run.Player.setSpecilalBullet(count.ToString());
 		run.Player.setSlowTime(count.ToString());
 		run.Player.setTargetFind(count.ToString());
@@ -51,17 +21,7 @@ public class EnemyTests
 		return run;
 	}
 
-	private static dynamic Data(GameRun run) => run.Static("GameDataControl", "getInstance");
-
 	private static int Kind(GameRun run, string name) => (int)Enum.Parse(run.Type("EnemyTypeEnum"), name);
-
-	private static int Outcome(GameRun run)
-	{
-		Assert.Equal("gameover", run.Static("GameControl", "getInstance").GameStatus.ToString());
-		return (int)Data(run).m_gameType;
-	}
-
-	private static dynamic FirstEnemy(GameRun run) => run.Static("EnemyController", "getInstance").Enemies["0"];
 
 	private static dynamic EnemyOf(GameRun run, string kind)
 	{
@@ -71,8 +31,6 @@ public class EnemyTests
 		return null;
 	}
 
-	private static dynamic Vector(GameRun run, float x, float y, float z) => Activator.CreateInstance(run.Type("UnityEngine.Vector3"), x, y, z);
-
 	private static float Distance(dynamic a, float x, float z) => (float)Math.Sqrt(Math.Pow((float)a.x - x, 2) + Math.Pow((float)a.z - z, 2));
 
 	// Turns the view (eyes at (0,1.6,0)) onto a point.
@@ -81,7 +39,7 @@ public class EnemyTests
 		dynamic camera = run.Static("Gun", "getInstance").m_MainCameraObj.transform;
 		float pitch = (float)(-Math.Atan2(y - 1.6, Math.Sqrt(x * x + z * z)) * 180 / Math.PI);
 		float yaw = (float)(Math.Atan2(x, z) * 180 / Math.PI);
-		camera.localEulerAngles = Vector(run, pitch, yaw, 0f);
+		camera.localEulerAngles = run.Vector(pitch, yaw, 0f);
 	}
 
 	// A gun that kills any enemy of these levels with one shot.
@@ -111,23 +69,23 @@ public class EnemyTests
 	{
 		// 1-16: kill the sniper. Left alone, he gives the alarm, runs to his bunker, aims his laser
 		// and shoots: the player is dead.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 16, "Scene_1");
-		dynamic sniper = FirstEnemy(run);
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 16, "Scene_1");
+		dynamic sniper = run.FirstEnemy;
 		Assert.Equal("SnipeEnemy", sniper.GetType().Name);
 		run.Do("wait 45");
 		Assert.True((bool)run.Static("EnemyController", "getInstance").m_enemyFindPlayer);
 		Assert.Equal("(3.0, 0.0, 19.0)", sniper.transform.position.ToString());
 		Assert.True((bool)sniper.GetComponent(run.Type("UnityEngine.LineRenderer")).enabled);
 		Assert.Contains("texture UI Root/DeadTexture", run.Do("wait 10", "show"));
-		Assert.Equal(2, Outcome(run));
-		Assert.Equal(0, (int)Data(run).KillNumber);
+		Assert.Equal(2, run.Outcome());
+		Assert.Equal(0, (int)run.Data.KillNumber);
 		Assert.Empty(run.Errors);
 
 		// Two headshots while he still stands in the sights: the final shot wins.
-		run = Mission(GameRun.NewDataDir(), MainMap, 1, 16, "Scene_1");
+		run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 16, "Scene_1");
 		run.Do("wait 4", "tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 1.5", "tap UIInputControl.shoot_Item", "wait 10");
-		Assert.Equal(1, Outcome(run));
-		Assert.Equal(1, (int)Data(run).KillHeadNumber);
+		Assert.Equal(1, run.Outcome());
+		Assert.Equal(1, (int)run.Data.KillHeadNumber);
 		Assert.Empty(run.Errors);
 	}
 
@@ -135,16 +93,16 @@ public class EnemyTests
 	public void HeavyGunnerFiresHisGunThenShootsTheHostages()
 	{
 		// 1-5: kill the heavy gunner, no civilian may die.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 5, "Scene_KillMap");
-		dynamic heavy = FirstEnemy(run);
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 5, "Scene_KillMap");
+		dynamic heavy = run.FirstEnemy;
 		Assert.Equal("HeavyEnemy", heavy.GetType().Name);
 		dynamic gun = heavy.m_woundedTransform.GetComponent(run.Type("EnemyHeavyGun"));
 		Assert.False((bool)gun.m_fireEffect.activeSelf);
 		WaitFor(run, () => (bool)gun.m_fireEffect.activeSelf, 45);
 		Assert.Equal("(3.0, 0.0, 18.0)", heavy.transform.position.ToString());
-		WaitFor(run, () => (int)Data(run).KillEveryNumber[0, Kind(run, "Person") - 1] == 1, 5);
+		WaitFor(run, () => (int)run.Data.KillEveryNumber[0, Kind(run, "Person") - 1] == 1, 5);
 		run.Do("wait 3");
-		Assert.Equal(2, Outcome(run));
+		Assert.Equal(2, run.Outcome());
 		Assert.Empty(run.Errors);
 	}
 
@@ -152,9 +110,9 @@ public class EnemyTests
 	public void ShotRadioLuresTheEngineerWhoMendsItAndGetsAway()
 	{
 		// 1-22: kill the engineer, none may get away.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 22, "Scene_1");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 22, "Scene_1");
 		run.Do("wait 4");
-		dynamic engineer = FirstEnemy(run);
+		dynamic engineer = run.FirstEnemy;
 		Assert.Equal("TechnologyEnemy", engineer.GetType().Name);
 		Assert.False((bool)engineer.m_hasWounded);
 		Look(run, 4f, 0.4f, 17f);
@@ -165,9 +123,9 @@ public class EnemyTests
 		Assert.Equal("TechBox(Clone)", engineer.m_woundedTransform.gameObject.name);
 		Assert.True((bool)engineer.m_woundedTransform.GetComponent(run.Type("EnemyTechBox")).m_smokeObj.activeSelf);
 		WaitFor(run, () => Distance(engineer.transform.position, 4f, 17f) < 0.1f, 5);
-		WaitFor(run, () => (int)Data(run).EscNumber == 1, 20);
+		WaitFor(run, () => (int)run.Data.EscNumber == 1, 20);
 		run.Do("wait 3");
-		Assert.Equal(2, Outcome(run));
+		Assert.Equal(2, run.Outcome());
 		Assert.Empty(run.Errors);
 	}
 
@@ -175,21 +133,21 @@ public class EnemyTests
 	public void MedicRunsToTheBodyThenGetsAway()
 	{
 		// 1-13: kill the medic, none may get away. A common enemy is shot: the medic goes to him.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 13, "Scene_1");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 13, "Scene_1");
 		run.Do("wait 4");
 		StrongGun(run);
-		dynamic medic = FirstEnemy(run);
+		dynamic medic = run.FirstEnemy;
 		Assert.Equal("TechnologyEnemy", medic.GetType().Name);
 		dynamic common = EnemyOf(run, "NormalEnemy");
 		Look(run, (float)common.transform.position.x, 1.65f, (float)common.transform.position.z);
 		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item");
-		Assert.Equal(1, (int)Data(run).KillNumber);
+		Assert.Equal(1, (int)run.Data.KillNumber);
 		Assert.True((bool)medic.m_hasWounded);
 		dynamic body = common.m_enemyHealth.m_selfBody;
 		WaitFor(run, () => Distance(medic.transform.position, (float)body.position.x, (float)body.position.z) < 0.1f, 5);
-		WaitFor(run, () => (int)Data(run).EveryTypeEsc[Kind(run, "MedicEnemy") - 1] == 1, 20);
+		WaitFor(run, () => (int)run.Data.EveryTypeEsc[Kind(run, "MedicEnemy") - 1] == 1, 20);
 		run.Do("wait 3");
-		Assert.Equal(2, Outcome(run));
+		Assert.Equal(2, run.Outcome());
 		Assert.Empty(run.Errors);
 	}
 
@@ -197,17 +155,17 @@ public class EnemyTests
 	public void SuicideBomberKilledBlowsUpHisNeighbourButNotTheFarCivilian()
 	{
 		// 1-25: kill the bomber, no civilian may die.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 25, "Scene_1");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 25, "Scene_1");
 		run.Do("wait 4");
 		StrongGun(run);
 		dynamic neighbour = EnemyOf(run, "NormalEnemy");
 		dynamic civilian = EnemyOf(run, "Person");
 		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 10");
-		Assert.Equal(1, Outcome(run));
+		Assert.Equal(1, run.Outcome());
 		Assert.True((float)neighbour.m_enemyHealth.Blood <= 0f);
 		Assert.True((float)civilian.m_enemyHealth.Blood > 0f);
-		Assert.Equal(2, (int)Data(run).KillNumber);
-		Assert.Equal(0, (int)Data(run).HasBomb);
+		Assert.Equal(2, (int)run.Data.KillNumber);
+		Assert.Equal(0, (int)run.Data.HasBomb);
 		Assert.Empty(run.Errors);
 	}
 
@@ -215,14 +173,14 @@ public class EnemyTests
 	public void ShotGrenadeKillsItsCarrierAsABombKill()
 	{
 		// 1-24: kill two grenade carriers.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 24, "Scene_1");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 24, "Scene_1");
 		run.Do("wait 4");
-		dynamic carrier = FirstEnemy(run);
+		dynamic carrier = run.FirstEnemy;
 		Look(run, 0.3f, 0.85f, 15.1f);
 		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 0.5");
 		Assert.True((float)carrier.m_enemyHealth.Blood <= 0f);
-		Assert.Equal(1, (int)Data(run).EveryTypeBomb[Kind(run, "BombWithEnemy") - 1]);
-		Assert.Equal(1, (int)Data(run).HasBomb);
+		Assert.Equal(1, (int)run.Data.EveryTypeBomb[Kind(run, "BombWithEnemy") - 1]);
+		Assert.Equal(1, (int)run.Data.HasBomb);
 		Assert.False((bool)carrier.GetComponent(run.Type("EnemySet")).m_BombWith.activeSelf);
 		Assert.Empty(run.Errors);
 	}
@@ -231,23 +189,23 @@ public class EnemyTests
 	public void OfficerAndZombieFightAndDieAsCommonEnemies()
 	{
 		// 1-4: kill the officer.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 4, "Scene_KillMap");
-		Assert.Equal("NormalGuan", FirstEnemy(run).GetType().Name);
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 4, "Scene_KillMap");
+		Assert.Equal("NormalGuan", run.FirstEnemy.GetType().Name);
 		run.Do("wait 4");
 		StrongGun(run);
 		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 10");
-		Assert.Equal(1, Outcome(run));
-		Assert.Equal(1, (int)Data(run).KillEveryHeadNumber[0, Kind(run, "JunGuan") - 1]);
+		Assert.Equal(1, run.Outcome());
+		Assert.Equal(1, (int)run.Data.KillEveryHeadNumber[0, Kind(run, "JunGuan") - 1]);
 
 		// A money mission has a zombie soldier too: he walks his patrol and is a kill.
-		run = Mission(GameRun.NewDataDir(), MoneyMap, 1, 1, "Scene_1");
+		run = GameRun.Mission(GameRun.NewDataDir(), MoneyMap, 1, 1, "Scene_1");
 		dynamic zombie = EnemyOf(run, "ZombieEnemy");
 		Assert.Equal("ZombieEnemy", zombie.GetType().Name);
 		WaitFor(run, () => Distance(zombie.transform.position, 5f, 20f) > 0.5f, 20);
 		StrongGun(run);
 		Look(run, (float)zombie.transform.position.x, 1.65f, (float)zombie.transform.position.z);
 		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item");
-		Assert.Equal(1, (int)Data(run).KillEveryNumber[0, Kind(run, "ZombieEnemy") - 1]);
+		Assert.Equal(1, (int)run.Data.KillEveryNumber[0, Kind(run, "ZombieEnemy") - 1]);
 		Assert.Empty(run.Errors);
 	}
 
@@ -257,18 +215,18 @@ public class EnemyTests
 	public void ShotDrumKillsTheEnemiesNearAsBombKillsAndItsFinalBlastWins()
 	{
 		// 1-1: kill one enemy; he stands 3.4 units from the drum.
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
 		run.Do("wait 4");
 		Look(run, -3f, 0.5f, 16.5f);
 		Assert.Contains("ShootName: 油桶", run.Do("tap UIInputControl.aim_Item", "show"));
 		run.Do("tap UIInputControl.shoot_Item", "wait 0.1");
-		Assert.Equal(1, (int)Data(run).HasBomb);
-		Assert.Equal(1, (int)Data(run).KillNumber);
+		Assert.Equal(1, (int)run.Data.HasBomb);
+		Assert.Equal(1, (int)run.Data.KillNumber);
 		// The last kill came from the blast: the bomb camera shows it, then the level is won.
 		dynamic bombCamera = SceneObjectsWith(run, "BombCamera")[0].GetComponent(run.Type("UnityEngine.Camera"));
 		Assert.True((bool)bombCamera.enabled);
 		run.Do("wait 10");
-		Assert.Equal(1, Outcome(run));
+		Assert.Equal(1, run.Outcome());
 		Assert.Empty(SceneObjectsWith(run, "EnemyBomb"));
 		Assert.Empty(run.Errors);
 	}
@@ -276,7 +234,7 @@ public class EnemyTests
 	[Fact]
 	public void WoodenBoxBreaksOnceAndTheShotGoesThrough()
 	{
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
 		run.Do("wait 4");
 		dynamic box = SceneObjectsWith(run, "BreakBoxTag")[0];
 		Look(run, -1.5f, 0.4f, 10f);
@@ -300,18 +258,18 @@ public class EnemyTests
 		// 1-5: the heavy gunner wears a helmet; his blood is 60, the gun does 50 (x1.2 piercing).
 		string dir = GameRun.NewDataDir();
 		WithProps(dir, 2);
-		GameRun run = Mission(dir, MainMap, 1, 5, "Scene_KillMap");
-		dynamic heavy = FirstEnemy(run);
+		GameRun run = GameRun.Mission(dir, MainMap, 1, 5, "Scene_KillMap");
+		dynamic heavy = run.FirstEnemy;
 		run.Do("wait 4", "tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item");
 		Assert.Equal(59.9f, (float)heavy.m_enemyHealth.Blood, 3);
 		run.Do("wait 1.5", "tap UIInputControl.piercing_Item");
 		Assert.True((bool)run.Static("Player", "getInstance").isPiercing);
 		run.Do("tap UIInputControl.shoot_Item", "wait 10");
 		Assert.True((float)heavy.m_enemyHealth.Blood <= 0f);
-		Assert.Equal(1, Outcome(run));
+		Assert.Equal(1, run.Outcome());
 		Assert.Equal(1, (int)run.Player.getSpecilalBullet());
 		Assert.Empty(run.Errors);
-		Assert.Equal(1, (int)InMenu(dir).Player.getSpecilalBullet());
+		Assert.Equal(1, (int)GameRun.InMenu(dir).Player.getSpecilalBullet());
 	}
 
 	[Fact]
@@ -319,7 +277,7 @@ public class EnemyTests
 	{
 		string dir = GameRun.NewDataDir();
 		WithProps(dir, 2);
-		GameRun run = Mission(dir, MainMap, 1, 1, "Scene_KillMap");
+		GameRun run = GameRun.Mission(dir, MainMap, 1, 1, "Scene_KillMap");
 		Assert.Contains("SlowNum: X1", run.Do("wait 4", "tap UIInputControl.slow_Item", "show"));
 		Assert.Equal(0.05f, (float)run.Static("UnityEngine.Time", "timeScale"));
 		run.Do("wait 19.5");
@@ -327,7 +285,7 @@ public class EnemyTests
 		run.Do("wait 1");
 		Assert.Equal(1f, (float)run.Static("UnityEngine.Time", "timeScale"));
 		Assert.Empty(run.Errors);
-		Assert.Equal(1, (int)InMenu(dir).Player.getSlowTime());
+		Assert.Equal(1, (int)GameRun.InMenu(dir).Player.getSlowTime());
 	}
 
 	[Fact]
@@ -336,13 +294,13 @@ public class EnemyTests
 		// 1-5: the heavy gunner and a civilian.
 		string dir = GameRun.NewDataDir();
 		WithProps(dir, 2);
-		GameRun run = Mission(dir, MainMap, 1, 5, "Scene_KillMap");
+		GameRun run = GameRun.Mission(dir, MainMap, 1, 5, "Scene_KillMap");
 		Assert.Contains("SpotterNum: X1", run.Do("wait 4", "tap UIInputControl.spotter_Item", "show"));
 		Assert.Equal(2, SceneObjectsWith(run, "SpotterSign").Count);
 		run.Do("wait 25.5");
 		Assert.Empty(SceneObjectsWith(run, "SpotterSign"));
 		Assert.Empty(run.Errors);
-		Assert.Equal(1, (int)InMenu(dir).Player.getTargetFind());
+		Assert.Equal(1, (int)GameRun.InMenu(dir).Player.getTargetFind());
 	}
 
 	[Fact]
@@ -350,23 +308,23 @@ public class EnemyTests
 	{
 		string dir = GameRun.NewDataDir();
 		WithProps(dir, 2);
-		GameRun run = Mission(dir, MainMap, 1, 1, "Scene_KillMap");
+		GameRun run = GameRun.Mission(dir, MainMap, 1, 1, "Scene_KillMap");
 		Assert.Contains("FireInHomeNum: X1", run.Do("wait 4", "tap UIInputControl.fireInHome_Item", "show"));
 		Assert.True((bool)run.Static("BornBomb", "getInstance").m_isBornSky);
 		run.Do("wait 0.5");
 		Assert.NotEmpty(SceneObjectsWith(run, "EnemyBomb"));
-		WaitFor(run, () => (int)Data(run).HasBomb >= 1, 3);
+		WaitFor(run, () => (int)run.Data.HasBomb >= 1, 3);
 		run.Do("wait 10");
-		Assert.Equal(1, Outcome(run));
+		Assert.Equal(1, run.Outcome());
 		Assert.Empty(run.Errors);
-		Assert.Equal(1, (int)InMenu(dir).Player.getBombNum());
+		Assert.Equal(1, (int)GameRun.InMenu(dir).Player.getBombNum());
 	}
 
 	[Fact]
 	public void ThermalSightShowsTheEnemiesThroughOnceALevel()
 	{
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
-		dynamic body = FirstEnemy(run).GetComponent(run.Type("EnemySet")).m_BodyObj;
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		dynamic body = run.FirstEnemy.GetComponent(run.Type("EnemySet")).m_BodyObj;
 		run.Do("wait 4", "tap UIInputControl.snooper_Item");
 		dynamic player = run.Static("Player", "getInstance");
 		Assert.True((bool)player.isSnooper);
@@ -386,24 +344,24 @@ public class EnemyTests
 	[Fact]
 	public void BlastKillsTheEnemiesWithAColliderWithinItsRadius()
 	{
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
 		run.Do("wait 4");
-		dynamic enemy = FirstEnemy(run);
+		dynamic enemy = run.FirstEnemy;
 		// The enemy's body box reaches 0.25 to his side: a blast of radius 5 at 5.3 misses him.
 		Blast(run, 5.3f);
 		Assert.Equal(50f, (float)enemy.m_enemyHealth.Blood);
 		Blast(run, 5.2f);
 		Assert.True((float)enemy.m_enemyHealth.Blood <= 0f);
-		Assert.Equal(1, (int)Data(run).HasBomb);
+		Assert.Equal(1, (int)run.Data.HasBomb);
 		Assert.Empty(run.Errors);
 	}
 
 	// A bomb of radius 5 goes off that far to the side of enemy 0, at his waist.
 	private static void Blast(GameRun run, float side)
 	{
-		dynamic at = FirstEnemy(run).transform.position;
+		dynamic at = run.FirstEnemy.transform.position;
 		dynamic go = Activator.CreateInstance(run.Type("UnityEngine.GameObject"), "TestBomb");
-		go.transform.position = Vector(run, (float)at.x + side, 1f, (float)at.z);
+		go.transform.position = run.Vector((float)at.x + side, 1f, (float)at.z);
 		dynamic bomb = go.AddComponent(run.Type("EnemyBomb"));
 		bomb.m_distance = 5f;
 		bomb.Explode(null, true);
@@ -413,7 +371,7 @@ public class EnemyTests
 	[Fact]
 	public void PropsAreRefusedWithNoneLeft()
 	{
-		GameRun run = Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
 		run.Do("wait 4");
 		dynamic player = run.Static("Player", "getInstance");
 		foreach (string prop in new[] { "piercing_Item", "slow_Item", "spotter_Item", "fireInHome_Item" })

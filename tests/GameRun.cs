@@ -29,20 +29,14 @@ public sealed class GameRun
 		return dir;
 	}
 
-	// Output since the last call.
-	public string Output()
-	{
-		string s = m_out.ToString();
-		m_out.GetStringBuilder().Clear();
-		return s;
-	}
-
-	// Carries out host commands (one a line) and returns what they printed.
+	// Carries out host commands (one a line) and returns what was printed since the last call.
 	public string Do(params string[] commands)
 	{
 		foreach (string c in commands)
 			Call(m_session, "Execute", c);
-		return Output();
+		string s = m_out.ToString();
+		m_out.GetStringBuilder().Clear();
+		return s;
 	}
 
 	public Type Type(string name) => m_game.GetType(name, throwOnError: true);
@@ -79,6 +73,66 @@ public sealed class GameRun
 
 	// Errors the engine caught from the game's scripts.
 	public List<string> Errors => new List<string>((IEnumerable<string>)Static("UnityEngine.EngineLoop", "Errors"));
+
+	// ---- the set-ups the tests share ----
+
+	// The game started on a data folder and its start button tapped: the menu, which has loaded the
+	// system data.
+	public static GameRun InMenu(string dir)
+	{
+		GameRun run = new GameRun(dir);
+		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap GameStart.Start_Item"));
+		return run;
+	}
+
+	// A mission started as UISwitchInputControl.UIS_StartGameItem starts one (the collected record,
+	// the PlayerPrefs the level reads, PlayerData.startGame, LoadingScene), for missions the menu of a
+	// new player does not offer; timeOffset is the test clock's (SetClock).
+	public static GameRun Mission(string dir, int mapType, int unit, int level, string scene, long timeOffset = 0)
+	{
+		GameRun run = InMenu(dir);
+		run.SetClock(timeOffset);
+		run.Static("CollectData", "Instance").playGame();
+		int[] prefsType = { 1, 2, 4, 5, 3 };
+		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_type", prefsType[mapType]);
+		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_unit", unit);
+		run.CallStatic("UnityEngine.PlayerPrefs", "SetString", "_level", level.ToString());
+		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_MapTime", 1);
+		Assert.True((bool)run.Player.startGame(run.MapType(mapType), unit, level, true));
+		run.Type("g_LoadName").GetField("_LoadName").SetValue(null, scene);
+		run.CallStatic("UnityEngine.EngineLoop", "LoadScene", "LoadingScene");
+		Assert.Contains("scene " + scene + " loaded", run.Do("wait 0.1"));
+		return run;
+	}
+
+	public dynamic MapType(int mapType) => Enum.ToObject(Type("MapType"), mapType);
+
+	// Moves PlayerData's clock (a new day, energy refilled) by ms.
+	public void SetClock(long ms) => Type("PlayerData").GetField("m_testTimeOffset").SetValue(null, ms);
+
+	// Main missions 1-1 .. 1-(n-1) won, as a test's own calls: 1-n is the current one.
+	public void ClearMainMissions(int n, int money = 0)
+	{
+		for (int level = 1; level < n; level++)
+		{
+			Assert.True((bool)Player.startGame(MapType(0), 1, level, true));
+			Player.mapSuc(money, 0);
+		}
+	}
+
+	// In a level: its GameDataControl, its first enemy (EnemyController's key "0"), and its outcome
+	// once the game is over (1 won, 2 lost).
+	public dynamic Data => Static("GameDataControl", "getInstance");
+
+	public dynamic FirstEnemy => Static("EnemyController", "getInstance").Enemies["0"];
+
+	public int Outcome()
+	{
+		Assert.Equal("gameover", Static("GameControl", "getInstance").GameStatus.ToString());
+		return (int)Data.m_gameType;
+	}
+
+	public dynamic Vector(float x, float y, float z) => Activator.CreateInstance(Type("UnityEngine.Vector3"), x, y, z);
 
 	private static object Call(object target, string method, params object[] args)
 	{

@@ -7,39 +7,14 @@ public class GuideTests
 {
 	private const int MainMap = 0;
 
-	private static GameRun InMenu(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		run.Do("tap GameStart.Start_Item");
-		return run;
-	}
-
-	// A main mission of region 1 started as the menu starts one (see LevelTests.Mission).
-	private static GameRun Mission(string dir, int level)
-	{
-		GameRun run = InMenu(dir);
-		run.Static("CollectData", "Instance").playGame();
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_type", 1);
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_unit", 1);
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetString", "_level", level.ToString());
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_MapTime", 1);
-		Assert.True((bool)run.Player.startGame((dynamic)Enum.ToObject(run.Type("MapType"), MainMap), 1, level, true));
-		string scene = level < 6 ? "Scene_KillMap" : "Scene_1";
-		run.Type("g_LoadName").GetField("_LoadName").SetValue(null, scene);
-		run.CallStatic("UnityEngine.EngineLoop", "LoadScene", "LoadingScene");
-		Assert.Contains("scene " + scene + " loaded", run.Do("wait 0.1"));
-		return run;
-	}
+	// A main mission of region 1 started as the menu starts one.
+	private static GameRun Mission(string dir, int level) => GameRun.Mission(dir, MainMap, 1, level, level < 6 ? "Scene_KillMap" : "Scene_1");
 
 	// A player of region 1 who has cleared the missions before `primary` and done lessons 1..lessons.
 	private static void Progress(string dir, int primary, int lessons)
 	{
-		GameRun run = InMenu(dir);
-		for (int level = 1; level < primary; level++)
-		{
-			run.Player.startGame((dynamic)Enum.ToObject(run.Type("MapType"), MainMap), 1, level, true);
-			run.Player.mapSuc(0, 0);
-		}
+		GameRun run = GameRun.InMenu(dir);
+		run.ClearMainMissions(primary);
 		for (int lesson = 1; lesson <= lessons; lesson++)
 			run.Player.setGuideByIndex(lesson);
 	}
@@ -66,20 +41,20 @@ public class GuideTests
 	public void ANewPlayerGetsTheGunGiftThenLessonTwoAndNeitherComesBackAfterARestart()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		Assert.Contains("m_layer/m_guideMessage/m_showInfo: 三哥，我是娴淑。", run.Do("show"));
 		Assert.Contains("panel UI Root/m_getGun", run.Do("touch", "wait 0.2", "show"));
 		string shown = run.Do("tap GuideGetGun.back", "wait 0.1", "show");
 		Assert.DoesNotContain("m_getGun", shown);
 		Assert.Contains("m_showInfo: 三哥，啥也别说，先弄死一个敌人", shown);
 
-		run = InMenu(dir);
+		run = GameRun.InMenu(dir);
 		shown = run.Do("show");
 		Assert.DoesNotContain("三哥，我是娴淑", shown);
 		Assert.Contains("m_showInfo: 三哥，啥也别说，先弄死一个敌人", shown);
 		run.Do("touch", "wait 0.2");
 
-		run = InMenu(dir);
+		run = GameRun.InMenu(dir);
 		shown = run.Do("show");
 		Assert.DoesNotContain("m_showInfo", shown);
 		Assert.Contains("texture UI Root/m_layer/m_guideImage: guide_image", shown);
@@ -92,7 +67,7 @@ public class GuideTests
 	{
 		string dir = GameRun.NewDataDir();
 		Progress(dir, 1, 3);
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		run.Player.setSmallGuideByIndex(2);
 		Assert.Contains("scene Scene_KillMap loaded", run.Do("tap UISwitchInputControl.UIS_ShowAttrNotEnough"));
 		Assert.Equal(1, (int)run.Player.getSmallGuideId());
@@ -192,7 +167,7 @@ public class GuideTests
 	public void LessonAndStepFlagsAreDoneRewoundAndResetAndKept()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		dynamic data = run.Player;
 		data.setSmallGuideByIndex(1);
 		data.setSmallGuideByIndex(2);
@@ -228,7 +203,7 @@ public class GuideTests
 
 		// Kept: all of it after a restart.
 		data.setSmallGuideByIndex(2);
-		run = InMenu(dir);
+		run = GameRun.InMenu(dir);
 		data = run.Player;
 		Assert.Equal(13, (int)data.getGuideId());
 		Assert.Equal(1, (int)data.getGuideByIndex(14));

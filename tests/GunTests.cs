@@ -13,29 +13,11 @@ public class GunTests
 	private const string Stars = "texture UI Root/m_GunUpdatePanelObj/m_starMan/Grid/Part_0/star";
 	private const string Message = "label UI Root/m_ShowMessage(Clone)/m_label: ";
 
-	private static GameRun StartedMenu(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap GameStart.Start_Item"));
-		return run;
-	}
-
 	// The debug "add money" of the game (+10000 silver, +1000 gold), as a test's own call.
 	private static void AddMoney(GameRun run)
 	{
 		run.Player.m_isTestAdd = true;
 		run.Player.TestAddMoney();
-	}
-
-	// Main missions 1-1 .. 1-(n-1) cleared, as a test's own calls: mission 1-n is the current one.
-	private static void ClearMainMissions(GameRun run, int n)
-	{
-		dynamic main = Enum.ToObject(run.Type("MapType"), 0);
-		for (int i = 1; i < n; i++)
-		{
-			Assert.True((bool)run.Player.startGame(main, 1, i, true));
-			run.Player.mapSuc(0, 0);
-		}
 	}
 
 	private static dynamic Part(GameRun run, int part) => Enum.ToObject(run.Type("EnumUpdateAttribute"), part);
@@ -52,7 +34,7 @@ public class GunTests
 	[Fact]
 	public void TheShowroomShowsEachGunsDataOwnedOrNotAndASwipeTurnsTheGun()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "show");
 		Assert.Contains(Screen + "name: 九九式狙击步枪\n", shown);
 		Assert.Contains(Screen + "damage: 50.0\n", shown);
@@ -98,7 +80,7 @@ public class GunTests
 	[Fact]
 	public void BuyingWithSilverOrGoldTakesThePriceOnceAndTooLittleTakesNothing()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		string notEnough = Message + run.Static("StringManage", "str_alert_moneyNotEnoughToBuy");
 		string hasBought = Message + run.Static("StringManage", "str_alert_hasBuyGun");
 		run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.doRight");
@@ -136,7 +118,7 @@ public class GunTests
 	public void TheGunEquippedAsSecondaryIsTheOtherGunAfterARestart()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = StartedMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		AddMoney(run);
 		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.doRight", "tap ShowGunControl.buyGunUseMoney",
 			"tap ShowGunControl.equip_BackupItem", "show");
@@ -144,7 +126,7 @@ public class GunTests
 		Assert.Contains(Equip + "m_Equip_main: m_Equip_main\n", shown);
 		Assert.DoesNotContain("m_Equip_backup", shown);
 
-		GameRun again = StartedMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		dynamic other = again.Player.getOhterGun();
 		Assert.Equal(1, (int)other.GunType);
 		Assert.Equal(2, (int)other.GunId);
@@ -157,7 +139,7 @@ public class GunTests
 	[Fact]
 	public void UpgradingAPartTakesItsCostAndRaisesItsStarsAndStatsUntilItIsFull()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		AddMoney(run);
 		run.Do("tap UISwitchInputControl.UIS_Init");
 		string shown = run.Do(ToUpgrade.Append("show").ToArray());
@@ -210,7 +192,7 @@ public class GunTests
 	public void ATimedUpgradeFinishesInTheBackgroundShowsItsPopUpAndIsSaved()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = StartedMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		run.Do("tap UISwitchInputControl.UIS_Init");
 		run.Do(ToUpgrade);
 		run.Do("tap ShowGunControl.updateGunAttr", "tap ShowGunControl.updateGunAttr", "tap UISwitchInputControl.UIS_BackItem", "tap UISwitchInputControl.UIS_BackItem");
@@ -231,7 +213,7 @@ public class GunTests
 		Assert.DoesNotContain("m_shengjisucObj", run.Do("tap UpdateSuccess.back", "show"));
 		Assert.False((bool)run.Player.m_updateGun);
 
-		GameRun again = StartedMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		gun = again.Player.getMainGun();
 		Assert.Equal(60f, (float)gun.Damage);
 		Assert.Equal(2, (int)gun.getAttrButeLevel(Part(again, 0)));
@@ -242,8 +224,8 @@ public class GunTests
 	[Fact]
 	public void AnUnmetRequirementLeadsToTheUpgradeScreenWhereUpgradingMeetsIt()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
-		ClearMainMissions(run, 5);
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		run.ClearMainMissions(5);
 		const string row = "texture UI Root/m_StartPanelObj/m_mainJobStartObj/m_enterManage/m_items2/m_state: ";
 		const string hint = "texture UI Root/m_GunUpdatePanelObj/m_GunUpdateAttr/LabelClick_1/m_state: ";
 		// Mission 1-5 asks for damage 60: the starter's 50 is short, and its tip opens by itself.
@@ -267,11 +249,11 @@ public class GunTests
 	[Fact]
 	public void AnOwnedGunOfTheRequiredKindIsEquippedFromTheRequirementTip()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		AddMoney(run);
 		// Past 1-10 the bounty missions open with the UMP-40 as secondary; a sniper bought and
 		// equipped as secondary leaves them without an assault rifle.
-		ClearMainMissions(run, 10);
+		run.ClearMainMissions(10);
 		Assert.Equal(1, (int)run.Player.buyGunByMoney(GunType(run, 1), 2));
 		Assert.True((bool)run.Player.equipGun(GunType(run, 1), 2, 2));
 		run.CallStatic("UnityEngine.Application", "LoadLevel", "SwitchUIScene");
@@ -290,11 +272,11 @@ public class GunTests
 	[Fact]
 	public void TheDailyOfferSellsTodaysGunForGoldAndTheTrialPanelShowsItsFullStats()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		AddMoney(run);
 		// The first assault rifle cannot be bought before it is unlocked: take the next day's gun.
 		if ((int)run.Player.getDailyGunType() == 2 && (int)run.Player.getDailyGunId() == 1)
-			run.Type("PlayerData").GetField("m_testTimeOffset").SetValue(null, 24 * 3600 * 1000L);
+			run.SetClock(24 * 3600 * 1000L);
 		dynamic daily = run.Player.getDailyGun();
 		int type = (int)run.Player.getDailyGunType(), id = (int)run.Player.getDailyGunId();
 		int price = (int)daily.getNeedCoin();
@@ -325,7 +307,7 @@ public class GunTests
 	[Fact]
 	public void BuyResultCodes()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		dynamic p = run.Player;
 		Assert.Equal(0, (int)p.buyGunByMoney(GunType(run, 1), 2));     // 3000 silver, 1000 there
 		Assert.Equal(0, (int)p.buyGunByCoin(GunType(run, 1), 2));      // 32 gold, 20 there
@@ -345,11 +327,11 @@ public class GunTests
 	[Fact]
 	public void UpgradeAndSpeedUpResultCodes()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		dynamic p = run.Player;
 		dynamic sniper = GunType(run, 1), ammo = Part(run, 0);
 		// The 20 gold go on energy first (a start, then the energy bought back).
-		Assert.True((bool)p.startGame((dynamic)Enum.ToObject(run.Type("MapType"), 0), 1, 1, false));
+		Assert.True((bool)p.startGame(run.MapType(0), 1, 1, false));
 		Assert.Equal(1, (int)p.buyEnergy(20));
 
 		Assert.Equal(-1, (int)p.updateGunByMoney(sniper, 8, ammo));             // no such gun

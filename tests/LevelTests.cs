@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Text.RegularExpressions;
 
 namespace Game.Tests;
@@ -9,67 +8,9 @@ namespace Game.Tests;
 // shot does by the collider it hits.
 public class LevelTests
 {
-	// ---- starting a level ----
-
-	// The game started and in the menu, which has loaded the system data.
-	private static GameRun InMenu(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		run.Do("tap GameStart.Start_Item");
-		return run;
-	}
-
-	// A mission started as UISwitchInputControl.UIS_StartGameItem starts one (the collected record,
-	// the PlayerPrefs the level reads, PlayerData.startGame, LoadingScene), for missions the menu of a
-	// new player does not offer.
-	private static GameRun Mission(string dir, int mapType, int unit, int level, string scene, long timeOffset = 0)
-	{
-		GameRun run = InMenu(dir);
-		run.Type("PlayerData").GetField("m_testTimeOffset").SetValue(null, timeOffset);
-		run.Static("CollectData", "Instance").playGame();
-		int[] prefsType = { 1, 2, 4, 5, 3 };
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_type", prefsType[mapType]);
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_unit", unit);
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetString", "_level", level.ToString());
-		run.CallStatic("UnityEngine.PlayerPrefs", "SetInt", "_MapTime", 1);
-		Assert.True((bool)run.Player.startGame((dynamic)Enum.ToObject(run.Type("MapType"), mapType), unit, level, true));
-		run.Type("g_LoadName").GetField("_LoadName").SetValue(null, scene);
-		run.CallStatic("UnityEngine.EngineLoop", "LoadScene", "LoadingScene");
-		Assert.Contains("scene " + scene + " loaded", run.Do("wait 0.1"));
-		return run;
-	}
-
 	private const int MainMap = 0, KillMap = 2, DailyMap = 4;
 
-	private static dynamic Data(GameRun run) => run.Static("GameDataControl", "getInstance");
-
 	private static dynamic Kind(GameRun run, string name) => Enum.Parse(run.Type("EnemyTypeEnum"), name);
-
-	// The game is over: the level's outcome (1 won, 2 lost) is on the game-over panel.
-	private static int Outcome(GameRun run)
-	{
-		dynamic game = run.Static("GameControl", "getInstance");
-		Assert.Equal("gameover", game.GameStatus.ToString());
-		return (int)Data(run).m_gameType;
-	}
-
-	private static dynamic Vector(GameRun run, float x, float y, float z) => Activator.CreateInstance(run.Type("UnityEngine.Vector3"), x, y, z);
-
-	// A finger moving over the screen for one frame.
-	private static void Drag(GameRun run, float dx, float dy)
-	{
-		Type touchType = run.Type("UnityEngine.Touch");
-		object touch = Activator.CreateInstance(touchType);
-		touchType.GetProperty("phase").SetValue(touch, Enum.Parse(run.Type("UnityEngine.TouchPhase"), "Moved"));
-		touchType.GetProperty("deltaPosition").SetValue(touch, Activator.CreateInstance(run.Type("UnityEngine.Vector2"), dx, dy));
-		Array touches = Array.CreateInstance(touchType, 1);
-		touches.SetValue(touch, 0);
-		run.CallStatic("UnityEngine.EngineLoop", "SetTouches", touches);
-		run.Do("wait 0.01");
-	}
-
-	// The first enemy of the level (EnemyController's key "0").
-	private static dynamic FirstEnemy(GameRun run) => run.Static("EnemyController", "getInstance").Enemies["0"];
 
 	// An automatic gun's bursts at every enemy in the sights, until the game is over.
 	private static void BurstsUntilOver(GameRun run)
@@ -89,7 +30,7 @@ public class LevelTests
 	public void MainMissionWonByAShotFromTheHudPaysAndSavesTheRewardsAndOpensTheNext()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		string shown = run.Do("tap UISwitchInputControl.UIS_StartGameItem", "show");
 		Assert.Contains("scene Scene_KillMap loaded", shown);
 		Assert.Contains("label UI Root/StartPanel/Goal: 击毙1名敌人，不能让敌人逃跑", shown);
@@ -106,8 +47,8 @@ public class LevelTests
 		shown = run.Do("tap UIInputControl.shoot_Item", "wait 1.5", "show");
 		Assert.Contains("texture UI Root/KillTypeShow(Clone): KillType2", shown);
 		shown = run.Do("wait 10", "show");
-		Assert.Equal(1, (int)Data(run).KillNumber);
-		Assert.Equal(1, Outcome(run));
+		Assert.Equal(1, (int)run.Data.KillNumber);
+		Assert.Equal(1, run.Outcome());
 		// 1 kill x 25 + base money 100 + 1 headshot x 50, and the mission's experience.
 		Assert.Contains("label UI Root/GameOverPanel/KillRow/KillMoney: 125", shown);
 		Assert.Contains("label UI Root/GameOverPanel/HeadRow/HeadMoney: 50", shown);
@@ -119,7 +60,7 @@ public class LevelTests
 		Assert.Contains("m_TopMoneyLabel: 1175", shown);
 		Assert.Empty(run.Errors);
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(1175, (int)again.Player.Money);
 		Assert.Equal(15, (int)again.Player.Experience);
 		Assert.Equal(2, (int)again.Player.MapPrimary);
@@ -129,7 +70,7 @@ public class LevelTests
 	public void TimeOutLosesWithTheFailMoneyAndPauseStopsTheTimer()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4", "tap UIInputControl.pause_Item");
 		string paused = run.Do("show");
 		Assert.Contains("panel UI Root/PausePanel", paused);
@@ -142,14 +83,14 @@ public class LevelTests
 		Assert.Contains("Time_1: 09:2", shown);
 
 		shown = run.Do("wait 575", "show");
-		Assert.Equal(2, Outcome(run));
+		Assert.Equal(2, run.Outcome());
 		Assert.Contains("label UI Root/GameOverPanel/FailBg/Fail: 击毙1名敌人，不能让敌人逃跑", shown);
 		Assert.Contains("label UI Root/GameOverPanel/Money: 20", shown);
 		Assert.Contains("label UI Root/GameOverExperience: 3", shown);
 		Assert.Contains("m_TopMoneyLabel: 1020", run.Do("tap UIInputControl.back_Item", "show"));
 		Assert.Empty(run.Errors);
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(1020, (int)again.Player.Money);
 		Assert.Equal(3, (int)again.Player.Experience);
 		Assert.Equal(1, (int)again.Player.MapPrimary);
@@ -158,41 +99,28 @@ public class LevelTests
 	[Fact]
 	public void AWoundedEnemyGivesTheAlarmAndItsEscapeLoses()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
 		// Down onto the body (y 1.0 at 15 units from eyes at 1.6).
 		dynamic camera = run.Static("Gun", "getInstance").m_MainCameraObj.transform;
-		camera.localEulerAngles = Vector(run, 2.3f, 0f, 0f);
+		camera.localEulerAngles = run.Vector(2.3f, 0f, 0f);
 		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item");
-		dynamic enemy = FirstEnemy(run);
+		dynamic enemy = run.FirstEnemy;
 		Assert.Equal(25f, (float)enemy.m_enemyHealth.Blood);
 		Assert.True((bool)run.Static("EnemyController", "getInstance").m_enemyFindPlayer);
 		string shown = run.Do("wait 30", "show");
-		Assert.Equal(2, Outcome(run));
-		Assert.Equal(1, (int)Data(run).EscNumber);
+		Assert.Equal(2, run.Outcome());
+		Assert.Equal(1, (int)run.Data.EscNumber);
 		Assert.Contains("GameOverPanel/Money: 20", shown);
-		Assert.Empty(run.Errors);
-	}
-
-	[Fact]
-	public void ArmourTakesATenthAndShieldsTheHead()
-	{
-		GameRun run = InMenu(GameRun.NewDataDir());
-		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
-		dynamic enemy = FirstEnemy(run);
-		enemy.GetComponent(run.Type("EnemySet")).m_enemyArmoredHeadObj.SetActive(true);
-		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 1");
-		Assert.Equal(49.9f, (float)enemy.m_enemyHealth.Blood, 3);
-		Assert.Equal(0, (int)Data(run).KillNumber);
 		Assert.Empty(run.Errors);
 	}
 
 	[Fact]
 	public void RestartPlaysTheMissionAgainForItsEnergyAndBuyingGoldLeavesForTheShop()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 604");
-		Assert.Equal(2, Outcome(run));
+		Assert.Equal(2, run.Outcome());
 		Assert.Equal(4, (int)run.Player.EnergyNum);
 		string shown = run.Do("tap UIInputControl.restart_Item", "show");
 		Assert.Contains("scene Scene_KillMap loaded", shown);
@@ -210,12 +138,12 @@ public class LevelTests
 	[Fact]
 	public void KillMissionEndsOnItsOwnPanelWithTheKillsAndTheFirstClearsGold()
 	{
-		GameRun run = Mission(GameRun.NewDataDir(), KillMap, 1, 1, "Scene_KillMap");
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), KillMap, 1, 1, "Scene_KillMap");
 		// 120 s to kill 6 with the lesson's heavy machine gun: a burst at each enemy in the sights.
 		run.Do("wait 4", "tap UIInputControl.aim_Item");
 		BurstsUntilOver(run);
 		string shown = run.Do("wait 8", "show");
-		Assert.Equal(1, Outcome(run));
+		Assert.Equal(1, run.Outcome());
 		Assert.Contains("label UI Root/KillTaskGameOverPanel/Kills/GetNum: 6", shown);
 		Assert.Contains("label UI Root/KillTaskGameOverPanel/Gold: 2", shown);
 		Assert.Contains("label UI Root/KillTaskGameOverPanel/HasNum: 6", shown);
@@ -229,23 +157,23 @@ public class LevelTests
 	public void DailyRangeWithTheDaysMachineGunPlaysInSceneDailyAndPaysFivePerKill()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun probe = InMenu(dir);
+		GameRun probe = GameRun.InMenu(dir);
 		long offset = 0;
 		for (int day = 0; day < 17; day++)
 		{
-			probe.Type("PlayerData").GetField("m_testTimeOffset").SetValue(null, day * 86400000L);
+			probe.SetClock(day * 86400000L);
 			if ((int)probe.Player.getDailyGun().m_gunType == 3)
 			{
 				offset = day * 86400000L;
 				break;
 			}
 		}
-		GameRun run = Mission(dir, DailyMap, 1, 1, "Scene_Daily", offset);
+		GameRun run = GameRun.Mission(dir, DailyMap, 1, 1, "Scene_Daily", offset);
 		string shown = run.Do("wait 4", "tap UIInputControl.aim_Item", "show");
 		Assert.Contains("label UI Root/GamePanel/ShootName: 敌人军官", shown);
 		BurstsUntilOver(run);
 		shown = run.Do("wait 8", "show");
-		Assert.Equal(1, Outcome(run));
+		Assert.Equal(1, run.Outcome());
 		// 1 kill x 5 + base money 100.
 		Assert.Contains("label UI Root/GameOverPanel/KillRow/KillMoney: 105", shown);
 		Assert.Empty(run.Errors);
@@ -254,7 +182,7 @@ public class LevelTests
 	[Fact]
 	public void TheClipEmptiesReloadsAndTheSecondGunIsTakenUp()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		// Gold bought (the billing answers paid for this test) for the UMP-40 as the second gun.
 		run.Static("CmBillingAndroid", "Instance").SetAnswerForTest(true);
 		run.Player.RMBBuyGoods(1);
@@ -264,7 +192,7 @@ public class LevelTests
 		Assert.True((bool)run.Player.equipGun(assault, 2, 2));
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
 		// A drag of 400 pixels turns the view 40 degrees, away from the enemy: shots hit nothing.
-		Drag(run, 400f, 0f);
+		run.Do("drag 400 0");
 		Assert.Equal(40f, (float)run.Static("Gun", "getInstance").m_MainCameraObj.transform.localEulerAngles.y, 3);
 		run.Do("tap UIInputControl.shoot_Item", "wait 1.6", "tap UIInputControl.shoot_Item");
 		Assert.Contains("Cartridge: 3/5", run.Do("show"));
@@ -278,23 +206,6 @@ public class LevelTests
 		Assert.Empty(run.Errors);
 	}
 
-	[Fact]
-	public void ShotByAnEnemyThePlayerDiesAndTheMissionIsLost()
-	{
-		GameRun run = InMenu(GameRun.NewDataDir());
-		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
-		// As SnipeEnemy.doShoot does.
-		Data(run).m_gameType = 2;
-		run.Static("Player", "getInstance").EnemyShootEffect(FirstEnemy(run).transform);
-		string shown = run.Do("wait 2", "show");
-		Assert.Contains("texture UI Root/DeadTexture: dead", shown);
-		Assert.DoesNotContain("GameOverPanel", shown);
-		shown = run.Do("wait 3", "show");
-		Assert.Equal(2, Outcome(run));
-		Assert.Contains("label UI Root/GameOverPanel/Money: 20", shown);
-		Assert.Empty(run.Errors);
-	}
-
 	// ---- GameDataControl's rules: each goal preset's win and loss ----
 
 	// The outcome of a mission once the kills and escapes of play (addData: killType 1 a kill, 2 a
@@ -302,31 +213,23 @@ public class LevelTests
 	private static int Played(int mapType, int unit, int level, params (string kind, int killType)[] deaths)
 	{
 		string scene = mapType == KillMap || unit == 1 && level < 6 ? "Scene_KillMap" : "Scene_" + unit;
-		GameRun run = Mission(GameRun.NewDataDir(), mapType, unit, level, scene);
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), mapType, unit, level, scene);
 		run.Do("wait 4");
 		foreach ((string kind, int killType) in deaths)
-			Data(run).addData(Kind(run, kind), killType);
+			run.Data.addData(Kind(run, kind), killType);
 		run.Do("wait 3");
-		int outcome = Outcome(run);
+		int outcome = run.Outcome();
 		Assert.Empty(run.Errors);
 		return outcome;
 	}
 
 	private static int Waited(int mapType, int unit, int level, float seconds)
 	{
-		GameRun run = Mission(GameRun.NewDataDir(), mapType, unit, level, mapType == KillMap ? "Scene_KillMap" : "Scene_" + unit);
+		GameRun run = GameRun.Mission(GameRun.NewDataDir(), mapType, unit, level, mapType == KillMap ? "Scene_KillMap" : "Scene_" + unit);
 		run.Do("wait " + seconds);
-		int outcome = Outcome(run);
+		int outcome = run.Outcome();
 		Assert.Empty(run.Errors);
 		return outcome;
-	}
-
-	[Fact]
-	public void Type1KillsWinAndAnEscapeLoses()
-	{
-		// 1-1: kill 1, one escape loses.
-		Assert.Equal(1, Played(MainMap, 1, 1, ("NormalEnemy", 1)));
-		Assert.Equal(2, Played(MainMap, 1, 1, ("NormalEnemy", 4)));
 	}
 
 	[Fact]

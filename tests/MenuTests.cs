@@ -3,35 +3,21 @@ using System.Reflection;
 namespace Game.Tests;
 
 // Issue 4: the menu (SwitchUIScene, root UISwitchInputControl) as the host builds it: the top bar
-// and the pop-up queue, choosing a map and a mission and starting it, energy, settings, the exit
-// dialog and messages; then the rules beneath them in PlayerData.
+// and the pop-up queue, choosing a map and a mission and starting it, energy, settings and the exit
+// dialog (the daily tries' message is TaskTests'); then the rules beneath them in PlayerData.
 public class MenuTests
 {
-	private static GameRun StartedMenu(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap GameStart.Start_Item"));
-		return run;
-	}
-
 	private static object Pref(GameRun run, string getter, string key)
 	{
 		MethodInfo get = run.Type("UnityEngine.PlayerPrefs").GetMethod(getter, new[] { typeof(string) });
 		return get.Invoke(null, new object[] { key });
 	}
 
-	private static void SetClockOffset(GameRun run, long ms)
-	{
-		run.Type("PlayerData").GetField("m_testTimeOffset").SetValue(null, ms);
-	}
-
-	private static dynamic MainMap(GameRun run) => Enum.ToObject(run.Type("MapType"), 0);
-
 	[Fact]
 	public void TopBarShowsTheNewPlayerAndThePopUpsComeOneAtATime()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = StartedMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		string shown = run.Do("show");
 		Assert.Contains("label UI Root/m_TopPanelObj/m_TopLevelLabel: LV1", shown);
 		Assert.Contains("label UI Root/m_TopPanelObj/m_TopGoldLabel: 20", shown);
@@ -56,7 +42,7 @@ public class MenuTests
 	[Fact]
 	public void MainMissionOnMap1SpendsEnergyWritesTheLevelsPrefsAndLoadsIt()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		string loaded = run.Do("tap UISceneMapSwitch.SwtichMove 1", "tap UISwitchInputControl.UIS_MainTaskItem", "tap UISwitchInputControl.UIS_ShowAttrNotEnough");
 		Assert.Contains("scene LoadingScene loaded", loaded);
 		Assert.Contains("scene Scene_KillMap loaded", loaded);
@@ -78,7 +64,7 @@ public class MenuTests
 	[Fact]
 	public void ALockedMapShowsItsLockCardInsteadOfTheStartButton()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		string shown = run.Do("tap UISceneMapSwitch.doRight", "show");
 		Assert.Contains("label UI Root/m_StartPanelObj/m_lockJobStartObj/m_des: 本关未开启。开启条件：通关第1章首要任务和秘密行动。", shown);
 		Assert.DoesNotContain("m_mainJobStartObj", shown);
@@ -89,14 +75,20 @@ public class MenuTests
 	[Fact]
 	public void WithoutEnergyTheStartShowsTheEnergyNoticeWhichBuysEnergyWithGold()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		for (int i = 0; i < 5; i++)
-			Assert.True((bool)run.Player.startGame(MainMap(run), 1, 1, false));
+			Assert.True((bool)run.Player.startGame(run.MapType(0), 1, i + 1, false));
 		string shown = run.Do("tap UISwitchInputControl.UIS_ShowAttrNotEnough", "show");
 		Assert.DoesNotContain("loaded", shown);
 		Assert.Contains("panel UI Root/m_EnergyTishiObj(Clone)", shown);
 		Assert.Contains("label UI Root/m_EnergyTishiObj(Clone)/m_time: 05:00", shown);
+		// The start refused spends nothing and starts nothing; a secret mission is refused too.
+		Assert.False((bool)run.Player.startGame(run.MapType(0), 1, 6, false));
+		Assert.False((bool)run.Player.castSnipEnergy());
 		Assert.Equal(0, (int)run.Player.EnergyNum);
+		Assert.Equal(5, (int)run.Player.getStartGameLevel());
+		// A mission whose energy is paid already (daily, or the boss intro) starts anyway.
+		Assert.True((bool)run.Player.startGame(run.MapType(4), 1, 1, true));
 
 		shown = run.Do("tap EnergyTishiManage.buyEnergy", "show");
 		Assert.DoesNotContain("m_EnergyTishiObj", shown);
@@ -106,27 +98,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void ADailyMissionWithNoTriesLeftShowsTheMessage()
-	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
-		for (int i = 0; i < 3; i++)
-			Assert.True((bool)run.Player.castEnterDailyNum());
-		string shown = run.Do("tap UISwitchInputControl.UIS_DailyTaskItem", "tap UISwitchInputControl.UIS_ShowAttrNotEnough", "show");
-		Assert.DoesNotContain("loaded", shown);
-		Assert.DoesNotContain("m_dailyMapGunObj", shown);
-		Assert.Contains("label UI Root/m_ShowMessage(Clone)/m_label: " + run.Static("StringManage", "str_alert_lowDailyEnter"), shown);
-		Assert.DoesNotContain("m_ShowMessage", run.Do("tap ShowMessage.exitPanel", "show"));
-	}
-
-	[Fact]
 	public void SettingsStayAfterARestartAndEscapeOpensTheExitDialog()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun first = StartedMenu(dir);
+		GameRun first = GameRun.InMenu(dir);
 		string shown = first.Do("tap UISwitchInputControl.UIS_Setting", "tap SettingManage.clickBGMusic", "tap SettingManage.clickEffect", "tap SettingManage.close", "show");
 		Assert.DoesNotContain("m_setting", shown);
 
-		GameRun again = StartedMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		shown = again.Do("tap UISwitchInputControl.UIS_Setting", "show");
 		Assert.Contains("texture UI Root/m_setting(Clone)/clickBGMusic/m_bg_hui: bg_hui", shown);
 		Assert.Contains("texture UI Root/m_setting(Clone)/clickYXMusic/m_music: music", shown);
@@ -143,47 +122,18 @@ public class MenuTests
 	[Fact]
 	public void EnergyIsSpentByAStartAndComesBackAPointEveryFiveMinutes()
 	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		Assert.Equal("00:00", (string)run.Player.getEnergyLeftTime());
-		Assert.True((bool)run.Player.startGame(MainMap(run), 1, 1, false));
-		Assert.True((bool)run.Player.startGame(MainMap(run), 1, 1, false));
+		Assert.True((bool)run.Player.startGame(run.MapType(0), 1, 1, false));
+		Assert.True((bool)run.Player.startGame(run.MapType(0), 1, 1, false));
 		Assert.Equal(3, (int)run.Player.EnergyNum);
-		SetClockOffset(run, 299 * 1000L);
+		run.SetClock(299 * 1000L);
 		Assert.Equal("00:01", (string)run.Player.getEnergyLeftTime());
 		Assert.Equal(3, (int)run.Player.EnergyNum);
-		SetClockOffset(run, 300 * 1000L);
+		run.SetClock(300 * 1000L);
 		Assert.Equal(4, (int)run.Player.EnergyNum);
-		SetClockOffset(run, 3600 * 1000L);
+		run.SetClock(3600 * 1000L);
 		Assert.Equal(5, (int)run.Player.EnergyNum);
 	}
 
-	[Fact]
-	public void AStartIsRefusedWithoutEnergyAndSpendsNothing()
-	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
-		dynamic daily = Enum.ToObject(run.Type("MapType"), 4);
-		for (int i = 0; i < 5; i++)
-			Assert.True((bool)run.Player.startGame(MainMap(run), 1, i + 1, false));
-		Assert.False((bool)run.Player.startGame(MainMap(run), 1, 6, false));
-		Assert.False((bool)run.Player.castSnipEnergy());
-		Assert.Equal(0, (int)run.Player.EnergyNum);
-		Assert.Equal(5, (int)run.Player.getStartGameLevel());
-		// A mission whose energy is paid already (daily, or the boss intro) starts anyway.
-		Assert.True((bool)run.Player.startGame(daily, 1, 1, true));
-	}
-
-	[Fact]
-	public void DailyTriesAreThreeADayAndFiveGoldBuyThreeMore()
-	{
-		GameRun run = StartedMenu(GameRun.NewDataDir());
-		for (int i = 0; i < 3; i++)
-			Assert.True((bool)run.Player.castEnterDailyNum());
-		Assert.False((bool)run.Player.castEnterDailyNum());
-		Assert.True((bool)run.Player.buyDailyEnterNum());
-		Assert.Equal(3, (int)run.Player.getEnterDailyNum());
-		Assert.Equal(15, (int)run.Player.Coin);
-
-		SetClockOffset(run, 24 * 3600 * 1000L);
-		Assert.Equal(3, (int)run.Player.getEnterDailyNum());
-	}
 }

@@ -6,22 +6,15 @@ namespace Game.Tests;
 // DES+MD5 format, with FileManage's backups.
 public class SaveTests
 {
-	private static GameRun StartedGame(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		run.Do("tap GameStart.Start_Item");
-		return run;
-	}
-
 	[Fact]
 	public void PlayerStateLastsFromOneRunToTheNext()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun first = StartedGame(dir);
+		GameRun first = GameRun.InMenu(dir);
 		Assert.Equal(3, (int)first.Player.getEnterDailyNum());
 		Assert.True((bool)first.Player.castEnterDailyNum());
 
-		GameRun again = StartedGame(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(2, (int)again.Player.getEnterDailyNum());
 		Assert.Empty(again.Errors);
 	}

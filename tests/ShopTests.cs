@@ -10,13 +10,6 @@ public class ShopTests
 	private const string LiBao = "UI Root/m_LiBaoPanelObj(Clone)/";
 	private const string Reward = "UI Root/m_HasGunObj/";
 
-	private static GameRun InMenu(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap GameStart.Start_Item"));
-		return run;
-	}
-
 	private static void AnswerPaid(GameRun run)
 	{
 		run.Static("CmBillingAndroid", "Instance").SetAnswerForTest(true);
@@ -34,7 +27,7 @@ public class ShopTests
 	public void AGoldPackUnpaidGivesNothingAndPaidGivesItsGoldWhichStaysAfterARestart()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		string shown = run.Do("tap UISwitchInputControl.UIS_ShopItem", "show");
 		Assert.Contains("label UI Root/m_ShopPanelObj(Clone)/G_0/m_ShowLabel: 300", shown);
 		Assert.Contains("label UI Root/m_ShopPanelObj(Clone)/G_0/m_ShowAddLabel: 80", shown);
@@ -55,7 +48,7 @@ public class ShopTests
 		Assert.DoesNotContain("m_GetGoodsObj", run.Do("tap GetGoodsManage.buttonClick", "show"));
 		Assert.Empty(run.Errors);
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Contains(Top + "m_TopGoldLabel: 400\n", again.Do("show"));
 		Assert.Empty(again.Errors);
 	}
@@ -63,7 +56,7 @@ public class ShopTests
 	[Fact]
 	public void LeavingTheShopOffersTheFirstPackNotBoughtWhichPaidGivesItsGunAndGoods()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		AnswerPaid(run);
 		string shown = run.Do("tap UISwitchInputControl.UIS_ShopItem", "tap UISwitchInputControl.UIS_BackItem", "wait 0.1", "show");
 		Assert.Contains("texture " + LiBao + "m_info: libaoInfo1", shown);
@@ -92,20 +85,15 @@ public class ShopTests
 	[Fact]
 	public void AfterALostMissionTheMenuOffersTheNextPackAndSellsThatPack()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
-		dynamic main = Enum.ToObject(run.Type("MapType"), 0);
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		for (int lesson = 1; lesson <= 18; lesson++)
 			run.Player.setGuideByIndex(lesson);
-		for (int level = 1; level <= 6; level++)
-		{
-			Assert.True((bool)run.Player.startGame(main, 1, level, true));
-			run.Player.mapSuc(0, 0);
-		}
+		run.ClearMainMissions(7);
 		AnswerPaid(run);
 		foreach (int goods in new[] { 12, 13, 20 })
 			run.Player.RMBBuyGoods(goods);
 		run.Do("wait 0.1");
-		Assert.True((bool)run.Player.startGame(main, 1, 7, true));
+		Assert.True((bool)run.Player.startGame(run.MapType(0), 1, 7, true));
 		run.Player.mapFail(0, 0);
 		run.Player.m_showNewTask = false;
 		int money = (int)run.Player.Money, bombs = (int)run.Player.getBombNum();
@@ -128,7 +116,7 @@ public class ShopTests
 	[Fact]
 	public void TheStarterPackPaidGivesAThousandSilver()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		AnswerPaid(run);
 		string shown = run.Do("tap UISwitchInputControl.UIS_LiBaoXinShouItem", "show");
 		Assert.Contains("texture UI Root/m_XinShouPanelObj(Clone)/buyGoods: xinshouBuy", shown);
@@ -143,7 +131,7 @@ public class ShopTests
 	[Fact]
 	public void PayingForTheRifleUnlockPutsTheRifleOnSale()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		const string buy = "texture UI Root/m_GunChangePanelObj/m_buyPanel/";
 		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.changeToChongfeng", "wait 0.5", "show");
 		Assert.Contains(buy + "m_buyShouldUnlock: m_buyShouldUnlock", shown);

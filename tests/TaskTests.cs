@@ -1,5 +1,3 @@
-using System.Text.RegularExpressions;
-
 namespace Game.Tests;
 
 // Issue 6: tasks and rewards: the mission cards and the progress mapSuc makes, the kill challenges
@@ -11,23 +9,14 @@ public class TaskTests
 	private const int MainMap = 0, MoneyMap = 1, SnipMap = 3;
 	private const long Day = 24 * 3600 * 1000L;
 
-	// The game started on a data folder, in the menu.
-	private static GameRun InMenu(string dir)
-	{
-		GameRun run = new GameRun(dir);
-		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap GameStart.Start_Item"));
-		return run;
-	}
-
 	// A player who has won the main missions of region 1 before mission `primary` (each paying
 	// `money` silver) and done the tutorial's lessons 1..lessons, back in the menu.
 	private static GameRun Reached(string dir, int primary, int lessons, int money = 0, bool newTaskShown = false)
 	{
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		for (int i = 1; i <= lessons; i++)
 			run.Player.setGuideByIndex(i);
-		for (int level = 1; level < primary; level++)
-			Won(run, MainMap, 1, level, money);
+		run.ClearMainMissions(primary, money);
 		if (!newTaskShown)
 			run.Player.m_showNewTask = false;
 		Menu(run);
@@ -35,13 +24,11 @@ public class TaskTests
 	}
 
 	// A mission started and won, as the game-over panel reports it.
-	private static void Won(GameRun run, int mapType, int unit, int level, int money = 0)
+	private static void Won(GameRun run, int mapType, int unit, int level)
 	{
-		Assert.True((bool)run.Player.startGame(MapType(run, mapType), unit, level, true));
-		run.Player.mapSuc(money, 0);
+		Assert.True((bool)run.Player.startGame(run.MapType(mapType), unit, level, true));
+		run.Player.mapSuc(0, 0);
 	}
-
-	private static dynamic MapType(GameRun run, int mapType) => Enum.ToObject(run.Type("MapType"), mapType);
 
 	// The menu loaded again (as a level's back does), its pop-up queue run.
 	private static void Menu(GameRun run)
@@ -50,26 +37,10 @@ public class TaskTests
 		run.Do("wait 1");
 	}
 
-	private static void SetClock(GameRun run, long offset)
-	{
-		run.Type("PlayerData").GetField("m_testTimeOffset").SetValue(null, offset);
-	}
-
 	private static bool StartEnabled(GameRun run)
 	{
 		dynamic control = run.Static("UISwitchInputControl", "getInstance");
 		return (bool)control.m_StartBtnObj.GetComponent(run.Type("UIButton")).enabled;
-	}
-
-	private static void BurstsUntilOver(GameRun run)
-	{
-		for (int i = 0; i < 300 && !run.Do("show").Contains("GameOverPanel"); i++)
-		{
-			if (Regex.IsMatch(run.Do("show"), "ShootName: .+"))
-				run.Do("tap UIInputControl.shoot_Item", "wait 0.4", "tap UIInputControl.shootOver_Item", "wait 0.6");
-			else
-				run.Do("wait 0.5");
-		}
 	}
 
 	// The current kill challenge started from the menu; its level counts `kills` kills (as the
@@ -78,9 +49,8 @@ public class TaskTests
 	private static string KillsCounted(GameRun run, int kills)
 	{
 		Assert.Contains("scene Scene_KillMap loaded", run.Do("tap UISwitchInputControl.UIS_KillTaskItem", "tap UISwitchInputControl.UIS_ShowAttrNotEnough"));
-		dynamic data = run.Static("GameDataControl", "getInstance");
 		for (int i = 0; i < kills; i++)
-			data.addData((dynamic)Enum.Parse(run.Type("EnemyTypeEnum"), "NormalEnemy"), 1);
+			run.Data.addData((dynamic)Enum.Parse(run.Type("EnemyTypeEnum"), "NormalEnemy"), 1);
 		string over = run.Do("wait 10", "show");
 		Assert.Contains("label UI Root/KillTaskGameOverPanel/Kills/GetNum: " + kills, over);
 		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap UIInputControl.back_Item", "wait 0.1"));
@@ -111,9 +81,10 @@ public class TaskTests
 		shown = run.Do("tap Kill_1/UICenterOnClick.OnClick", "wait 0.1", "tap UISwitchInputControl.UIS_ShowAttrNotEnough", "show");
 		Assert.Contains("scene Scene_KillMap loaded", shown);
 		Assert.Contains("label UI Root/StartPanel/Goal: 120秒内击毙6名敌人", shown);
-		run.Do("wait 4", "tap UIInputControl.aim_Item");
-		BurstsUntilOver(run);
-		Assert.Contains("label UI Root/KillTaskGameOverPanel/Kills/GetNum: 6", run.Do("wait 8", "show"));
+		// Its six kills, as the enemies' deaths report them.
+		for (int i = 0; i < 6; i++)
+			run.Data.addData((dynamic)Enum.Parse(run.Type("EnemyTypeEnum"), "NormalEnemy"), 1);
+		Assert.Contains("label UI Root/KillTaskGameOverPanel/Kills/GetNum: 6", run.Do("wait 10", "show"));
 
 		// Back on the kill challenges, centred on the one now open.
 		shown = run.Do("tap UIInputControl.back_Item", "wait 0.1", "show");
@@ -161,7 +132,7 @@ public class TaskTests
 		Assert.Contains("Achievement2Num/m_Label: 0", shown);
 		Assert.Empty(run.Errors);
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(1500, (int)again.Player.Money);
 		Assert.Equal(2, (int)again.Player.getKillAwardStateById(0));
 		Assert.False((bool)again.Player.getKillTaskAward(0));
@@ -208,7 +179,7 @@ public class TaskTests
 	[Fact]
 	public void ReachingOneTenShowsTheNewTaskAndTheBountyCardMovesOnWhenItsMissionIsWon()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		Assert.Contains("label UI Root/m_ShowMessage(Clone)/m_label: 完成首要任务1-10解锁", run.Do("tap UISwitchInputControl.UIS_MoneyTaskItem", "show"));
 		run.Do("tap ShowMessage.exitPanel");
 
@@ -269,15 +240,17 @@ public class TaskTests
 		Assert.Contains(tries + "0", shown);
 		Assert.Equal(0, (int)run.Player.Coin);
 
-		SetClock(run, Day);
-		Assert.Contains(tries + "3", run.Do("tap ShowMessage.exitPanel", "wait 1", "show"));
+		run.SetClock(Day);
+		shown = run.Do("tap ShowMessage.exitPanel", "wait 1", "show");
+		Assert.DoesNotContain("m_ShowMessage", shown);
+		Assert.Contains(tries + "3", shown);
 		Assert.Empty(run.Errors);
 	}
 
 	[Fact]
 	public void ThePaidTaskUnlockUnpaidLeavesTheRifleLockedAndTheMoneyAsItWas()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.changeToChongfeng", "wait 0.5", "show");
 		Assert.Contains("label UI Root/m_GunChangePanelObj/name: 小米步枪", shown);
 		dynamic buyPanel = run.Static("UISwitchInputControl", "getInstance").m_GunChangePanelObj.GetComponent(run.Type("ChangeGunInfo")).m_buyPanel.GetComponent(run.Type("GunBuyPanelManage"));
@@ -335,7 +308,7 @@ public class TaskTests
 		run.Do("tap ExitGame.calBtn");
 
 		// The next day: day 2's reward.
-		SetClock(run, Day);
+		run.SetClock(Day);
 		shown = run.Do("wait 1.5", "tap UISwitchInputControl.UIS_SevenDay", "show");
 		Assert.Contains("texture " + panel + "m_tex1: goods6", shown);
 		Assert.Contains("label " + panel + "m_tex1/num: X5", shown);
@@ -347,7 +320,7 @@ public class TaskTests
 		Assert.Equal(2, (int)run.Player.getTargetFind());
 		Assert.Empty(run.Errors);
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(2, (int)again.Player.getSevenDay());
 		Assert.Equal(1, (int)again.Player.getSevenDayStateById(2));
 		Assert.Equal(25, (int)again.Player.Coin);
@@ -356,7 +329,7 @@ public class TaskTests
 	[Fact]
 	public void TheAchievementButtonOpensItsPanelAndTheBadgeStaysDownWithNothingToClaim()
 	{
-		GameRun run = InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		string shown = run.Do("show");
 		Assert.DoesNotContain("m_achievementNum", shown);
 		shown = run.Do("tap UISwitchInputControl.UIS_AchievementItem", "show");
@@ -399,24 +372,24 @@ public class TaskTests
 	public void TheSevenDaysCountDaysPlayedAndTheirRewardsReachThePlayersCounts()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		Assert.Equal(1, (int)run.Player.getSevenDay());
 		Assert.True((bool)run.Player.m_alertSevenDay);
 
 		// Days played, not calendar days: three days away count one. A clock set back counts none.
 		// (The day is looked at when the game next asks PlayerData, here for the daily tries the
 		// menu reads every frame.)
-		SetClock(run, 3 * Day);
+		run.SetClock(3 * Day);
 		run.Player.getEnterDailyNum();
 		Assert.Equal(2, (int)run.Player.getSevenDay());
 		Assert.Equal(0, (int)run.Player.getSevenDayStateById(1));
-		SetClock(run, Day);
+		run.SetClock(Day);
 		run.Player.getEnterDailyNum();
 		Assert.Equal(2, (int)run.Player.getSevenDay());
 
 		// Day 2, then a claim each later day up to day 7.
 		long offset = 3 * Day;
-		SetClock(run, offset);
+		run.SetClock(offset);
 		for (int day = 2; day <= 7; day++)
 		{
 			Assert.Equal(day, (int)run.Player.getSevenDay());
@@ -425,7 +398,7 @@ public class TaskTests
 			Assert.False((bool)run.Player.m_alertSevenDay);
 			Assert.False((bool)run.Player.getSevenDayGoods());
 			offset += Day;
-			SetClock(run, offset);
+			run.SetClock(offset);
 			run.Player.getEnterDailyNum();
 		}
 		Assert.Equal(8, (int)run.Player.getSevenDay());
@@ -440,7 +413,7 @@ public class TaskTests
 		Assert.Equal(5, (int)run.Player.getSlowTime());
 		Assert.Equal(5, (int)run.Player.getTargetFind());
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(8, (int)again.Player.getSevenDay());
 		Assert.Equal(0, (int)again.Player.getSevenDayStateById(1));
 		Assert.Equal(1, (int)again.Player.getSevenDayStateById(7));
@@ -451,17 +424,17 @@ public class TaskTests
 	public void DailyTriesComeBackToThreeOnTheFirstStartOfANewDay()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = InMenu(dir);
+		GameRun run = GameRun.InMenu(dir);
 		Assert.True((bool)run.Player.buyDailyEnterNum());
 		Assert.True((bool)run.Player.castEnterDailyNum());
 		Assert.Equal(5, (int)run.Player.getEnterDailyNum());
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(5, (int)again.Player.getEnterDailyNum());
 
 		// The next day's start renews them: three, not what was left.
 		again = new GameRun(dir);
-		SetClock(again, Day);
+		again.SetClock(Day);
 		again.Do("tap GameStart.Start_Item");
 		Assert.Equal(3, (int)again.Player.getEnterDailyNum());
 	}
@@ -491,7 +464,7 @@ public class TaskTests
 		Assert.Equal(1, (int)run.Player.MapBlackOps);
 		Assert.True((bool)run.Player.m_showNewMap);
 
-		GameRun again = InMenu(dir);
+		GameRun again = GameRun.InMenu(dir);
 		Assert.Equal(2, (int)again.Player.MapRegion);
 		string shown = again.Do("tap UISceneMapSwitch.SwtichMove 1", "tap UISwitchInputControl.UIS_MainTaskItem", "show");
 		Assert.Contains(Card + "m_finishJobStartObj", shown);

@@ -51,11 +51,11 @@ namespace GameHost
 				hint.AddComponent<GuideTargetActive>().m_id = i;
 			}
 
-			SceneKit.Add<GuideBulltActive>(player.m_Prop_Piercing_Obj);
-			SceneKit.Add<GuideTimeActive>(player.m_Prop_Slow_Obj);
-			SceneKit.Add<GuideTargetFindActive>(player.m_Prop_Spotter_Obj);
-			SceneKit.Add<GuidePaoActive>(player.m_Prop_FireInHome_Obj);
-			SceneKit.Add<GuideSnooperActive>(player.m_Prop_Snooper_Obj);
+			player.m_Prop_Piercing_Obj.AddComponent<GuideBulltActive>();
+			player.m_Prop_Slow_Obj.AddComponent<GuideTimeActive>();
+			player.m_Prop_Spotter_Obj.AddComponent<GuideTargetFindActive>();
+			player.m_Prop_FireInHome_Obj.AddComponent<GuidePaoActive>();
+			player.m_Prop_Snooper_Obj.AddComponent<GuideSnooperActive>();
 		}
 
 		// The arrow lesson 16 puts over the radio box.

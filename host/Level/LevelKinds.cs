@@ -100,29 +100,22 @@ namespace GameHost
 		// 油桶
 		private static void Barrel(Transform place, Vector3 position)
 		{
-			GameObject barrel = EngineLoop.NewPrefabChild(place.gameObject, "Barrel", typeof(BoxCollider), typeof(MeshRenderer), typeof(EnemyBomb));
-			barrel.tag = "bomb_youtong";
+			GameObject barrel = LevelPrefabs.Box("Barrel", place, "bomb_youtong", new Vector3(0f, 0.5f, 0f), new Vector3(0.6f, 1f, 0.6f)).gameObject;
 			barrel.transform.localPosition = position;
-			BoxCollider box = barrel.GetComponent<BoxCollider>();
-			box.center = new Vector3(0f, 0.5f, 0f);
-			box.size = new Vector3(0.6f, 1f, 0.6f);
-			EnemyBomb bomb = barrel.GetComponent<EnemyBomb>();
-			bomb.m_deathType = EnumDeath.BombDeath;
+			barrel.AddComponent<MeshRenderer>();
+			EnemyBomb bomb = barrel.AddComponent<EnemyBomb>();
 			bomb.m_distance = 5f;
 			bomb.m_effect = SceneKit.Prefab("BarrelBlastEffect");
-			bomb.m_effectTime = 2f;
 			bomb.m_audioClip = (AudioClip)Resources.Load("BarrelBlast", typeof(AudioClip));
 		}
 
 		// 木箱
 		private static void WoodBox(Transform place, Vector3 position)
 		{
-			GameObject wood = EngineLoop.NewPrefabChild(place.gameObject, "WoodBox", typeof(BoxCollider), typeof(MeshRenderer), typeof(BreakBoxTag));
-			wood.tag = "SceneMu";
+			GameObject wood = LevelPrefabs.Box("WoodBox", place, "SceneMu", new Vector3(0f, 0.4f, 0f), new Vector3(0.8f, 0.8f, 0.8f)).gameObject;
 			wood.transform.localPosition = position;
-			BoxCollider box = wood.GetComponent<BoxCollider>();
-			box.center = new Vector3(0f, 0.4f, 0f);
-			box.size = new Vector3(0.8f, 0.8f, 0.8f);
+			wood.AddComponent<MeshRenderer>();
+			wood.AddComponent<BreakBoxTag>();
 		}
 
 		// The broken box: four pieces that fly apart.
@@ -142,7 +135,6 @@ namespace GameHost
 			EnemyBomb bomb = shell.GetComponent<EnemyBomb>();
 			bomb.m_distance = 4f;
 			bomb.m_effect = SceneKit.Prefab("ShellBlastEffect");
-			bomb.m_effectTime = 2f;
 			bomb.m_audioClip = (AudioClip)Resources.Load("ShellBlast", typeof(AudioClip));
 			return shell;
 		}

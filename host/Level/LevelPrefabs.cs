@@ -32,20 +32,9 @@ namespace GameHost
 			states[13] = "shooting.gun";
 			states[14] = "Base Layer.sit";
 			states[17] = "runToPoint.castwalk";
-			AddState(states, (int)PlayerState.BornStay, "Base Layer.idle");
-			AddState(states, (int)PlayerState.YawnStay, "Base Layer.walk");
-			AddState(states, (int)PlayerState.PatrolStay, "Base Layer.yawn");
-			AddState(states, (int)PlayerState.TurnStay, "Base Layer.turn");
-			AddState(states, (int)PlayerState.ShootingStay, "Base Layer.shootingstay");
-			AddState(states, (int)SnipetState.ShootingStay, "Base Layer.shootingstay");
-			AddState(states, (int)SnipetState.LookAround, "runToPoint.lookaround");
-			AddState(states, (int)SnipetState.StaySit, "runToPoint.staysitdown");
-			AddState(states, (int)SnipetState.RunToBunker, "runToPoint.run");
-			AddState(states, (int)SnipetState.StandOnBunker, "shooting.stand");
-			AddState(states, (int)SnipetState.SitInBunker, "shooting.sit");
-			AddState(states, (int)SnipetState.OpenAim, "shooting.openaim");
-			AddState(states, (int)SnipetState.Shoot, "shooting.shoot");
-			AddState(states, (int)SnipetState.CastWalk, "runToPoint.castwalk");
+			// The PlayerState and SnipetState values are these numbers, and two more.
+			states[(int)SnipetState.OpenAim] = "shooting.openaim";
+			states[(int)SnipetState.Shoot] = "shooting.shoot";
 
 			RuntimeAnimatorController c = new RuntimeAnimatorController("EnemyController");
 			c.LayerCount = 2;
@@ -75,17 +64,7 @@ namespace GameHost
 					return 1.2f;
 				return 1f;
 			};
-			c.StateLoops = delegate (string state)
-			{
-				return state == "Base Layer.walk" || state == "runToPoint.run" || state == "runToPoint.castwalk";
-			};
 			return c;
-		}
-
-		private static void AddState(Dictionary<int, string> states, int value, string name)
-		{
-			if (!states.ContainsKey(value))
-				states[value] = name;
 		}
 
 		// ---- the enemy ----
@@ -111,18 +90,18 @@ namespace GameHost
 			EnemySet set = e.GetComponent<EnemySet>();
 			set.m_BodyObj = mesh;
 			set.m_EnemyMaterial = new Material(Shader.Find("Diffuse"));
-			set.m_enemyArmoredHeadObj = Hidden(Box("Helmet", t, "Enemy_FD_1", new Vector3(0f, 1.7f, 0f), new Vector3(0.36f, 0.25f, 0.36f)).gameObject);
+			set.m_enemyArmoredHeadObj = SceneKit.Hidden(Box("Helmet", t, "Enemy_FD_1", new Vector3(0f, 1.7f, 0f), new Vector3(0.36f, 0.25f, 0.36f)).gameObject);
 			set.m_enemyArmoredHeadObj.AddComponent<MeshRenderer>();
 			set.m_enemyHatHeadObj = Child("Hat", t, new Vector3(0f, 1.8f, 0f), typeof(MeshRenderer));
-			set.m_enemyCapHeadObj = Hidden(Child("Cap", t, new Vector3(0f, 1.8f, 0f), typeof(MeshRenderer)));
-			set.m_enemyArmoredFaceObj = Hidden(Box("Mask", t, "Enemy_FD_2", new Vector3(0f, 1.62f, 0.12f), new Vector3(0.3f, 0.2f, 0.1f)).gameObject);
-			set.m_enemyDogrobberObj = Hidden(Child("CowboyHat", t, new Vector3(0f, 1.8f, 0f), typeof(MeshRenderer)));
-			set.m_enemyTechnologyObj = Hidden(Child("Radio", t, new Vector3(0f, 1.2f, -0.2f), typeof(MeshRenderer)));
+			set.m_enemyCapHeadObj = SceneKit.Hidden(Child("Cap", t, new Vector3(0f, 1.8f, 0f), typeof(MeshRenderer)));
+			set.m_enemyArmoredFaceObj = SceneKit.Hidden(Box("Mask", t, "Enemy_FD_2", new Vector3(0f, 1.62f, 0.12f), new Vector3(0.3f, 0.2f, 0.1f)).gameObject);
+			set.m_enemyDogrobberObj = SceneKit.Hidden(Child("CowboyHat", t, new Vector3(0f, 1.8f, 0f), typeof(MeshRenderer)));
+			set.m_enemyTechnologyObj = SceneKit.Hidden(Child("Radio", t, new Vector3(0f, 1.2f, -0.2f), typeof(MeshRenderer)));
 			set.m_enemyGunObj = Child("Pistol", t, new Vector3(0.3f, 1.0f, 0.2f), typeof(MeshRenderer));
-			set.m_enemySnipGunObj = Hidden(Child("Rifle", t, new Vector3(0.3f, 1.1f, 0.2f), typeof(MeshRenderer)));
-			set.m_enemyBombGunObj = Hidden(Child("GrenadeGun", t, new Vector3(0.3f, 1.0f, 0.2f), typeof(MeshRenderer)));
-			set.m_BombWith = Hidden(Box("Grenade", t, "bomb_shoulei", new Vector3(0.28f, 0.85f, 0.1f), new Vector3(0.12f, 0.15f, 0.12f)).gameObject);
-			set.m_Gun_Dao = Hidden(Child("Knife", t, new Vector3(-0.3f, 1.0f, 0.2f), typeof(MeshRenderer)));
+			set.m_enemySnipGunObj = SceneKit.Hidden(Child("Rifle", t, new Vector3(0.3f, 1.1f, 0.2f), typeof(MeshRenderer)));
+			set.m_enemyBombGunObj = SceneKit.Hidden(Child("GrenadeGun", t, new Vector3(0.3f, 1.0f, 0.2f), typeof(MeshRenderer)));
+			set.m_BombWith = SceneKit.Hidden(Box("Grenade", t, "bomb_shoulei", new Vector3(0.28f, 0.85f, 0.1f), new Vector3(0.12f, 0.15f, 0.12f)).gameObject);
+			set.m_Gun_Dao = SceneKit.Hidden(Child("Knife", t, new Vector3(-0.3f, 1.0f, 0.2f), typeof(MeshRenderer)));
 			GameObject hand = Child("Hand", t, new Vector3(0.3f, 1.2f, 0.3f), typeof(BoxCollider));
 			set.m_HandBox = hand.GetComponent<BoxCollider>();
 			set.m_HandBox.size = new Vector3(0.15f, 0.15f, 0.15f);
@@ -176,7 +155,7 @@ namespace GameHost
 			return b;
 		}
 
-		private static BoxCollider Box(string name, Transform parent, string tag, Vector3 center, Vector3 size)
+		internal static BoxCollider Box(string name, Transform parent, string tag, Vector3 center, Vector3 size)
 		{
 			GameObject go = EngineLoop.NewPrefabChild(parent.gameObject, name, typeof(BoxCollider));
 			go.tag = tag;
@@ -190,12 +169,6 @@ namespace GameHost
 		{
 			GameObject go = EngineLoop.NewPrefabChild(parent.gameObject, name, components);
 			go.transform.localPosition = localPosition;
-			return go;
-		}
-
-		private static GameObject Hidden(GameObject go)
-		{
-			go.SetActive(false);
 			return go;
 		}
 

@@ -24,12 +24,8 @@ namespace GameHost
 		public LevelPrefabs.LevelPoints Points;   // the level prefabs (AddSpawn adds a spawn point with its ways)
 		public List<BornEnemy> Spawns = new List<BornEnemy>();
 		public GameObject Enemy;            // the common enemy prefab
-		public GameObject EnemyBomb;        // the bomb an enemy carries (EnemyHealth.m_bomb)
-		public RuntimeAnimatorController EnemyController;
 		public Gun Gun;
 		public Player Player;
-		public Transform Enemies;           // tag enemies
-		public Transform BulletParent;
 		public BornBomb BornBomb;
 		public BombCamera BombCamera;
 		public Transform UIRoot;
@@ -38,8 +34,6 @@ namespace GameHost
 
 	public static class LevelScenes
 	{
-		public static readonly string[] Names = { "Scene_KillMap", "Scene_Daily", "Scene_1", "Scene_2", "Scene_3", "Scene_4" };
-
 		public static void Build(string name)
 		{
 			LevelParts p = new LevelParts();
@@ -87,8 +81,7 @@ namespace GameHost
 			gun.m_GunsTransform = SceneKit.Obj("Guns", gunObj.transform).transform;
 			BuildGuns(gun.m_GunsTransform, startPos);
 
-			p.BulletParent = SceneKit.Obj("BulletParent", null).transform;
-			gun.m_BulletParent = p.BulletParent;
+			gun.m_BulletParent = SceneKit.Obj("BulletParent", null).transform;
 			gun.m_Bullet = BulletPrefab();
 			gun.m_Bullet_wei = SceneKit.Prefab("Bullet_wei", typeof(MeshRenderer));
 			gun.m_Bullet_End = SceneKit.Prefab("Bullet_End", typeof(Rigidbody));
@@ -113,9 +106,7 @@ namespace GameHost
 			bombCam.GetComponent<Camera>().enabled = false;
 			p.BombCamera = bombCam.GetComponent<BombCamera>();
 
-			GameObject enemies = SceneKit.Obj("enemies", null);
-			enemies.tag = "enemies";
-			p.Enemies = enemies.transform;
+			SceneKit.Obj("enemies", null).tag = "enemies";
 			SceneKit.Obj("shootPointers", null).tag = "shootPointers";
 			GameObject fshoot = SceneKit.Obj("FshootPoint", null, typeof(MeshRenderer));
 			fshoot.tag = "FshootPoint";
@@ -219,6 +210,7 @@ namespace GameHost
 
 			UIInputControl ui = SceneKit.Obj("UIInputControl", root.transform, typeof(UIInputControl)).GetComponent<UIInputControl>();
 			ui.UICamera = uiCamera;
+			ui.m_GameStartShow = (GameStartShow)Object.FindObjectOfType(typeof(GameStartShow));
 			ui.m_UISignsParent = SceneKit.Obj("Signs", root.transform).transform;
 
 			// 游戏界面
@@ -250,8 +242,8 @@ namespace GameHost
 
 			// 时间
 			TimePanelSet time = SceneKit.Obj("TimePanel", hud, typeof(TimePanelSet)).GetComponent<TimePanelSet>();
-			time.m_Time_1 = Hidden(SceneKit.Obj("Time_1", time.transform, typeof(UILabel), typeof(GameTime)));
-			time.m_Time_2 = Hidden(SceneKit.Obj("Time_2", time.transform, typeof(UITexture), typeof(GameTime)));
+			time.m_Time_1 = SceneKit.Hidden(SceneKit.Obj("Time_1", time.transform, typeof(UILabel), typeof(GameTime)));
+			time.m_Time_2 = SceneKit.Hidden(SceneKit.Obj("Time_2", time.transform, typeof(UITexture), typeof(GameTime)));
 			ui.m_TimePanelSet = time;
 
 			// 击杀类型 (shown in the final shot's camera too, so not on the HUD)
@@ -326,7 +318,7 @@ namespace GameHost
 
 			PropEffect effect = SceneKit.Obj("PropEffect", hud, typeof(PropEffect)).GetComponent<PropEffect>();
 			effect.m_PropTiaoObj = SceneKit.Prefab("PropTiao", typeof(UITexture));
-			effect.m_PropDiTexture = Hidden(SceneKit.Obj("PropDi", effect.transform, typeof(UITexture))).GetComponent<UITexture>();
+			effect.m_PropDiTexture = SceneKit.Hidden(SceneKit.Obj("PropDi", effect.transform, typeof(UITexture))).GetComponent<UITexture>();
 			ui.m_PropEffect = effect;
 
 			PropAddEffectManage add = SceneKit.Obj("PropAddEffect", hud, typeof(PropAddEffectManage)).GetComponent<PropAddEffectManage>();
@@ -455,9 +447,7 @@ namespace GameHost
 			else
 				suffix = p.Unit + "_" + p.Type + "_" + p.Level;
 
-			p.EnemyController = LevelPrefabs.EnemyController();
-			p.EnemyBomb = LevelPrefabs.Bomb();
-			p.Enemy = LevelPrefabs.Enemy(p.EnemyController, p.EnemyBomb);
+			p.Enemy = LevelPrefabs.Enemy(LevelPrefabs.EnemyController(), LevelPrefabs.Bomb());
 			p.Points = new LevelPrefabs.LevelPoints(suffix);
 			p.Goal = ProbeGoal();
 
@@ -562,12 +552,6 @@ namespace GameHost
 		private static Texture Tex(string name)
 		{
 			return (Texture)Resources.Load(name, typeof(Texture));
-		}
-
-		private static GameObject Hidden(GameObject go)
-		{
-			go.SetActive(false);
-			return go;
 		}
 	}
 }

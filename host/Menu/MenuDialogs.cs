@@ -54,23 +54,16 @@ namespace GameHost
 			Transform t = panel.transform;
 			// The icons carry their (blank) art, so `show` tells on from off.
 			GameObject bg = MenuScene.Button("clickBGMusic", t);
-			sm.m_bg = Icon("m_bg", bg.transform);
-			sm.m_bg_hui = Icon("m_bg_hui", bg.transform);
+			sm.m_bg = SceneKit.Art("m_bg", bg.transform, "bg").gameObject;
+			sm.m_bg_hui = SceneKit.Art("m_bg_hui", bg.transform, "bg_hui").gameObject;
 			GameObject music = MenuScene.Button("clickYXMusic", t);
-			sm.m_music = Icon("m_music", music.transform);
-			sm.m_music_hui = Icon("m_music_hui", music.transform);
+			sm.m_music = SceneKit.Art("m_music", music.transform, "music").gameObject;
+			sm.m_music_hui = SceneKit.Art("m_music_hui", music.transform, "music_hui").gameObject;
 			GameObject effect = MenuScene.Button("clickEffect", t);
-			sm.m_effect = Icon("m_effect", effect.transform);
-			sm.m_effect_hui = Icon("m_effect_hui", effect.transform);
+			sm.m_effect = SceneKit.Art("m_effect", effect.transform, "effect").gameObject;
+			sm.m_effect_hui = SceneKit.Art("m_effect_hui", effect.transform, "effect_hui").gameObject;
 			MenuScene.Button("close", t);
 			return panel;
-		}
-
-		private static GameObject Icon(string name, Transform parent)
-		{
-			UITexture icon = SceneKit.Child<UITexture>(name, parent);
-			icon.mainTexture = Resources.Load<Texture>(name.Substring(2));
-			return icon.gameObject;
 		}
 
 		// Too little energy: the time to the next point, the eggs left, buy energy with gold, use an

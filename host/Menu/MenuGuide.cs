@@ -56,11 +56,11 @@ namespace GameHost
 			layer.m_guideMessage = SceneKit.Hidden(SceneKit.Obj("m_guideMessage", t, typeof(UITexture)));
 			layer.m_showInfo = SceneKit.Child<UILabel>("m_showInfo", layer.m_guideMessage.transform);
 			layer.m_shou = SceneKit.Hidden(Hand("m_shou", t));
-			layer.m_guideImage = SceneKit.Hidden(Picture("m_guideImage", t, "guide_image"));
+			layer.m_guideImage = SceneKit.Hidden(SceneKit.Art("m_guideImage", t, "guide_image").gameObject);
 			layer.m_guideImageBg = SceneKit.Hidden(SceneKit.Obj("m_guideImageBg", t, typeof(UITexture)));
-			layer.m_guideLR = SceneKit.Hidden(Picture("m_guideLR", t, "guide_lr"));
+			layer.m_guideLR = SceneKit.Hidden(SceneKit.Art("m_guideLR", t, "guide_lr").gameObject);
 			layer.m_aimZi = SceneKit.Hidden(SceneKit.Obj("m_aimZi", t, typeof(UILabel)));
-			layer.m_xia = SceneKit.Hidden(Picture("m_xia", t, "guide_xia"));
+			layer.m_xia = SceneKit.Hidden(SceneKit.Art("m_xia", t, "guide_xia").gameObject);
 			return layer;
 		}
 
@@ -75,14 +75,6 @@ namespace GameHost
 			get.m_gunShow = m.GunShow;
 			MenuScene.Button("back", obj.transform);
 			return get;
-		}
-
-		// A picture of the lesson's (named, so show tells it).
-		private static GameObject Picture(string name, Transform parent, string texture)
-		{
-			GameObject go = SceneKit.Obj(name, parent, typeof(UITexture));
-			go.GetComponent<UITexture>().mainTexture = (Texture)Resources.Load(texture, typeof(Texture));
-			return go;
 		}
 
 		// Unity's "Ignore Raycast" layer.

@@ -72,14 +72,14 @@ namespace GameHost
 			info.snip_tex = SceneKit.Blank<Texture>("snipTab", 2);
 			info.cf_tex = SceneKit.Blank<Texture>("chongfengTab", 2);
 			info.zj_tex = SceneKit.Blank<Texture>("zhongjiTab", 2);
-			info.m_updatePanel = ArtButton("m_updatePanel", t);
+			info.m_updatePanel = MenuScene.ArtButton("m_updatePanel", t);
 			m.UpdateGunButton = info.m_updatePanel;
 
 			GunBuyPanelManage buy = SceneKit.Child<GunBuyPanelManage>("m_buyPanel", t);
-			buy.m_buyUseMoney = ArtButton("m_buyUseMoney", buy.transform).GetComponent<UIButton>();
-			buy.m_buyUseCoin = ArtButton("m_buyUseCoin", buy.transform).GetComponent<UIButton>();
-			buy.m_buyShouldUnlock = ArtButton("m_buyShouldUnlock", buy.transform).GetComponent<UIButton>();
-			buy.m_or = Art("m_or", buy.transform);
+			buy.m_buyUseMoney = MenuScene.ArtButton("m_buyUseMoney", buy.transform).GetComponent<UIButton>();
+			buy.m_buyUseCoin = MenuScene.ArtButton("m_buyUseCoin", buy.transform).GetComponent<UIButton>();
+			buy.m_buyShouldUnlock = MenuScene.ArtButton("m_buyShouldUnlock", buy.transform).GetComponent<UIButton>();
+			buy.m_or = SceneKit.Art("m_or", buy.transform);
 			buy.m_WriteObj = SceneKit.Obj("m_WriteObj", buy.transform);
 			buy.m_write_1 = SceneKit.Child<UILabel>("m_write_1", buy.m_WriteObj.transform);
 			buy.m_write_2 = SceneKit.Child<UILabel>("m_write_2", buy.m_WriteObj.transform);
@@ -87,11 +87,11 @@ namespace GameHost
 			info.m_buyPanel = buy.gameObject;
 
 			EquipPanel equip = SceneKit.Child<EquipPanel>("m_EquipPanel", t);
-			equip.m_Equip_main = ArtButton("m_Equip_main", equip.transform);
-			equip.m_Equip_backup = ArtButton("m_Equip_backup", equip.transform);
-			equip.m_Equip_or = Art("m_Equip_or", equip.transform).gameObject;
-			equip.m_Equip_Status_1 = Art("m_Equip_Status_1", equip.transform);
-			equip.m_Equip_Status_3 = Art("m_Equip_Status_3", equip.transform);
+			equip.m_Equip_main = MenuScene.ArtButton("m_Equip_main", equip.transform);
+			equip.m_Equip_backup = MenuScene.ArtButton("m_Equip_backup", equip.transform);
+			equip.m_Equip_or = SceneKit.Art("m_Equip_or", equip.transform).gameObject;
+			equip.m_Equip_Status_1 = SceneKit.Art("m_Equip_Status_1", equip.transform);
+			equip.m_Equip_Status_3 = SceneKit.Art("m_Equip_Status_3", equip.transform);
 			SceneKit.Fill(equip);
 			info.m_EquipPanel = equip;
 			BuildCategoryButtons(m, info);
@@ -185,7 +185,7 @@ namespace GameHost
 			banner.m_Type_2_label2_2 = SceneKit.Child<UILabel>("m_Type_2_label2_2", two);
 			uc.m_updateAnima = banner;
 
-			m.UpdateAttrButton = ArtButton("m_updateBtn", t);
+			m.UpdateAttrButton = MenuScene.ArtButton("m_updateBtn", t);
 
 			// The hint of the chosen mission's requirements, shown on the upgrade screen.
 			EnterAttrUpdateManage hint = SceneKit.Hidden(SceneKit.Obj("m_GunUpdateAttr", t, typeof(EnterAttrUpdateManage))).GetComponent<EnterAttrUpdateManage>();
@@ -304,22 +304,6 @@ namespace GameHost
 			us.m_gunShow = m.GunShow;
 			MenuScene.Button("back", us.transform);
 			m.Control.m_shengjisucObj = obj;
-		}
-
-		// A picture the scene file holds (a button's face, a status word), a placeholder named after
-		// it, so `show` tells which of the gun screen's buttons and states are on.
-		private static UITexture Art(string name, Transform parent)
-		{
-			UITexture tex = SceneKit.Child<UITexture>(name, parent);
-			tex.mainTexture = Resources.Load<Texture>(name);
-			return tex;
-		}
-
-		private static GameObject ArtButton(string name, Transform parent)
-		{
-			GameObject button = MenuScene.Button(name, parent);
-			button.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>(name);
-			return button;
 		}
 
 		private static UIPanel Gain(string name, Transform parent)

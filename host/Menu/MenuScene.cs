@@ -141,7 +141,7 @@ namespace GameHost
 
 			Button("ShopItem", m.TopPanel);
 			Button("AchievementItem", m.TopPanel);
-			SceneKit.Add<SettingSet>(Button("SettingItem", m.TopPanel));
+			Button("SettingItem", m.TopPanel).AddComponent<SettingSet>();
 		}
 
 		// The start panel: map strip and mission tabs (switch panel), job cards, start button.
@@ -210,12 +210,12 @@ namespace GameHost
 			m.KillTab = Tab(m, "KillTaskItem", MapType.KillMap, grid.transform, center);
 			m.SnipTab = Tab(m, "SnipTaskItem", MapType.SnipMap, grid.transform, center);
 			m.DailyTab = Tab(m, "DailyTaskItem", MapType.DailyMap, grid.transform, center);
-			SceneKit.Add<GuideMoneyTaskActive>(m.MoneyTab).m_atlas = Resources.Load<UIAtlas>("lockAtlas");
-			SceneKit.Add<GuideKillTaskActive>(m.KillTab).m_atlas = Resources.Load<UIAtlas>("lockAtlas");
-			GuideSecretTaskActive secret = SceneKit.Add<GuideSecretTaskActive>(m.SnipTab);
+			m.MoneyTab.AddComponent<GuideMoneyTaskActive>().m_atlas = Resources.Load<UIAtlas>("lockAtlas");
+			m.KillTab.AddComponent<GuideKillTaskActive>().m_atlas = Resources.Load<UIAtlas>("lockAtlas");
+			GuideSecretTaskActive secret = m.SnipTab.AddComponent<GuideSecretTaskActive>();
 			secret.m_atlas = Resources.Load<UIAtlas>("lockAtlas");
 			secret.m_atlasNor = Resources.Load<UIAtlas>("tabAtlas");
-			SceneKit.Add<GuideDailyTaskActive>(m.DailyTab).m_atlas = Resources.Load<UIAtlas>("lockAtlas");
+			m.DailyTab.AddComponent<GuideDailyTaskActive>().m_atlas = Resources.Load<UIAtlas>("lockAtlas");
 		}
 
 		private static GameObject Tab(MenuParts m, string name, MapType type, Transform parent, UICenterOnChild center)
@@ -350,6 +350,14 @@ namespace GameHost
 		internal static GameObject Button(string name, Transform parent)
 		{
 			return SceneKit.Obj(name, parent, typeof(UITexture), typeof(UIButton));
+		}
+
+		// A button with placeholder art (named art, or after the button), so `show` tells it apart.
+		internal static GameObject ArtButton(string name, Transform parent, string art = null)
+		{
+			GameObject button = Button(name, parent);
+			button.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>(art ?? name);
+			return button;
 		}
 	}
 }

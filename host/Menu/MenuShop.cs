@@ -18,10 +18,10 @@ namespace GameHost
 			c.m_taskUnlockObj = Unlock();
 			c.m_HasGunObj = HasGun(m);
 
-			GameObject libao = ArtButton("m_chuji", m.TopPanel, "libaoIcon");
-			libao.AddComponent<LibaoIco>().m_effect = Art("m_effect", libao.transform, "libaoEffect").gameObject;
+			GameObject libao = MenuScene.ArtButton("m_chuji", m.TopPanel, "libaoIcon");
+			libao.AddComponent<LibaoIco>().m_effect = SceneKit.Art("m_effect", libao.transform, "libaoEffect").gameObject;
 			c.m_chuji = libao;
-			GameObject xinshou = ArtButton("m_xinshou", m.TopPanel, "xinshouIcon");
+			GameObject xinshou = MenuScene.ArtButton("m_xinshou", m.TopPanel, "xinshouIcon");
 			xinshou.AddComponent<XinshouIco>();
 			c.m_xinshou = xinshou;
 		}
@@ -54,13 +54,13 @@ namespace GameHost
 			lm.m_parents = panel;
 			lm.m_infoImage = SceneKit.Blank<Texture>("libaoInfo", 6);
 			lm.m_btnImage = SceneKit.Blank<Texture>("libaoButton", 3);
-			lm.m_button = ArtButton("buyGoods", t, "libaoBuy").GetComponent<UIButton>();
-			lm.m_hasBuy = Art("m_hasBuy", t, "libaoHasBuy").gameObject;
+			lm.m_button = MenuScene.ArtButton("buyGoods", t, "libaoBuy").GetComponent<UIButton>();
+			lm.m_hasBuy = SceneKit.Art("m_hasBuy", t, "libaoHasBuy").gameObject;
 			lm.m_item = new LibaoItem[5];
 			string[] tabs = { "newUser", "shalu", "jusha", "shaluda", "jushada" };
 			for (int i = 0; i < tabs.Length; i++)
 			{
-				LibaoItem item = ArtButton(tabs[i], t, "libaoTab" + (i + 1)).AddComponent<LibaoItem>();
+				LibaoItem item = MenuScene.ArtButton(tabs[i], t, "libaoTab" + (i + 1)).AddComponent<LibaoItem>();
 				item.m_btn = item.GetComponent<UITexture>();
 				item.m_jiao = SceneKit.Obj("m_jiao", item.transform, typeof(UITexture));
 				item.m_color = new Color[] { Color.white, Color.grey };
@@ -77,7 +77,7 @@ namespace GameHost
 		private static GameObject XinShou()
 		{
 			GameObject panel = SceneKit.Prefab("m_XinShouPanelObj", typeof(UIPanel), typeof(LibaoXinShou));
-			ArtButton("buyGoods", panel.transform, "xinshouBuy");
+			MenuScene.ArtButton("buyGoods", panel.transform, "xinshouBuy");
 			MenuScene.Button("exit", panel.transform);
 			return panel;
 		}
@@ -86,7 +86,7 @@ namespace GameHost
 		private static GameObject Unlock()
 		{
 			GameObject panel = SceneKit.Prefab("m_taskUnlockObj", typeof(UIPanel), typeof(UnlockTask));
-			ArtButton("buy", panel.transform, "unlockBuy");
+			MenuScene.ArtButton("buy", panel.transform, "unlockBuy");
 			MenuScene.Button("close", panel.transform);
 			return panel;
 		}
@@ -112,21 +112,6 @@ namespace GameHost
 			MenuScene.Button("back", obj.transform);
 			SceneKit.Fill(hg);
 			return obj;
-		}
-
-		// A picture with placeholder art named after its role, so `show` tells it apart.
-		private static UITexture Art(string name, Transform parent, string art)
-		{
-			UITexture tex = SceneKit.Child<UITexture>(name, parent);
-			tex.mainTexture = Resources.Load<Texture>(art);
-			return tex;
-		}
-
-		private static GameObject ArtButton(string name, Transform parent, string art)
-		{
-			GameObject button = MenuScene.Button(name, parent);
-			button.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>(art);
-			return button;
 		}
 	}
 }

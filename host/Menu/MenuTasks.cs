@@ -157,12 +157,10 @@ namespace GameHost
 			m.Control.m_SevenDay = panel;
 
 			// The icon and its pulse carry placeholder art, so `show` tells when each is up.
-			GameObject icon = MenuScene.Button("SevenDay", m.TopPanel);
-			icon.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("sevenDayIcon");
+			GameObject icon = MenuScene.ArtButton("SevenDay", m.TopPanel, "sevenDayIcon");
 			SevenDayActive active = icon.AddComponent<SevenDayActive>();
 			active.m_parents = icon;
-			active.m_effect = SceneKit.Hidden(SceneKit.Obj("m_effect", icon.transform, typeof(UITexture)));
-			active.m_effect.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("sevenDayEffect");
+			active.m_effect = SceneKit.Hidden(SceneKit.Art("m_effect", icon.transform, "sevenDayEffect").gameObject);
 		}
 
 		// The achievement panel (no script of its own in the game), its count badge on the achievement

@@ -56,25 +56,6 @@ public class EventDelegate
 	}
 
 	/// <summary>
-	/// Runs every entry of the list, over a copy, so entries may change the list while it runs.
-	/// </summary>
-	public static void Execute(List<EventDelegate> list)
-	{
-		if (list == null)
-		{
-			return;
-		}
-		List<EventDelegate> copy = new List<EventDelegate>(list);
-		for (int i = 0; i < copy.Count; i++)
-		{
-			if (copy[i] != null)
-			{
-				copy[i].Execute();
-			}
-		}
-	}
-
-	/// <summary>
 	/// Adds the callback unless an equal one is already in the list.
 	/// </summary>
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback)

@@ -1,6 +1,5 @@
-// Stand-in for NGUI's UIButton: a clickable widget whose onClick list is run when it is clicked.
-// Clicks come from the host (there is no pointer): it runs EventDelegate.Execute(button.onClick) or
-// calls the handler the scene wires to the button.
+// Stand-in for NGUI's UIButton: a clickable widget with its onClick list. Clicks come from the host
+// (there is no pointer): it calls the handler the scene wires to the button.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -7,7 +7,7 @@
 // and Resume.
 //   isPlaying: true while it is walking; false when paused, stopped, or at the end of a path that
 //   does not loop (loopType none), which is how the enemies notice they have arrived.
-//   loopType: none stops at the last waypoint, loop goes on from the first, pingPong turns back.
+//   loopType: none stops at the last waypoint, pingPong turns back.
 //   moveToPath: when starting, walk from where the object is to the first waypoint; otherwise the
 //   object is put on the first waypoint at once (which counts as reaching it).
 //   updateRotation: turn to face the way it walks (about the vertical axis).
@@ -22,7 +22,6 @@ namespace SWS
 		public enum LoopType
 		{
 			none,
-			loop,
 			pingPong,
 		}
 
@@ -208,9 +207,6 @@ namespace SWS
 			{
 				switch (loopType)
 				{
-					case LoopType.loop:
-						m_index = 0;
-						break;
 					case LoopType.pingPong:
 						m_direction = -1;
 						m_index = last > 0 ? last - 1 : 0;

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine (headless): the engine's inside — registries of objects and
 // components, the script lifecycle (Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy by
-// reflection), coroutines, Invoke, SendMessage, end-of-frame Destroy, scene loading and the frame.
+// reflection), coroutines, SendMessage, end-of-frame Destroy, scene loading and the frame.
 // Internal; the host drives it through EngineLoop.
 using System;
 using System.Collections;
@@ -18,28 +18,14 @@ namespace UnityEngine
 	{
 		internal static int DeferDepth;
 		internal static bool InStep;
-		internal static bool InEndOfFrame;
 		internal static string PendingLevel;
-		internal static AsyncOperation PendingLevelOp;
 
 		static readonly List<GameObject> s_objects = new List<GameObject>();
 		static readonly List<Component> s_components = new List<Component>();
 		static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
 		static readonly List<Component> s_ticked = new List<Component>();
 		internal static readonly List<Collider> Colliders = new List<Collider>();
-		internal static readonly List<Camera> Cameras = new List<Camera>();
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-		static int s_createCounter;
-
-		sealed class Invocation
-		{
-			public MonoBehaviour target;
-			public string method;
-			public float time;
-			public float rate;
-			public bool cancelled;
-		}
-		static readonly List<Invocation> s_invokes = new List<Invocation>();
 
 		sealed class PendingDestroy
 		{
@@ -54,7 +40,6 @@ namespace UnityEngine
 		// ------------------------------------------------------------------ registries
 		internal static void RegisterGameObject(GameObject go)
 		{
-			go.m_createOrder = ++s_createCounter;
 			s_objects.Add(go);
 		}
 
@@ -68,8 +53,6 @@ namespace UnityEngine
 			if (c is IEngineTicked) s_ticked.Add(c);
 			Collider col = c as Collider;
 			if ((object)col != null) Colliders.Add(col);
-			Camera cam = c as Camera;
-			if ((object)cam != null) Cameras.Add(cam);
 		}
 
 		static void Compact()
@@ -79,7 +62,6 @@ namespace UnityEngine
 			s_behaviours.RemoveAll(o => o.m_destroyed);
 			s_ticked.RemoveAll(o => o.m_destroyed);
 			Colliders.RemoveAll(o => o.m_destroyed);
-			Cameras.RemoveAll(o => o.m_destroyed);
 		}
 
 		// Live scene objects (not assets), in creation order; safe against additions while iterating.
@@ -134,8 +116,6 @@ namespace UnityEngine
 			return all.Count > 0 ? all[0] : null;
 		}
 
-		internal static List<Object> FindObjectsOfType(Type type) { return FindObjectsOfType(type, false); }
-
 		static List<Object> FindObjectsOfType(Type type, bool firstOnly)
 		{
 			List<Object> r = new List<Object>();
@@ -155,17 +135,6 @@ namespace UnityEngine
 				r.Add(c);
 				if (firstOnly) return r;
 			}
-			return r;
-		}
-
-		// Every live object of the type, active or not, scene or asset (Resources.FindObjectsOfTypeAll).
-		internal static List<Object> FindObjectsOfTypeAll(Type type)
-		{
-			List<Object> r = new List<Object>();
-			if (type.IsAssignableFrom(typeof(GameObject)))
-				foreach (GameObject g in s_objects) if (!g.m_destroyed) r.Add(g);
-			foreach (Component c in s_components)
-				if (!c.m_destroyed && type.IsInstanceOfType(c)) r.Add(c);
 			return r;
 		}
 
@@ -197,8 +166,6 @@ namespace UnityEngine
 
 		internal static Type FindComponentType(string name) { return FindTypeByName(name, typeof(Component)); }
 
-		internal static bool TypeMatchesName(Type t, string name) { return t.Name == name || t.FullName == name; }
-
 		// ------------------------------------------------------------------ errors
 		internal static void Report(string where, Exception e)
 		{
@@ -221,7 +188,7 @@ namespace UnityEngine
 			MethodInfo m;
 			if (byName.TryGetValue(name, out m)) return m;
 			m = null;
-			for (Type k = type; k != null && k != typeof(MonoBehaviour) && k != typeof(ScriptableObject) && k != typeof(object); k = k.BaseType)
+			for (Type k = type; k != null && k != typeof(MonoBehaviour) && k != typeof(object); k = k.BaseType)
 			{
 				m = k.GetMethod(name, AnyInstance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (m != null) break;
@@ -267,13 +234,6 @@ namespace UnityEngine
 			return InvokeMethod(mb, m, null, mb.GetType().Name + "." + name);
 		}
 
-		internal static object CallMessageOn(Object o, string name)
-		{
-			MethodInfo m = FindMessage(o.GetType(), name);
-			if (m == null) return null;
-			return InvokeMethod(o, m, null, o.GetType().Name + "." + name);
-		}
-
 		internal static bool SendMessageTo(GameObject go, string methodName, object value)
 		{
 			if (go.m_destroyed || !go.activeInHierarchy) return false;
@@ -303,14 +263,6 @@ namespace UnityEngine
 			{
 				Debug.LogError("Can't add component 'Transform' to " + go.m_name + " because such a component is already added to the game object!");
 				return null;
-			}
-			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-			{
-				foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-				{
-					if (req == null || req.IsAbstract || req == typeof(Transform)) continue;
-					if ((object)go.GetComponent(req) == null) AddComponent(go, req);
-				}
 			}
 			Component c;
 			try
@@ -425,7 +377,7 @@ namespace UnityEngine
 			return InvokeMethod(mb, m, args, mb.GetType().Name + "." + methodName) as IEnumerator;
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (mb.m_destroyed) return null;
@@ -437,8 +389,6 @@ namespace UnityEngine
 			}
 			Coroutine co = new Coroutine();
 			co.m_owner = mb;
-			co.m_routine = routine;
-			co.m_methodName = methodName;
 			co.m_stack.Push(routine);
 			s_coroutines.Add(co);
 			Advance(co);
@@ -491,8 +441,6 @@ namespace UnityEngine
 		static void SetWait(Coroutine co, object y)
 		{
 			co.m_yieldFrame = Time.frameCount;
-			co.m_waitCoroutine = null;
-			co.m_waitAsync = null;
 			WaitForSeconds ws = y as WaitForSeconds;
 			if (ws != null)
 			{
@@ -500,52 +448,28 @@ namespace UnityEngine
 				co.m_resumeTime = Time.time + ws.m_Seconds;
 				return;
 			}
-			if (y is WaitForEndOfFrame)
-			{
-				co.m_wait = Coroutine.Wait.EndOfFrame;
-				co.m_resumeFrame = (InStep && !InEndOfFrame) ? Time.frameCount : Time.frameCount + 1;
-				return;
-			}
-			Coroutine other = y as Coroutine;
-			if (other != null)
-			{
-				co.m_wait = Coroutine.Wait.Coroutine;
-				co.m_waitCoroutine = other;
-				return;
-			}
-			AsyncOperation op = y as AsyncOperation;
-			if (op != null)
-			{
-				co.m_wait = Coroutine.Wait.Async;
-				co.m_waitAsync = op;
-				return;
-			}
 			co.m_wait = Coroutine.Wait.NextFrame;
 			co.m_resumeFrame = Time.frameCount + 1;
 		}
 
-		static bool IsDue(Coroutine co, bool endPhase)
+		static bool IsDue(Coroutine co)
 		{
 			switch (co.m_wait)
 			{
-				case Coroutine.Wait.NextFrame: return !endPhase && Time.frameCount >= co.m_resumeFrame;
-				case Coroutine.Wait.Seconds: return !endPhase && Time.frameCount > co.m_yieldFrame && Time.time >= co.m_resumeTime;
-				case Coroutine.Wait.EndOfFrame: return endPhase && Time.frameCount >= co.m_resumeFrame;
-				case Coroutine.Wait.Coroutine: return !endPhase && co.m_waitCoroutine.m_done;
-				case Coroutine.Wait.Async: return !endPhase && co.m_waitAsync.isDone;
+				case Coroutine.Wait.NextFrame: return Time.frameCount >= co.m_resumeFrame;
+				case Coroutine.Wait.Seconds: return Time.frameCount > co.m_yieldFrame && Time.time >= co.m_resumeTime;
 			}
 			return false;
 		}
 
-		static void RunCoroutines(bool endPhase)
+		static void RunCoroutines()
 		{
-			InEndOfFrame = endPhase;
 			Coroutine[] snap = s_coroutines.ToArray();
 			foreach (Coroutine co in snap)
 			{
 				if (co.m_done) continue;
 				if (co.m_owner.m_destroyed) { co.m_done = true; continue; }
-				if (IsDue(co, endPhase)) Advance(co);
+				if (IsDue(co)) Advance(co);
 			}
 			s_coroutines.RemoveAll(c => c.m_done);
 		}
@@ -554,50 +478,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in s_coroutines)
 				if (!co.m_done && ReferenceEquals(co.m_owner, mb) && match(co)) co.m_done = true;
-		}
-
-		// ------------------------------------------------------------------ Invoke
-		internal static void AddInvoke(MonoBehaviour mb, string methodName, float time, float rate)
-		{
-			Invocation inv = new Invocation();
-			inv.target = mb;
-			inv.method = methodName;
-			inv.time = Time.time + time;
-			inv.rate = rate;
-			s_invokes.Add(inv);
-		}
-
-		internal static void CancelInvoke(MonoBehaviour mb, string methodName)
-		{
-			foreach (Invocation inv in s_invokes)
-				if (ReferenceEquals(inv.target, mb) && (methodName == null || inv.method == methodName)) inv.cancelled = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string methodName)
-		{
-			foreach (Invocation inv in s_invokes)
-				if (!inv.cancelled && ReferenceEquals(inv.target, mb) && (methodName == null || inv.method == methodName)) return true;
-			return false;
-		}
-
-		static void RunInvokes()
-		{
-			Invocation[] snap = s_invokes.ToArray();
-			foreach (Invocation inv in snap)
-			{
-				if (inv.cancelled) continue;
-				if (inv.target.m_destroyed) { inv.cancelled = true; continue; }
-				if (Time.time < inv.time) continue;
-				if (inv.rate > 0f) inv.time += inv.rate; else inv.cancelled = true;
-				MethodInfo m = FindMessage(inv.target.GetType(), inv.method);
-				if (m == null)
-				{
-					Debug.LogError("Trying to Invoke method: " + inv.target.GetType().Name + "." + inv.method + " couldn't be called.");
-					continue;
-				}
-				InvokeMethod(inv.target, m, null, inv.target.GetType().Name + "." + inv.method);
-			}
-			s_invokes.RemoveAll(i => i.cancelled);
 		}
 
 		// ------------------------------------------------------------------ destroy
@@ -681,7 +561,7 @@ namespace UnityEngine
 				{
 					c.m_destroyed = true;
 					MonoBehaviour mb = c as MonoBehaviour;
-					if ((object)mb != null) { StopCoroutines(mb, co => true); CancelInvoke(mb, null); }
+					if ((object)mb != null) StopCoroutines(mb, co => true);
 				}
 			}
 		}
@@ -698,7 +578,6 @@ namespace UnityEngine
 				}
 				StopCoroutines(mb, co => true);
 				if (mb.m_awake) CallMessage(mb, "OnDestroy");
-				CancelInvoke(mb, null);
 			}
 			else c.OnEngineDeactivated();
 			if ((object)c.m_gameObject != null) c.m_gameObject.m_components.Remove(c);
@@ -741,7 +620,7 @@ namespace UnityEngine
 					mb.m_started = true;
 					any = true;
 					IEnumerator routine = CallMessage(mb, "Start") as IEnumerator;
-					if (routine != null && !mb.m_destroyed && mb.m_gameObject.activeInHierarchy) StartCoroutine(mb, routine, null);
+					if (routine != null && !mb.m_destroyed && mb.m_gameObject.activeInHierarchy) StartCoroutine(mb, routine);
 				}
 				if (!any) break;
 			}
@@ -787,27 +666,20 @@ namespace UnityEngine
 				RunStarts();
 				RunMessage("FixedUpdate");
 				RunMessage("Update");
-				RunCoroutines(false);
-				RunInvokes();
+				RunCoroutines();
 				TickEngineComponents();
 				RunMessage("LateUpdate");
-				RunCoroutines(true);
-				InEndOfFrame = false;
 				ProcessDestroys();
 				if (PendingLevel != null)
 				{
 					string level = PendingLevel;
-					AsyncOperation op = PendingLevelOp;
 					PendingLevel = null;
-					PendingLevelOp = null;
 					LoadScene(level);
-					if (op != null) op.m_done = true;
 				}
 			}
 			finally
 			{
 				InStep = false;
-				InEndOfFrame = false;
 			}
 		}
 
@@ -823,15 +695,11 @@ namespace UnityEngine
 			s_behaviours.Clear();
 			s_ticked.Clear();
 			Colliders.Clear();
-			Cameras.Clear();
 			s_coroutines.Clear();
-			s_invokes.Clear();
 			s_destroys.Clear();
 			DeferDepth = 0;
 			InStep = false;
-			InEndOfFrame = false;
 			PendingLevel = null;
-			PendingLevelOp = null;
 		}
 	}
 }

@@ -39,8 +39,8 @@ namespace UnityEngine
 		// returns, then Awake+OnEnable of every active new object.
 		public static void LoadScene(string name) { Engine.LoadScene(name); }
 
-		// One frame: pending Starts, FixedUpdate, Update, coroutines and Invokes, animators and agents,
-		// LateUpdate, end-of-frame coroutines, end-of-frame Destroy, pending scene load.
+		// One frame: pending Starts, FixedUpdate, Update, coroutines, animators and agents,
+		// LateUpdate, end-of-frame Destroy, pending scene load.
 		public static void Step() { Engine.Step(); }
 
 		// Step() for that much game time: ceil(seconds / FrameTime) frames.
@@ -84,12 +84,9 @@ namespace UnityEngine
 		// The live scene objects (active or not), in creation order.
 		public static IEnumerable<GameObject> SceneObjects { get { return Engine.SceneObjectsSnapshot(); } }
 
-		// Input for the next frame: a key press lasts exactly one frame (GetKeyDown/GetKey), its
-		// GetKeyUp the frame after; touches last one frame; a mouse button stays as set.
+		// Input for the next frame: a key press lasts exactly one frame (GetKeyDown); touches last one
+		// frame.
 		public static void PressKey(KeyCode key) { Input.FeedKey(key); }
 		public static void SetTouches(params Touch[] touches) { Input.FeedTouches(touches); }
-		public static void SetMouseButton(int button, bool down) { Input.FeedMouseButton(button, down); }
-		public static void SetMousePosition(Vector3 position) { Input.FeedMousePosition(position); }
-		public static void SetAcceleration(Vector3 acceleration) { Input.FeedAcceleration(acceleration); }
 	}
 }

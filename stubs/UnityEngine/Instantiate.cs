@@ -68,7 +68,6 @@ namespace UnityEngine
 			dst.m_tag = src.m_tag;
 			dst.m_layer = src.m_layer;
 			dst.m_activeSelf = src.m_activeSelf;
-			dst.isStatic = src.isStatic;
 			map[src] = dst;
 			map[src.m_transform] = dst.m_transform;
 			Transform t = dst.m_transform, s = src.m_transform;
@@ -112,14 +111,6 @@ namespace UnityEngine
 			Object c;
 			return map.TryGetValue(o, out c) ? c : o;
 		}
-
-		internal static T[] RemapArray<T>(T[] a, Dictionary<Object, Object> map) where T : Object
-		{
-			if (a == null) return null;
-			T[] r = new T[a.Length];
-			for (int i = 0; i < a.Length; i++) r[i] = (T)Remap(a[i], map);
-			return r;
-		}
 	}
 
 	// Which fields Unity serializes, and copying them the way a prefab instantiation does.
@@ -133,8 +124,8 @@ namespace UnityEngine
 
 		static readonly HashSet<Type> s_unityValueTypes = new HashSet<Type>
 		{
-			typeof(Vector2), typeof(Vector3), typeof(Vector4), typeof(Quaternion), typeof(Color), typeof(Color32),
-			typeof(Rect), typeof(Bounds), typeof(LayerMask), typeof(Matrix4x4), typeof(Keyframe)
+			typeof(Vector2), typeof(Vector3), typeof(Quaternion), typeof(Color),
+			typeof(Rect), typeof(Bounds), typeof(LayerMask)
 		};
 
 		internal static List<FieldInfo> SerializedFields(Type type, Type stopAt)
@@ -162,7 +153,7 @@ namespace UnityEngine
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string)) return true;
 			if (typeof(Object).IsAssignableFrom(t)) return true;
-			if (s_unityValueTypes.Contains(t) || t == typeof(AnimationCurve)) return true;
+			if (s_unityValueTypes.Contains(t)) return true;
 			if (t.IsArray || IsList(t))
 			{
 				if (t.IsArray && t.GetArrayRank() != 1) return false;
@@ -187,8 +178,6 @@ namespace UnityEngine
 			if (v == null) return null;
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || s_unityValueTypes.Contains(t)) return v;
 			if (typeof(Object).IsAssignableFrom(t)) return Cloner.Remap((Object)v, map);
-			AnimationCurve curve = v as AnimationCurve;
-			if (curve != null) return new AnimationCurve((Keyframe[])curve.keys.Clone()) { preWrapMode = curve.preWrapMode, postWrapMode = curve.postWrapMode };
 			if (t.IsArray)
 			{
 				Array a = (Array)v;

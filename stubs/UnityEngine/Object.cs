@@ -1,35 +1,19 @@
 // Stands in for the Unity engine (headless): UnityEngine.Object with Unity's "fake null" (a
-// destroyed object compares equal to null and converts to false), names, instance ids, Destroy
-// at the end of the frame, DontDestroyOnLoad, FindObjectOfType(s) and Instantiate.
+// destroyed object compares equal to null and converts to false), names, Destroy at the end of the
+// frame, DontDestroyOnLoad, FindObjectOfType and Instantiate.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	[Flags]
 	public enum HideFlags
 	{
-		None = 0,
 		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 
 	public class MissingReferenceException : Exception
 	{
-		public MissingReferenceException() { }
 		public MissingReferenceException(string message) : base(message) { }
-	}
-
-	public class UnassignedReferenceException : Exception
-	{
-		public UnassignedReferenceException() { }
-		public UnassignedReferenceException(string message) : base(message) { }
 	}
 
 	public class Object
@@ -56,8 +40,6 @@ namespace UnityEngine
 		internal virtual void SetObjectName(string value) { m_name = value ?? ""; }
 
 		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID() { return m_instanceId; }
 
 		internal void ThrowIfDestroyed()
 		{
@@ -105,10 +87,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Engine.ScheduleDestroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyObject(Object obj) { Engine.ScheduleDestroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -123,15 +101,6 @@ namespace UnityEngine
 		}
 
 		public static Object FindObjectOfType(Type type) { return Engine.FindObjectOfType(type); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)Engine.FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjectsOfType(type).ToArray(); }
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<Object> found = Engine.FindObjectsOfType(typeof(T));
-			T[] r = new T[found.Count];
-			for (int i = 0; i < r.Length; i++) r[i] = (T)found[i];
-			return r;
-		}
 
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, false, Vector3.zero, Quaternion.identity); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, true, position, rotation); }

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (headless): PlayerPrefs — int/float/string values kept in
+// Stands in for the Unity engine (headless): PlayerPrefs — int/string values kept in
 // <persistentDataPath>/prefs/playerprefs.xml (a subfolder: the game deletes unknown files directly
 // in persistentDataPath), written on every change so a killed process keeps them. A key stored
 // with another type reads as the default, as in Unity.
@@ -10,14 +10,9 @@ using System.Xml;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : Exception
-	{
-		public PlayerPrefsException(string error) : base(error) { }
-	}
-
 	public sealed class PlayerPrefs
 	{
-		enum Kind { Int, Float, String }
+		enum Kind { Int, String }
 
 		struct Entry
 		{
@@ -47,7 +42,6 @@ namespace UnityEngine
 					switch (e.Name)
 					{
 						case "int": en.kind = Kind.Int; break;
-						case "float": en.kind = Kind.Float; break;
 						case "string": en.kind = Kind.String; break;
 						default: continue;
 					}
@@ -80,7 +74,7 @@ namespace UnityEngine
 			doc.AppendChild(root);
 			foreach (KeyValuePair<string, Entry> kv in values)
 			{
-				XmlElement e = doc.CreateElement(kv.Value.kind == Kind.Int ? "int" : kv.Value.kind == Kind.Float ? "float" : "string");
+				XmlElement e = doc.CreateElement(kv.Value.kind == Kind.Int ? "int" : "string");
 				e.SetAttribute("key", kv.Key);
 				e.InnerText = kv.Value.value;
 				root.AppendChild(e);
@@ -108,7 +102,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, Kind.Int, value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { Set(key, Kind.Float, value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, Kind.String, value ?? ""); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -118,31 +111,11 @@ namespace UnityEngine
 			return TryGet(key, Kind.Int, out v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v;
-			return TryGet(key, Kind.Float, out v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
 		{
 			string v;
 			return TryGet(key, Kind.String, out v) ? v : defaultValue;
-		}
-
-		public static bool HasKey(string key) { return key != null && Values.ContainsKey(key); }
-
-		public static void DeleteKey(string key)
-		{
-			if (key != null && Values.Remove(key)) Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
 		}
 	}
 }

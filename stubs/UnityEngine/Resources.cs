@@ -77,49 +77,14 @@ namespace UnityEngine
 				m.name = name;
 				return m;
 			}
-			if (typeof(ScriptableObject).IsAssignableFrom(type))
-			{
-				ScriptableObject so = ScriptableObject.CreateInstance(type);
-				so.name = name;
-				return so;
-			}
 			Object o = (Object)Activator.CreateInstance(type, true);
 			o.name = name;
 			return o;
 		}
 
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
-		public static Object[] LoadAll(string path, Type systemTypeInstance)
-		{
-			string prefix = Normalize(path);
-			List<Object> r = new List<Object>();
-			foreach (KeyValuePair<string, Object> kv in s_registered)
-			{
-				if (!kv.Value || !systemTypeInstance.IsInstanceOfType(kv.Value)) continue;
-				if (prefix.Length == 0 || kv.Key.StartsWith(prefix + "/", StringComparison.OrdinalIgnoreCase) || string.Equals(kv.Key, prefix, StringComparison.OrdinalIgnoreCase))
-					r.Add(kv.Value);
-			}
-			return r.ToArray();
-		}
-
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			Object[] all = LoadAll(path, typeof(T));
-			T[] r = new T[all.Length];
-			for (int i = 0; i < all.Length; i++) r[i] = (T)all[i];
-			return r;
-		}
-
-		public static Object[] FindObjectsOfTypeAll(Type type) { return Engine.FindObjectsOfTypeAll(type).ToArray(); }
-
 		public static AsyncOperation UnloadUnusedAssets()
 		{
-			AsyncOperation op = new AsyncOperation();
-			op.m_done = true;
-			return op;
+			return new AsyncOperation();
 		}
-
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }

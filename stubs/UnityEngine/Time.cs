@@ -8,19 +8,16 @@ namespace UnityEngine
 	{
 		internal static float s_time;
 		internal static float s_deltaTime = EngineLoop.FrameTime;
-		internal static float s_unscaledTime;
 		internal static float s_unscaledDeltaTime = EngineLoop.FrameTime;
 		internal static float s_realtime;
 		internal static float s_levelLoadTime;
 		internal static int s_frameCount;
 		internal static float s_timeScale = 1f;
 		internal static float s_fixedDeltaTime = 0.02f;
-		internal static float s_maximumDeltaTime = 0.3333333f;
 
 		internal static void Reset()
 		{
 			s_time = 0f;
-			s_unscaledTime = 0f;
 			s_realtime = 0f;
 			s_levelLoadTime = 0f;
 			s_frameCount = 0;
@@ -36,21 +33,15 @@ namespace UnityEngine
 			s_unscaledDeltaTime = frame;
 			s_deltaTime = frame * s_timeScale;
 			s_time += s_deltaTime;
-			s_unscaledTime += frame;
 			s_realtime += frame;
 		}
 
 		public static float time { get { return s_time; } }
 		public static float deltaTime { get { return s_deltaTime; } }
-		public static float smoothDeltaTime { get { return s_deltaTime; } }
-		public static float unscaledTime { get { return s_unscaledTime; } }
 		public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
-		public static float fixedTime { get { return s_time; } }
 		public static float realtimeSinceStartup { get { return s_realtime; } }
 		public static float timeSinceLevelLoad { get { return s_time - s_levelLoadTime; } }
 		public static int frameCount { get { return s_frameCount; } }
-		public static int renderedFrameCount { get { return s_frameCount; } }
-		public static int captureFramerate { get; set; }
 
 		public static float timeScale
 		{
@@ -66,12 +57,6 @@ namespace UnityEngine
 		{
 			get { return s_fixedDeltaTime; }
 			set { s_fixedDeltaTime = Math.Max(value, 0.0001f); }
-		}
-
-		public static float maximumDeltaTime
-		{
-			get { return s_maximumDeltaTime; }
-			set { s_maximumDeltaTime = value; }
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine (headless): Transform — the object tree and real transform math
 // (local/world position, rotation, scale; parent changes keep the world pose; Find by name or
-// "a/b" path; Translate/Rotate/LookAt; point and direction conversions).
+// "a/b" path; Rotate/LookAt; point and direction conversions).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -113,26 +113,12 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Matrix4x4 localToWorldMatrix
-		{
-			get
-			{
-				Matrix4x4 local = Matrix4x4.TRS(m_localPosition, m_localRotation, m_localScale);
-				return (object)m_parent == null ? local : m_parent.localToWorldMatrix * local;
-			}
-		}
-
-		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
-
-		public bool hasChanged { get; set; }
-
 		// ---- conversions ----
 		public Vector3 TransformPoint(Vector3 position)
 		{
 			Vector3 p = m_localPosition + m_localRotation * Vector3.Scale(m_localScale, position);
 			return (object)m_parent == null ? p : m_parent.TransformPoint(p);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
@@ -140,18 +126,8 @@ namespace UnityEngine
 			p = Quaternion.Inverse(m_localRotation) * (p - m_localPosition);
 			return DivideByScale(p, m_localScale);
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-		public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			Vector3 v = m_localRotation * Vector3.Scale(m_localScale, vector);
-			return (object)m_parent == null ? v : m_parent.TransformVector(v);
-		}
 
 		public Vector3 InverseTransformVector(Vector3 vector)
 		{
@@ -171,44 +147,12 @@ namespace UnityEngine
 			return new Vector3(s.x == 0f ? 0f : p.x / s.x, s.y == 0f ? 0f : p.y / s.y, s.z == 0f ? 0f : p.z / s.z);
 		}
 
-		// ---- movement ----
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			if (relativeTo == Space.World) position += translation;
-			else position += TransformDirection(translation);
-		}
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 translation, Transform relativeTo)
-		{
-			if ((object)relativeTo != null) position += relativeTo.TransformDirection(translation);
-			else position += translation;
-		}
-		public void Translate(float x, float y, float z, Transform relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(Vector3 eulerAngles, Space relativeTo)
 		{
 			Quaternion q = Quaternion.Euler(eulerAngles);
 			if (relativeTo == Space.Self) localRotation = m_localRotation * q;
 			else rotation = q * rotation;
-		}
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRotation = m_localRotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 
 		public void LookAt(Transform target) { LookAt(target, Vector3.up); }
@@ -230,8 +174,6 @@ namespace UnityEngine
 			get { ThrowIfDestroyed(); return m_parent; }
 			set { SetParent(value, true); }
 		}
-
-		public void SetParent(Transform parent) { SetParent(parent, true); }
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
@@ -267,16 +209,6 @@ namespace UnityEngine
 			Engine.Sync(m_gameObject);
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while ((object)t.m_parent != null) t = t.m_parent;
-				return t;
-			}
-		}
-
 		public int childCount { get { return m_children.Count; } }
 
 		public Transform GetChild(int index)
@@ -303,31 +235,6 @@ namespace UnityEngine
 
 		public Transform FindChild(string name) { return Find(name); }
 
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; (object)t != null; t = t.m_parent)
-				if (ReferenceEquals(t, parent)) return true;
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in m_children.ToArray()) c.SetParent(null, true);
-		}
-
-		public int GetSiblingIndex() { return (object)m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
-
-		public void SetSiblingIndex(int index)
-		{
-			if ((object)m_parent == null) return;
-			List<Transform> l = m_parent.m_children;
-			l.Remove(this);
-			l.Insert(Mathf.Clamp(index, 0, l.Count), this);
-		}
-
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { if ((object)m_parent != null) SetSiblingIndex(m_parent.m_children.Count); }
-
 		// Like Unity's: walks the live child list by index.
 		public IEnumerator GetEnumerator() { return new ChildEnumerator(this); }
 
@@ -344,7 +251,6 @@ namespace UnityEngine
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
 	}
 }
