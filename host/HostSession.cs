@@ -96,24 +96,21 @@ namespace GameHost
 					TouchScreen();
 					break;
 				case "swipe":
-					float sx, sy;
-					if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out sx)
-						&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out sy))
-						Swipe(sx, sy);
-					else
-						m_out.WriteLine("usage: swipe dx dy");
-					break;
 				case "drag":
 					float dx, dy;
-					if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
-						&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
-						Drag(dx, dy);
+					if (words.Length == 3 && Number(words[1], out dx) && Number(words[2], out dy))
+					{
+						if (words[0] == "swipe")
+							Swipe(dx, dy);
+						else
+							Drag(dx, dy);
+					}
 					else
-						m_out.WriteLine("usage: drag dx dy");
+						m_out.WriteLine("usage: " + words[0] + " dx dy");
 					break;
 				case "wait":
 					float seconds;
-					if (words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					if (words.Length == 2 && Number(words[1], out seconds))
 						EngineLoop.Run(seconds);
 					else
 						m_out.WriteLine("usage: wait seconds");
@@ -129,6 +126,11 @@ namespace GameHost
 			}
 			m_out.Flush();
 			return !EngineLoop.QuitRequested;
+		}
+
+		private static bool Number(string word, out float value)
+		{
+			return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 		}
 
 		// A tap on a button: calls the public handler the scene's NGUI button would call, on the
