@@ -18,6 +18,9 @@ namespace GameHost
 			start.m_source_vs = SceneKit.Child<AudioSource>("SourceVs", root);
 			start.m_source_horns = SceneKit.Child<AudioSource>("SourceHorns", root);
 			start.m_CGPamel = BuildCG();
+			// The one-tap switch of music and sound, a button on the start panel.
+			GameObject setting = SceneKit.Art("Setting", start.m_StartPanel.transform).gameObject;
+			EventDelegate.Add(setting.AddComponent<UIButton>().onClick, setting.AddComponent<Setting>().setMusic);
 			SceneKit.Fill(start);
 			start.m_StartBtnObj.SetActive(false);
 			start.m_StartWriteObj.SetActive(false);

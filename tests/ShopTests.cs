@@ -43,7 +43,7 @@ public class ShopTests
 		AnswerPaid(run);
 		shown = run.Do("tap G_0/UISShopCellInit.buy", "wait 0.1", "show");
 		Assert.Contains(Top + "m_TopGoldLabel: 400\n", shown);
-		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods3/m_label:  X380", shown);
+		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods3/m_label: 金条 X380", shown);
 		Assert.Contains("texture UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods3/m_tex: goods6", shown);
 		Assert.DoesNotContain("m_GetGoodsObj", run.Do("tap GetGoodsManage.buttonClick", "show"));
 		Assert.Empty(run.Errors);
@@ -122,7 +122,7 @@ public class ShopTests
 		Assert.Contains("texture UI Root/m_XinShouPanelObj(Clone)/buyGoods: xinshouBuy", shown);
 		shown = run.Do("tap LibaoXinShou.buyGoods", "wait 0.1", "show");
 		Assert.DoesNotContain("m_XinShouPanelObj", shown);
-		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods3/m_label:  X1000", shown);
+		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods3/m_label: 银元 X1000", shown);
 		Assert.Contains(Top + "m_TopMoneyLabel: 2000\n", shown);
 		Assert.Equal(1, (int)run.Player.getLockInfo(7));
 		Assert.Empty(run.Errors);

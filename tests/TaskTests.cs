@@ -120,7 +120,7 @@ public class TaskTests
 		Assert.Contains("texture " + row + "2/getGood: awardButton1", shown);
 
 		shown = run.Do("tap killTaskAwardItem1/KillTaskAward.getGood", "show");
-		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods3/m_label:  X500", shown);
+		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods3/m_label: 银元 X500", shown);
 		Assert.Contains("texture " + row + "1/getGood: awardButton3", shown);
 		Assert.Equal(1500, (int)run.Player.Money);
 		shown = run.Do("tap GetGoodsManage.buttonClick", "tap killTaskAwardItem1/KillTaskAward.getGood", "show");
@@ -290,8 +290,8 @@ public class TaskTests
 
 		shown = run.Do("tap SevenDayUI.clickDay1", "tap SevenDayUI.getGoods", "show");
 		Assert.DoesNotContain("m_SevenDay(Clone)", shown);
-		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods2/m_label:  X1000", shown);
-		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods4/m_label:  X1", shown);
+		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods2/m_label: 银元 X1000", shown);
+		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods4/m_label: 火炮支援 X1", shown);
 		Assert.DoesNotContain("SevenDay/m_effect", shown);
 		Assert.Equal(2000, (int)run.Player.Money);
 		Assert.Equal(1, (int)run.Player.getBombNum());
@@ -315,7 +315,7 @@ public class TaskTests
 		Assert.Contains("texture " + panel + "getGoods: sevenDayButton1", shown);
 		Assert.Contains("texture " + panel + "getGoods: sevenDayButton3", run.Do("tap SevenDayUI.clickDay1", "show"));
 		shown = run.Do("tap SevenDayUI.clickDay2", "tap SevenDayUI.getGoods", "show");
-		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods2/m_label:  X5", shown);
+		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods2/m_label: 金条 X5", shown);
 		Assert.Equal(25, (int)run.Player.Coin);
 		Assert.Equal(2, (int)run.Player.getTargetFind());
 		Assert.Empty(run.Errors);

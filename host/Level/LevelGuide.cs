@@ -62,7 +62,8 @@ namespace GameHost
 		private static GameObject ArrowPrefab()
 		{
 			GameObject arrow = SceneKit.Prefab("ArrowPoint", typeof(ArrowPoint));
-			EngineLoop.NewPrefabChild(arrow, "Arrow", typeof(MeshRenderer));
+			GameObject shape = EngineLoop.NewPrefabChild(arrow, "Arrow", typeof(MeshRenderer), typeof(UITexture));
+			shape.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("ArrowPoint");
 			return arrow;
 		}
 	}

@@ -115,9 +115,11 @@ namespace GameHost
 
 			Player player = p.Player;
 			player.m_SpotterSign = SceneKit.Prefab("SpotterSign", typeof(UITexture), typeof(SpotterSign));
+			player.m_SpotterSign.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("SpotterSign");
 			GameObject bloodSign = SceneKit.Prefab("BloodSign", typeof(UISlider), typeof(UISprite));
 			player.m_BloodSign = bloodSign;
 			player.m_EnemyShootEffect = SceneKit.Prefab("EnemyShootEffect", typeof(UITexture), typeof(BulletEffect));
+			player.m_EnemyShootEffect.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>("EnemyShootEffect");
 		}
 
 		// The guns the player takes into the level: the main gun (and the second one, if any) of

@@ -66,28 +66,37 @@ namespace GameHost
 		}
 
 		// The catalogue of art and texts the screens index (its own root object: the first one
-		// started is kept across scene loads). Sizes are the indexes the scripts use; texts are the
-		// scene's, left empty here.
+		// started is kept across scene loads). Sizes are the indexes the scripts use. Goods are by
+		// index (goods id - 1): artillery, piercing bullets, slow time, enemy marker, tea egg (energy),
+		// gold, silver; attributes: damage, accuracy, zoom, clip, thermal; gun kinds: sniper rifle,
+		// submachine gun, heavy machine gun. The requirement texts get the value asked as {0}.
 		private static GoodsList BuildGoodsList()
 		{
 			GoodsList g = SceneKit.Obj("m_goodsList", null, typeof(GoodsList)).GetComponent<GoodsList>();
 			g.m_goodList = SceneKit.Blank<Texture>("goods", 7);
-			g.m_nameList = new string[7];
-			g.m_goodInfoList = new string[7];
-			g.m_goodMessageList = new string[7];
+			g.m_nameList = new string[] { "火炮支援", "穿甲子弹", "时间凝聚", "敌人标记", "茶叶蛋", "金条", "银元" };
+			g.m_goodInfoList = g.m_nameList;
+			g.m_goodMessageList = new string[] { "上级特批的火炮支援，可以把鬼子炸上天。", "穿甲子弹可以轻易打穿敌人的护甲。",
+				"时间凝聚可以让时间变慢。", "可以标记敌人的位置。", "茶叶蛋可以恢复体力。", "金条可以购买枪支，也可以加速升级。", "银元可以购买枪支和升级配件。" };
 			g.m_mapsList = SceneKit.Blank<Texture>("map", 4);
 			g.m_attrWriteList = SceneKit.Blank<Texture>("attrWrite", 5);
 			g.m_attrList = SceneKit.Blank<Texture>("attr", 5);
-			g.m_attrNameList = new string[5];
+			g.m_attrNameList = new string[] { "伤害", "精准度", "倍镜", "弹夹", "热成像" };
 			g.m_attrInfoList = new string[5];
 			g.m_attrBossInfoList = new string[5];
 			g.m_enoughAttrList = new string[5];
+			for (int i = 0; i < 5; i++)
+			{
+				g.m_attrInfoList[i] = g.m_attrNameList[i] + "需要达到{0}，请升级武器";
+				g.m_attrBossInfoList[i] = "秘密行动需要" + g.m_attrNameList[i] + "达到{0}，请升级武器";
+				g.m_enoughAttrList[i] = g.m_attrNameList[i] + "已达到{0}";
+			}
 			g.m_gunType = SceneKit.Blank<Texture>("gunType", 3);
-			g.m_gunInfo = new string[3];
+			g.m_gunInfo = new string[] { "此任务需要装备狙击步枪", "此任务需要装备冲锋枪", "此任务需要装备重机枪" };
 			g.m_state = SceneKit.Blank<Texture>("state", 3);
 			g.m_energy = SceneKit.Blank<Texture>("energy", 2);
 			g.m_AllAttrList = SceneKit.Blank<Texture>("allAttr", 8);
-			g.m_AllAttrName = new string[8];
+			g.m_AllAttrName = new string[] { "伤害", "精准度", "倍镜", "弹夹", "热成像", "伤害", "换弹时间", "射速" };
 			g.m_SnipGuns = new GameObject[0];
 			g.m_ChongfengGuns = new GameObject[0];
 			g.m_ZhongjiGuns = new GameObject[0];
@@ -103,12 +112,6 @@ namespace GameHost
 			g.m_region3BossImageHui = SceneKit.Blank<Texture>("region3BossHui", 5);
 			g.m_region4BossImage = SceneKit.Blank<Texture>("region4Boss", 5);
 			g.m_region4BossImageHui = SceneKit.Blank<Texture>("region4BossHui", 5);
-			foreach (string[] texts in new string[][] { g.m_nameList, g.m_goodInfoList, g.m_goodMessageList, g.m_attrNameList,
-				g.m_attrInfoList, g.m_attrBossInfoList, g.m_enoughAttrList, g.m_gunInfo, g.m_AllAttrName })
-			{
-				for (int i = 0; i < texts.Length; i++)
-					texts[i] = string.Empty;
-			}
 			return g;
 		}
 
