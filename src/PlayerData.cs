@@ -274,6 +274,9 @@ public class PlayerData : TSingleton<PlayerData>{
 			m_isLoad = true;
 			// A new day renews the daily state and counts the seven-day login.
 			checkDay();
+			if(checkAchievement()){
+				saveData();
+			}
 			checkUpdateObj();
 		}
 
@@ -1011,6 +1014,7 @@ public class PlayerData : TSingleton<PlayerData>{
 				checkKillTaskOpen();
 				break;
 			}
+			checkAchievement();
 			saveData();
 		}
 
@@ -1032,6 +1036,7 @@ public class PlayerData : TSingleton<PlayerData>{
 					m_showLibao = true;
 				}
 			}
+			checkAchievement();
 			saveData();
 		}
 
@@ -1218,6 +1223,42 @@ public class PlayerData : TSingleton<PlayerData>{
 				return 0;
 			}
 			return m_achievement[id];
+		}
+
+		/// <summary>
+		/// Sets each achievement not reached (0) to 1 once the count its type names reaches its
+		/// value; true when one was set (the caller saves).
+		/// </summary>
+		private bool checkAchievement(){
+			AchievementStruct[] achievements = TSingleton<AchievementManage>.Instance.m_achievement;
+			bool changed = false;
+			for(int i = 0; i < achievements.Length; i++){
+				if(achievements[i] != null && m_achievement[i] == 0 && getAchievementCount(achievements[i].type) >= achievements[i].getValue()){
+					m_achievement[i] = 1;
+					changed = true;
+				}
+			}
+			return changed;
+		}
+
+		// *** 成就类型所计的数量: 1 杀戮任务累计击杀, 2 已通关的首要任务, 3 等级, 4 拥有的枪
+		private int getAchievementCount(int type){
+			switch(type){
+			case 1:
+				return getKillTaskTotal();
+			case 2:
+				int num = MapPrimary - 1;
+				for(int r = 1; r < MapRegion; r++){
+					MapStruct map = getMapStruct(r);
+					num += map != null && map.m_mainJob != null ? map.m_mainJob.Length : 0;
+				}
+				return num;
+			case 3:
+				return Level;
+			case 4:
+				return m_playerGuns.Count;
+			}
+			return 0;
 		}
 #endregion
 
@@ -1459,6 +1500,7 @@ public class PlayerData : TSingleton<PlayerData>{
 				addMoney(-price);
 			}
 			m_playerGuns.Add(newPlayerGun(gunData));
+			checkAchievement();
 			saveData();
 			return 1;
 		}
@@ -1792,6 +1834,7 @@ public class PlayerData : TSingleton<PlayerData>{
 			}
 			m_lockInfo[m_liBaoLockId[index] - 1] = 1;
 			m_isBuyLiBao = true;
+			checkAchievement();
 			return true;
 		}
 #endregion

@@ -327,18 +327,16 @@ public class TaskTests
 	}
 
 	[Fact]
-	public void TheAchievementButtonOpensItsPanelAndTheBadgeStaysDownWithNothingToClaim()
+	public void TheAchievementBadgeComesUpWhenMainMissionsWonReachAnAchievementsValue()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		// Four main missions won, then the fifth: the first "main missions won" achievement is 5.
+		GameRun run = Reached(GameRun.NewDataDir(), 5, 0);
+		Assert.DoesNotContain("m_achievementNum", run.Do("show"));
+		Won(run, MainMap, 1, 5);
+		Menu(run);
 		string shown = run.Do("show");
-		Assert.DoesNotContain("m_achievementNum", shown);
-		shown = run.Do("tap UISwitchInputControl.UIS_AchievementItem", "show");
-		Assert.Contains("panel UI Root/m_AchievementPanelObj(Clone)", shown);
-		Assert.DoesNotContain("m_StartPanelObj", shown);
-		Assert.Equal("AchievementScene", run.Player.m_playerInScene.ToString());
-		shown = run.Do("tap UISwitchInputControl.UIS_BackItem", "show");
-		Assert.DoesNotContain("m_AchievementPanelObj", shown);
-		Assert.Contains("panel UI Root/m_StartPanelObj", shown);
+		Assert.Contains("label UI Root/m_TopPanelObj/AchievementItem/m_achievementNum/m_Label: 1", shown);
+		Assert.True((bool)run.Static("UISwitchInputControl", "getInstance").m_achievementShanObj.activeSelf);
 		Assert.Empty(run.Errors);
 	}
 
