@@ -358,7 +358,8 @@ public class UIInputControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 重新开始: the same mission again, paying its energy again. The button is off after a win.
+	/// 重新开始: the same mission again, paying its energy (a daily mission: a daily try) again. The
+	/// button is off after a win.
 	/// </summary>
 	public void restart_Item() {
 		if (m_isLeave) {
@@ -372,6 +373,10 @@ public class UIInputControl : MonoBehaviour {
 			return;
 		}
 		MapType type = PlayerData.Instance.getStartGameType();
+		if (type == MapType.DailyMap && !PlayerData.Instance.castEnterDailyNum()) {
+			ShowMessage(StringManage.str_alert_lowDailyEnter, 1);
+			return;
+		}
 		if (!PlayerData.Instance.startGame(type, PlayerData.Instance.getStartGameReg(), PlayerData.Instance.getStartGameLevel(), type == MapType.DailyMap)) {
 			ShowMessage(StringManage.str_alert_lowEnergy, 1);
 			return;

@@ -116,13 +116,12 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void RestartPlaysTheMissionAgainForItsEnergyAndBuyingGoldLeavesForTheShop()
+	public void RestartPlaysTheMissionAgainForItsEnergyOrADailyTryAndBuyingGoldLeavesForTheShop()
 	{
 		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
-		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 604");
-		Assert.Equal(2, run.Outcome());
+		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
 		Assert.Equal(4, (int)run.Player.EnergyNum);
-		string shown = run.Do("tap UIInputControl.restart_Item", "show");
+		string shown = run.Do("tap UIInputControl.pause_Item", "tap UIInputControl.restart_Item", "show");
 		Assert.Contains("scene Scene_KillMap loaded", shown);
 		Assert.Contains("label UI Root/StartPanel/Goal: 击毙1名敌人，不能让敌人逃跑", shown);
 		Assert.Equal(3, (int)run.Player.EnergyNum);
@@ -132,6 +131,20 @@ public class LevelTests
 		Assert.Contains("label UI Root/ShowMessage/Message: 金条不足，请到商店获取金条后购买", shown);
 		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap ShowMessage.toBuyCoinInGame"));
 		Assert.Equal("ShopScene", run.Player.m_playerInScene.ToString());
+		Assert.Empty(run.Errors);
+
+		// The daily mission, started from the menu with a new player's first try: each restart
+		// spends one, and with none left the no-tries message shows and the level stays.
+		run = GameRun.InMenu(GameRun.NewDataDir());
+		run.Do("tap UISwitchInputControl.UIS_DailyTaskItem", "tap UISwitchInputControl.UIS_ShowAttrNotEnough", "tap DailyGunShow.startGame");
+		for (int left = 1; left >= 0; left--)
+		{
+			Assert.Contains("scene Scene_KillMap loaded", run.Do("wait 4", "tap UIInputControl.pause_Item", "tap UIInputControl.restart_Item"));
+			Assert.Equal(left, (int)run.Player.getEnterDailyNum());
+		}
+		shown = run.Do("wait 4", "tap UIInputControl.pause_Item", "tap UIInputControl.restart_Item", "wait 0.1", "show");
+		Assert.DoesNotContain("loaded", shown);
+		Assert.Contains("label UI Root/ShowMessage/Message: " + run.Static("StringManage", "str_alert_lowDailyEnter"), shown);
 		Assert.Empty(run.Errors);
 	}
 
