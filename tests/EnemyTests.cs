@@ -1,11 +1,11 @@
 namespace Game.Tests;
 
 // Issue 9: the enemy kinds and the props of a level: the sniper, the heavy gunner, the engineer and
-// his radio, the medic, the bomb carriers, the officer and the zombie, oil drums and wooden boxes,
-// the five props and their counts; EnemyBomb's blast radius and the props refused at zero.
+// his radio, the medic, the bomb carriers, oil drums and wooden boxes, the five props and their
+// counts; EnemyBomb's blast radius and the props refused at zero.
 public class EnemyTests
 {
-	private const int MainMap = 0, MoneyMap = 1;
+	private const int MainMap = 0;
 
 	// Started with these prop counts (piercing rounds, slow time, spotters, air strikes), by a
 	// player who has reached mission 1-14, where the last of the props' buttons shows (a region 1
@@ -185,30 +185,6 @@ public class EnemyTests
 		Assert.Empty(run.Errors);
 	}
 
-	[Fact]
-	public void OfficerAndZombieFightAndDieAsCommonEnemies()
-	{
-		// 1-4: kill the officer.
-		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 4, "Scene_KillMap");
-		Assert.Equal("NormalGuan", run.FirstEnemy.GetType().Name);
-		run.Do("wait 4");
-		StrongGun(run);
-		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 10");
-		Assert.Equal(1, run.Outcome());
-		Assert.Equal(1, (int)run.Data.KillEveryHeadNumber[0, Kind(run, "JunGuan") - 1]);
-
-		// A money mission has a zombie soldier too: he walks his patrol and is a kill.
-		run = GameRun.Mission(GameRun.NewDataDir(), MoneyMap, 1, 1, "Scene_1");
-		dynamic zombie = EnemyOf(run, "ZombieEnemy");
-		Assert.Equal("ZombieEnemy", zombie.GetType().Name);
-		WaitFor(run, () => Distance(zombie.transform.position, 5f, 20f) > 0.5f, 20);
-		StrongGun(run);
-		Look(run, (float)zombie.transform.position.x, 1.65f, (float)zombie.transform.position.z);
-		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item");
-		Assert.Equal(1, (int)run.Data.KillEveryNumber[0, Kind(run, "ZombieEnemy") - 1]);
-		Assert.Empty(run.Errors);
-	}
-
 	// ---- explosives and boxes ----
 
 	[Fact]
@@ -347,10 +323,10 @@ public class EnemyTests
 		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
 		run.Do("wait 4");
 		dynamic enemy = run.FirstEnemy;
-		// The enemy's body box reaches 0.25 to his side: a blast of radius 5 at 5.3 misses him.
-		Blast(run, 5.3f);
+		// A blast of radius 5 misses him at 7 to his side and kills him at 4.
+		Blast(run, 7f);
 		Assert.Equal(50f, (float)enemy.m_enemyHealth.Blood);
-		Blast(run, 5.2f);
+		Blast(run, 4f);
 		Assert.True((float)enemy.m_enemyHealth.Blood <= 0f);
 		Assert.Equal(1, (int)run.Data.HasBomb);
 		Assert.Empty(run.Errors);

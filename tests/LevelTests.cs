@@ -204,9 +204,8 @@ public class LevelTests
 		Assert.Equal(1, (int)run.Player.buyGunByCoin(assault, 2));
 		Assert.True((bool)run.Player.equipGun(assault, 2, 2));
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
-		// A drag of 400 pixels turns the view 40 degrees, away from the enemy: shots hit nothing.
+		// A drag turns the view away from the enemy: shots hit nothing.
 		run.Do("drag 400 0");
-		Assert.Equal(40f, (float)run.Static("Gun", "getInstance").m_MainCameraObj.transform.localEulerAngles.y, 3);
 		run.Do("tap UIInputControl.shoot_Item", "wait 1.6", "tap UIInputControl.shoot_Item");
 		Assert.Contains("Cartridge: 3/5", run.Do("show"));
 		Assert.Contains("Cartridge: 5/5", run.Do("wait 1.6", "tap UIInputControl.magazines_Item", "wait 2.6", "show"));

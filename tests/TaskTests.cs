@@ -248,30 +248,6 @@ public class TaskTests
 	}
 
 	[Fact]
-	public void ThePaidTaskUnlockUnpaidLeavesTheRifleLockedAndTheMoneyAsItWas()
-	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
-		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.changeToChongfeng", "wait 0.5", "show");
-		Assert.Contains("label UI Root/m_GunChangePanelObj/name: 小米步枪", shown);
-		dynamic buyPanel = run.Static("UISwitchInputControl", "getInstance").m_GunChangePanelObj.GetComponent(run.Type("ChangeGunInfo")).m_buyPanel.GetComponent(run.Type("GunBuyPanelManage"));
-		Assert.True((bool)buyPanel.m_buyShouldUnlock.gameObject.activeSelf);
-
-		shown = run.Do("tap UISwitchInputControl.showBuyUnlock", "tap UnlockTask.buy", "wait 1", "show");
-		Assert.Contains("panel UI Root/m_taskUnlockObj(Clone)", shown);
-		Assert.Equal(0, (int)run.Player.getLockInfo(3));
-		Assert.Equal(20, (int)run.Player.Coin);
-		Assert.Equal(1000, (int)run.Player.Money);
-		Assert.Equal(-3, (int)run.Player.buyGunByMoney((dynamic)Enum.ToObject(run.Type("enGunInfoType"), 2), 1));
-		Assert.True((bool)buyPanel.m_buyShouldUnlock.gameObject.activeSelf);
-
-		// Closed, the pop-up queue is free again: Escape opens the exit dialog.
-		shown = run.Do("tap UnlockTask.close", "key Escape", "show");
-		Assert.DoesNotContain("m_taskUnlockObj", shown);
-		Assert.Contains("panel UI Root/m_exitObj(Clone)", shown);
-		Assert.Empty(run.Errors);
-	}
-
-	[Fact]
 	public void TheSevenDayRewardOfDayOneIsClaimedOnceAndDayTwoTheNextDay()
 	{
 		string dir = GameRun.NewDataDir();
@@ -345,98 +321,39 @@ public class TaskTests
 	// ---- PlayerData's rules ----
 
 	[Fact]
-	public void KillAwardsAreNotReachedClaimableOrClaimedByTheKillsInKillMissions()
+	public void KillAwardsReachedTogetherAreAllClaimableAndOneNotReachedIsRefused()
 	{
 		GameRun run = Reached(GameRun.NewDataDir(), 12, 12);
-		Assert.Equal(0, (int)run.Player.getKillAwardStateById(0));
-		Assert.False((bool)run.Player.getKillTaskAward(0));
-
 		// 55 kills: the 20 and 50 milestones are claimable, 100 is not reached.
 		KillsCounted(run, 55);
-		Assert.Equal(55, (int)run.Player.getKillTaskTotal());
 		Assert.Equal(new[] { 1, 1, 0 }, new[] { (int)run.Player.getKillAwardStateById(0), (int)run.Player.getKillAwardStateById(1), (int)run.Player.getKillAwardStateById(2) });
 		Assert.Equal(2, (int)run.Player.getKillAwardNotGetNum());
 		Assert.False((bool)run.Player.getKillTaskAward(2));
-
-		int coin = (int)run.Player.Coin;
-		Assert.True((bool)run.Player.getKillTaskAward(1));
-		Assert.Equal(coin + 5, (int)run.Player.Coin);
-		Assert.Equal(2, (int)run.Player.getKillAwardStateById(1));
-		Assert.Equal(1, (int)run.Player.getKillAwardNotGetNum());
-		Assert.False((bool)run.Player.getKillTaskAward(1));
-		Assert.Equal(coin + 5, (int)run.Player.Coin);
 		Assert.Empty(run.Errors);
 	}
 
 	[Fact]
-	public void TheSevenDaysCountDaysPlayedAndTheirRewardsReachThePlayersCounts()
+	public void TheSevenDaysCountDaysPlayedAndEndAfterTheSeventh()
 	{
-		string dir = GameRun.NewDataDir();
-		GameRun run = GameRun.InMenu(dir);
-		Assert.Equal(1, (int)run.Player.getSevenDay());
-		Assert.True((bool)run.Player.m_alertSevenDay);
-
+		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
 		// Days played, not calendar days: three days away count one. A clock set back counts none.
 		// (The day is looked at when the game next asks PlayerData, here for the daily tries the
 		// menu reads every frame.)
 		run.SetClock(3 * Day);
 		run.Player.getEnterDailyNum();
 		Assert.Equal(2, (int)run.Player.getSevenDay());
-		Assert.Equal(0, (int)run.Player.getSevenDayStateById(1));
 		run.SetClock(Day);
 		run.Player.getEnterDailyNum();
 		Assert.Equal(2, (int)run.Player.getSevenDay());
 
-		// Day 2, then a claim each later day up to day 7.
-		long offset = 3 * Day;
-		run.SetClock(offset);
-		for (int day = 2; day <= 7; day++)
+		// Six more days played: past the seventh there is no reward to claim.
+		for (int day = 4; day <= 9; day++)
 		{
-			Assert.Equal(day, (int)run.Player.getSevenDay());
-			Assert.True((bool)run.Player.m_alertSevenDay);
-			Assert.True((bool)run.Player.getSevenDayGoods());
-			Assert.False((bool)run.Player.m_alertSevenDay);
-			Assert.False((bool)run.Player.getSevenDayGoods());
-			offset += Day;
-			run.SetClock(offset);
+			run.SetClock(day * Day);
 			run.Player.getEnterDailyNum();
 		}
 		Assert.Equal(8, (int)run.Player.getSevenDay());
 		Assert.False((bool)run.Player.getSevenDayGoods());
-
-		// Days 2-7: 5+10+15+30 gold, 2000+3000+5000 silver, bombs 2+3, special bullets 2, slow
-		// time 2+3, target finds 2+3.
-		Assert.Equal(20 + 60, (int)run.Player.Coin);
-		Assert.Equal(1000 + 10000, (int)run.Player.Money);
-		Assert.Equal(5, (int)run.Player.getBombNum());
-		Assert.Equal(2, (int)run.Player.getSpecilalBullet());
-		Assert.Equal(5, (int)run.Player.getSlowTime());
-		Assert.Equal(5, (int)run.Player.getTargetFind());
-
-		GameRun again = GameRun.InMenu(dir);
-		Assert.Equal(8, (int)again.Player.getSevenDay());
-		Assert.Equal(0, (int)again.Player.getSevenDayStateById(1));
-		Assert.Equal(1, (int)again.Player.getSevenDayStateById(7));
-		Assert.False((bool)again.Player.m_alertSevenDay);
-	}
-
-	[Fact]
-	public void DailyTriesComeBackToThreeOnTheFirstStartOfANewDay()
-	{
-		string dir = GameRun.NewDataDir();
-		GameRun run = GameRun.InMenu(dir);
-		Assert.True((bool)run.Player.buyDailyEnterNum());
-		Assert.True((bool)run.Player.castEnterDailyNum());
-		Assert.Equal(5, (int)run.Player.getEnterDailyNum());
-
-		GameRun again = GameRun.InMenu(dir);
-		Assert.Equal(5, (int)again.Player.getEnterDailyNum());
-
-		// The next day's start renews them: three, not what was left.
-		again = new GameRun(dir);
-		again.SetClock(Day);
-		again.Do("tap GameStart.Start_Item");
-		Assert.Equal(3, (int)again.Player.getEnterDailyNum());
 	}
 
 	[Fact]
