@@ -149,13 +149,15 @@ namespace GameHost
 				m_out.WriteLine("no script " + target);
 				return;
 			}
+			string methodName = target.Substring(dot + 1);
+			if (args.Length == 0 && PressButton(type, path, methodName, target))
+				return;
 			UnityEngine.Object script = path == null ? UnityEngine.Object.FindObjectOfType(type) : FindOnPath(path, type);
 			if (script == null)
 			{
 				m_out.WriteLine(type.Name + " is not on the screen" + (path == null ? "" : " at " + path));
 				return;
 			}
-			string methodName = target.Substring(dot + 1);
 			MethodInfo method = null;
 			foreach (MethodInfo m in type.GetMethods(BindingFlags.Public | BindingFlags.Instance))
 				if (m.Name == methodName && m.GetParameters().Length == args.Length)
@@ -181,6 +183,46 @@ namespace GameHost
 				m_out.WriteLine("error in " + target + ": " + e.InnerException);
 			}
 			Settle();
+		}
+
+		// Where buttons of the scene call the handler (their onClick lists), the tap presses one a
+		// player can press: active, enabled and, while a lesson's mask is up (its collider catching
+		// the touches), only the highlighted copy over the mask. It runs that button's onClick list,
+		// then a frame. False where no button calls the handler.
+		private bool PressButton(Type type, string path, string methodName, string target)
+		{
+			Transform over = null;
+			foreach (GameObject go in EngineLoop.SceneObjects)
+			{
+				GuideMaskLayer mask = go.GetComponent<GuideMaskLayer>();
+				if (mask != null && go.activeInHierarchy && go.GetComponent<BoxCollider>().enabled)
+					over = mask.m_cloneParentsObj.transform;
+			}
+			bool wired = false;
+			foreach (GameObject go in EngineLoop.SceneObjects)
+			{
+				UIButton button = go.GetComponent<UIButton>();
+				if (button == null || !button.onClick.Exists(d => d.target != null && type.IsInstanceOfType(d.target)
+					&& d.methodName == methodName && (path == null || OnPath(d.target.transform, path))))
+					continue;
+				wired = true;
+				if (!go.activeInHierarchy || !button.isEnabled || (over != null && !go.transform.IsChildOf(over)))
+					continue;
+				try
+				{
+					foreach (EventDelegate d in button.onClick.ToArray())
+						d.Execute();
+				}
+				catch (Exception e)
+				{
+					m_out.WriteLine("error in " + target + ": " + e);
+				}
+				Settle();
+				return true;
+			}
+			if (wired)
+				m_out.WriteLine("no button for " + target + " can be pressed");
+			return wired;
 		}
 
 		// A touch on the screen away from any button (what closes a level-up or a tutorial
@@ -242,12 +284,18 @@ namespace GameHost
 			{
 				if (!go.activeInHierarchy)
 					continue;
-				string p = PathOf(go.transform);
 				Component c = go.GetComponent(type);
-				if (c != null && (p == path || p.EndsWith("/" + path)))
+				if (c != null && OnPath(go.transform, path))
 					return c;
 			}
 			return null;
+		}
+
+		// The object's path (as show prints it) is path, or ends with it.
+		private static bool OnPath(Transform t, string path)
+		{
+			string p = PathOf(t);
+			return p == path || p.EndsWith("/" + path);
 		}
 
 		private static Type FindType(string name)

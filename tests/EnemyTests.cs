@@ -299,7 +299,9 @@ public class EnemyTests
 	[Fact]
 	public void ThermalSightShowsTheEnemiesThroughOnceALevel()
 	{
-		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		string dir = GameRun.NewDataDir();
+		WithProps(dir, 0);
+		GameRun run = GameRun.Mission(dir, MainMap, 1, 1, "Scene_KillMap");
 		dynamic body = run.FirstEnemy.GetComponent(run.Type("EnemySet")).m_BodyObj;
 		run.Do("wait 4", "tap UIInputControl.snooper_Item");
 		dynamic player = run.Static("Player", "getInstance");
@@ -347,7 +349,9 @@ public class EnemyTests
 	[Fact]
 	public void PropsAreRefusedWithNoneLeft()
 	{
-		GameRun run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		string dir = GameRun.NewDataDir();
+		WithProps(dir, 0);
+		GameRun run = GameRun.Mission(dir, MainMap, 1, 1, "Scene_KillMap");
 		run.Do("wait 4");
 		dynamic player = run.Static("Player", "getInstance");
 		foreach (string prop in new[] { "piercing_Item", "slow_Item", "spotter_Item", "fireInHome_Item" })

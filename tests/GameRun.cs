@@ -85,12 +85,32 @@ public sealed class GameRun
 		return run;
 	}
 
-	// A mission started as UISwitchInputControl.UIS_StartGameItem starts one (the collected record,
-	// the PlayerPrefs the level reads, PlayerData.startGame, LoadingScene), for missions the menu of a
-	// new player does not offer; timeOffset is the test clock's (SetClock).
-	public static GameRun Mission(string dir, int mapType, int unit, int level, string scene, long timeOffset = 0)
+	// A player who has done the tutorial's lessons and won the main missions before `primary` (a
+	// test's own calls), in the menu after a restart: no lesson's mask is up, and a tap reaches the
+	// buttons under it.
+	public static GameRun Taught(string dir, int primary = 1)
 	{
 		GameRun run = InMenu(dir);
+		run.EndLessons();
+		run.ClearMainMissions(primary);
+		return InMenu(dir);
+	}
+
+	public void EndLessons(int last = 18)
+	{
+		for (int lesson = 1; lesson <= last; lesson++)
+			Player.setGuideByIndex(lesson);
+	}
+
+	// A mission started as UISwitchInputControl.UIS_StartGameItem starts one (the collected record,
+	// the PlayerPrefs the level reads, PlayerData.startGame, LoadingScene), for missions the menu of a
+	// new player does not offer, by a player who has done the lessons unless lessons is true;
+	// timeOffset is the test clock's (SetClock).
+	public static GameRun Mission(string dir, int mapType, int unit, int level, string scene, long timeOffset = 0, bool lessons = false)
+	{
+		GameRun run = InMenu(dir);
+		if (!lessons)
+			run.EndLessons();
 		run.SetClock(timeOffset);
 		run.Static("CollectData", "Instance").playGame();
 		int[] prefsType = { 1, 2, 4, 5, 3 };

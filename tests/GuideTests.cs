@@ -8,7 +8,7 @@ public class GuideTests
 	private const int MainMap = 0;
 
 	// A main mission of region 1 started as the menu starts one.
-	private static GameRun Mission(string dir, int level) => GameRun.Mission(dir, MainMap, 1, level, level < 6 ? "Scene_KillMap" : "Scene_1");
+	private static GameRun Mission(string dir, int level) => GameRun.Mission(dir, MainMap, 1, level, level < 6 ? "Scene_KillMap" : "Scene_1", lessons: true);
 
 	// A player of region 1 who has cleared the missions before `primary` and done lessons 1..lessons.
 	private static void Progress(string dir, int primary, int lessons)
@@ -63,6 +63,29 @@ public class GuideTests
 	}
 
 	[Fact]
+	public void ATapPressesOnlyAButtonThePlayerCanPressAndTheHighlightedStartStartsMission1_1()
+	{
+		// Map 2 is locked: its card hides the start button, which takes no tap.
+		string dir = GameRun.NewDataDir();
+		GameRun run = GameRun.Taught(dir);
+		string shown = run.Do("tap UISceneMapSwitch.SwtichMove 2", "tap UISwitchInputControl.UIS_ShowAttrNotEnough");
+		Assert.Contains("no button for UISwitchInputControl.UIS_ShowAttrNotEnough can be pressed", shown);
+		Assert.DoesNotContain("loaded", shown);
+		Assert.Equal(5, (int)run.Player.EnergyNum);
+
+		// Lesson 3: its two words closed, the highlighted start button's one tap starts 1-1 and ends
+		// the lesson.
+		dir = GameRun.NewDataDir();
+		Progress(dir, 1, 2);
+		run = GameRun.InMenu(dir);
+		shown = run.Do("wait 0.2", "touch", "wait 0.2", "touch", "wait 0.2", "tap UISwitchInputControl.UIS_ShowAttrNotEnough");
+		Assert.Contains("scene Scene_KillMap loaded", shown);
+		Assert.Equal(1, (int)run.Player.getGuideByIndex(3));
+		Assert.Contains("texture UI Root/m_layer/m_guideLR: guide_lr", run.Do("wait 4", "show"));
+		Assert.Empty(run.Errors);
+	}
+
+	[Fact]
 	public void TheAimingLessonOfMission1_1GoesOnByTheSwipeTheScopeAndTheLensAndEndsOnTheEnemy()
 	{
 		string dir = GameRun.NewDataDir();
@@ -74,7 +97,7 @@ public class GuideTests
 
 		Assert.Contains("texture UI Root/m_layer/m_guideLR: guide_lr", run.Do("wait 4", "show"));
 		Assert.Contains("m_aimZi: 点击开启瞄准镜", run.Do("drag 100 0", "wait 0.1", "show"));
-		string shown = run.Do("tap UIInputControl.aim_Item", "tap GuideMaskLayer.exit", "wait 0.5", "show");
+		string shown = run.Do("tap UIInputControl.aim_Item", "wait 0.5", "show");
 		Assert.Contains("m_aimZi: 滑动调节瞄准镜", shown);
 		shown = run.Do("tap UIInputControl.aimSlider_Item 0", "tap UIInputControl.aimSlider_Item 1", "show");
 		Assert.Contains("label UI Root/m_aimControlPObj/aimControl(Clone)/Thumb: 4.0x", shown);
@@ -104,9 +127,9 @@ public class GuideTests
 		Assert.Contains("m_showInfo: 开启道具敌人标记。", run.Do("wait 4", "show"));
 		Assert.Contains("Spotter(Clone)/SpotterNum: X1", run.Do("touch", "wait 0.2", "show"));
 		Assert.Equal(1, (int)run.Player.getTargetFind());
-		Assert.Contains("label UI Root/ShowMessage/Message: 三哥，已开启敌人标记。", run.Do("tap GuideMaskLayer.exit", "wait 0.1", "show"));
+		// The highlighted spotter's one tap uses it and ends the lesson.
+		Assert.Contains("label UI Root/ShowMessage/Message: 三哥，已开启敌人标记。", run.Do("tap UIInputControl.spotter_Item", "wait 0.1", "show"));
 		Assert.Equal(1, (int)run.Player.getGuideByIndex(9));
-		run.Do("tap UIInputControl.spotter_Item");
 		Assert.Equal(0, (int)run.Player.getTargetFind());
 		Assert.Empty(run.Errors);
 

@@ -80,9 +80,8 @@ public class GunTests
 	[Fact]
 	public void BuyingWithSilverOrGoldTakesThePriceOnceAndTooLittleTakesNothing()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		string notEnough = Message + run.Static("StringManage", "str_alert_moneyNotEnoughToBuy");
-		string hasBought = Message + run.Static("StringManage", "str_alert_hasBuyGun");
 		run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.doRight");
 		string shown = run.Do("tap ShowGunControl.buyGunUseMoney", "show");
 		Assert.Contains(notEnough, shown);
@@ -99,10 +98,9 @@ public class GunTests
 		Assert.Contains(Equip + "m_Equip_main: m_Equip_main\n", shown);
 		Assert.Contains(Equip + "m_Equip_backup: m_Equip_backup\n", shown);
 		Assert.DoesNotContain("m_buyPanel", shown);
-		shown = run.Do("tap ShowGunControl.buyGunUseMoney", "show");
-		Assert.Contains(hasBought, shown);
-		shown = run.Do("tap ShowMessage.exitPanel", "tap ShowGunControl.buyGunUseCoin", "show");
-		Assert.Contains(hasBought, shown);
+		// Owned: its buy buttons are gone and take no tap.
+		shown = run.Do("tap ShowGunControl.buyGunUseMoney", "tap ShowGunControl.buyGunUseCoin", "show");
+		Assert.Contains("no button for ShowGunControl.buyGunUseCoin can be pressed", shown);
 		Assert.Contains(Money(8000), shown);
 		Assert.Contains(Gold(1020), shown);
 
@@ -118,7 +116,7 @@ public class GunTests
 	public void TheGunEquippedAsSecondaryIsTheOtherGunAfterARestart()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = GameRun.InMenu(dir);
+		GameRun run = GameRun.Taught(dir);
 		AddMoney(run);
 		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.doRight", "tap ShowGunControl.buyGunUseMoney",
 			"tap ShowGunControl.equip_BackupItem", "show");
@@ -139,7 +137,7 @@ public class GunTests
 	[Fact]
 	public void UpgradingAPartTakesItsCostAndRaisesItsStarsAndStatsUntilItIsFull()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		AddMoney(run);
 		run.Do("tap UISwitchInputControl.UIS_Init");
 		string shown = run.Do(ToUpgrade.Append("show").ToArray());
@@ -192,7 +190,7 @@ public class GunTests
 	public void ATimedUpgradeFinishesInTheBackgroundShowsItsPopUpAndIsSaved()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = GameRun.InMenu(dir);
+		GameRun run = GameRun.Taught(dir);
 		run.Do("tap UISwitchInputControl.UIS_Init");
 		run.Do(ToUpgrade);
 		run.Do("tap ShowGunControl.updateGunAttr", "tap ShowGunControl.updateGunAttr", "tap UISwitchInputControl.UIS_BackItem", "tap UISwitchInputControl.UIS_BackItem");
@@ -224,7 +222,7 @@ public class GunTests
 	[Fact]
 	public void AnUnmetRequirementLeadsToTheUpgradeScreenWhereUpgradingMeetsIt()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		run.ClearMainMissions(5);
 		const string row = "texture UI Root/m_StartPanelObj/m_mainJobStartObj/m_enterManage/m_items2/m_state: ";
 		const string hint = "texture UI Root/m_GunUpdatePanelObj/m_GunUpdateAttr/LabelClick_1/m_state: ";
@@ -249,7 +247,7 @@ public class GunTests
 	[Fact]
 	public void AnOwnedGunOfTheRequiredKindIsEquippedFromTheRequirementTip()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		AddMoney(run);
 		// Past 1-10 the bounty missions open with the UMP-40 as secondary; a sniper bought and
 		// equipped as secondary leaves them without an assault rifle.
@@ -272,7 +270,7 @@ public class GunTests
 	[Fact]
 	public void TheDailyOfferSellsTodaysGunForGoldAndTheTrialPanelShowsItsFullStats()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		AddMoney(run);
 		// The first assault rifle cannot be bought before it is unlocked: take the next day's gun.
 		if ((int)run.Player.getDailyGunType() == 2 && (int)run.Player.getDailyGunId() == 1)

@@ -30,7 +30,7 @@ public class LevelTests
 	public void MainMissionWonByAShotFromTheHudPaysAndSavesTheRewardsAndOpensTheNext()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = GameRun.InMenu(dir);
+		GameRun run = GameRun.Taught(dir);
 		string shown = run.Do("tap UISwitchInputControl.UIS_StartGameItem", "show");
 		Assert.Contains("scene Scene_KillMap loaded", shown);
 		Assert.Contains("label UI Root/StartPanel/Goal: 击毙1名敌人，不能让敌人逃跑", shown);
@@ -70,7 +70,7 @@ public class LevelTests
 	public void TimeOutLosesWithTheFailMoneyAndPauseStopsTheTimer()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = GameRun.InMenu(dir);
+		GameRun run = GameRun.Taught(dir);
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4", "tap UIInputControl.pause_Item");
 		string paused = run.Do("show");
 		Assert.Contains("panel UI Root/PausePanel", paused);
@@ -99,7 +99,7 @@ public class LevelTests
 	[Fact]
 	public void AWoundedEnemyGivesTheAlarmAndItsEscapeLoses()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
 		// Down onto the body (y 1.0 at 15 units from eyes at 1.6).
 		dynamic camera = run.Static("Gun", "getInstance").m_MainCameraObj.transform;
@@ -118,7 +118,7 @@ public class LevelTests
 	[Fact]
 	public void RestartPlaysTheMissionAgainForItsEnergyOrADailyTryAndBuyingGoldLeavesForTheShop()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		run.Do("tap UISwitchInputControl.UIS_StartGameItem", "wait 4");
 		Assert.Equal(4, (int)run.Player.EnergyNum);
 		string shown = run.Do("tap UIInputControl.pause_Item", "tap UIInputControl.restart_Item", "show");
@@ -126,7 +126,10 @@ public class LevelTests
 		Assert.Contains("label UI Root/StartPanel/Goal: 击毙1名敌人，不能让敌人逃跑", shown);
 		Assert.Equal(3, (int)run.Player.EnergyNum);
 
-		// No piercing rounds: the message offers the shop's gold.
+		// No piercing rounds (their button shows from 1-11): the message offers the shop's gold.
+		string dir = GameRun.NewDataDir();
+		GameRun.Taught(dir, 11);
+		run = GameRun.Mission(dir, MainMap, 1, 1, "Scene_KillMap");
 		shown = run.Do("wait 4", "tap UIInputControl.piercing_Item", "show");
 		Assert.Contains("label UI Root/ShowMessage/Message: 金条不足，请到商店获取金条后购买", shown);
 		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap ShowMessage.toBuyCoinInGame"));
@@ -135,7 +138,7 @@ public class LevelTests
 
 		// The daily mission, started from the menu with a new player's first try: each restart
 		// spends one, and with none left the no-tries message shows and the level stays.
-		run = GameRun.InMenu(GameRun.NewDataDir());
+		run = GameRun.Taught(GameRun.NewDataDir());
 		run.Do("tap UISwitchInputControl.UIS_DailyTaskItem", "tap UISwitchInputControl.UIS_ShowAttrNotEnough", "tap DailyGunShow.startGame");
 		for (int left = 1; left >= 0; left--)
 		{
@@ -151,7 +154,10 @@ public class LevelTests
 	[Fact]
 	public void KillMissionEndsOnItsOwnPanelWithTheKillsAndTheFirstClearsGold()
 	{
-		GameRun run = GameRun.Mission(GameRun.NewDataDir(), KillMap, 1, 1, "Scene_KillMap");
+		// Lesson 12 not done: the first kill mission is played with its heavy machine gun.
+		string dir = GameRun.NewDataDir();
+		GameRun.InMenu(dir).EndLessons(11);
+		GameRun run = GameRun.Mission(dir, KillMap, 1, 1, "Scene_KillMap", lessons: true);
 		// 120 s to kill 6 with the lesson's heavy machine gun: a burst at each enemy in the sights.
 		run.Do("wait 4", "tap UIInputControl.aim_Item");
 		BurstsUntilOver(run);
@@ -195,7 +201,7 @@ public class LevelTests
 	[Fact]
 	public void TheClipEmptiesReloadsAndTheSecondGunIsTakenUp()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		// Gold bought (the billing answers paid for this test) for the UMP-40 as the second gun.
 		run.Static("CmBillingAndroid", "Instance").SetAnswerForTest(true);
 		run.Player.RMBBuyGoods(1);

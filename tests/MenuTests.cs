@@ -42,7 +42,7 @@ public class MenuTests
 	[Fact]
 	public void MainMissionOnMap1SpendsEnergyWritesTheLevelsPrefsAndLoadsIt()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		string loaded = run.Do("tap UISceneMapSwitch.SwtichMove 1", "tap UISwitchInputControl.UIS_MainTaskItem", "tap UISwitchInputControl.UIS_ShowAttrNotEnough");
 		Assert.Contains("scene LoadingScene loaded", loaded);
 		Assert.Contains("scene Scene_KillMap loaded", loaded);
@@ -75,7 +75,7 @@ public class MenuTests
 	[Fact]
 	public void WithoutEnergyTheStartShowsTheEnergyNoticeWhichBuysEnergyWithGold()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		for (int i = 0; i < 5; i++)
 			Assert.True((bool)run.Player.startGame(run.MapType(0), 1, i + 1, false));
 		string shown = run.Do("tap UISwitchInputControl.UIS_ShowAttrNotEnough", "show");
@@ -101,7 +101,7 @@ public class MenuTests
 	public void SettingsStayAfterARestartAndEscapeOpensTheExitDialog()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun first = GameRun.InMenu(dir);
+		GameRun first = GameRun.Taught(dir, 6);
 		string shown = first.Do("tap UISwitchInputControl.UIS_Setting", "tap SettingManage.clickBGMusic", "tap SettingManage.clickEffect", "tap SettingManage.close", "show");
 		Assert.DoesNotContain("m_setting", shown);
 

@@ -56,7 +56,7 @@ public class ShopTests
 	[Fact]
 	public void LeavingTheShopOffersTheFirstPackNotBoughtWhichPaidGivesItsGunAndGoods()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		AnswerPaid(run);
 		string shown = run.Do("tap UISwitchInputControl.UIS_ShopItem", "tap UISwitchInputControl.UIS_BackItem", "wait 0.1", "show");
 		Assert.Contains("texture " + LiBao + "m_info: libaoInfo1", shown);
@@ -131,7 +131,7 @@ public class ShopTests
 	[Fact]
 	public void PayingForTheRifleUnlockPutsTheRifleOnSale()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		const string buy = "texture UI Root/m_GunChangePanelObj/m_buyPanel/";
 		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "tap ShowGunControl.changeToChongfeng", "wait 0.5", "show");
 		Assert.Contains(buy + "m_buyShouldUnlock: m_buyShouldUnlock", shown);

@@ -68,7 +68,7 @@ public class TaskTests
 		// At 1-12 the kill challenges open; lesson 12 (the kill missions' lesson, played with its
 		// heavy machine gun) is the one to come.
 		GameRun run = Reached(GameRun.NewDataDir(), 12, 11);
-		string shown = run.Do("tap UISwitchInputControl.UIS_KillTaskItem", "wait 0.1", "show");
+		string shown = run.Do("touch", "wait 0.2", "touch", "wait 0.2", "tap UISwitchInputControl.UIS_KillTaskItem", "wait 0.1", "show");
 		Assert.Contains("label " + KillPanel + "m_switchLabel: 1/20", shown);
 		Assert.Contains(Card + "m_killJobStartObj/m_des: [2D9A30]任务:[-]120秒内击毙6名敌人", shown);
 		Assert.Contains(Card + "m_killJobStartObj/m_coinObj/m_coinLabel: X2", shown);
@@ -86,8 +86,8 @@ public class TaskTests
 			run.Data.addData((dynamic)Enum.Parse(run.Type("EnemyTypeEnum"), "NormalEnemy"), 1);
 		Assert.Contains("label UI Root/KillTaskGameOverPanel/Kills/GetNum: 6", run.Do("wait 10", "show"));
 
-		// Back on the kill challenges, centred on the one now open.
-		shown = run.Do("tap UIInputControl.back_Item", "wait 0.1", "show");
+		// Back on the kill challenges (the lesson's word in the level closed), centred on the one now open.
+		shown = run.Do("touch", "wait 0.2", "tap UIInputControl.back_Item", "wait 0.1", "show");
 		Assert.Contains("scene SwitchUIScene loaded", shown);
 		Assert.Contains("label " + KillPanel + "m_switchLabel: 2/20", shown);
 		Assert.Contains("texture " + KillPanel + "m_panel/Grid/Kill_2/m_tex: killLogo\n", shown);
@@ -179,7 +179,7 @@ public class TaskTests
 	[Fact]
 	public void ReachingOneTenShowsTheNewTaskAndTheBountyCardMovesOnWhenItsMissionIsWon()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		Assert.Contains("label UI Root/m_ShowMessage(Clone)/m_label: 完成首要任务1-10解锁", run.Do("tap UISwitchInputControl.UIS_MoneyTaskItem", "show"));
 		run.Do("tap ShowMessage.exitPanel");
 
@@ -201,7 +201,7 @@ public class TaskTests
 		Assert.Contains("scene Scene_1 loaded", shown);
 		Assert.Contains("label UI Root/StartPanel/Goal: 85秒内击毙4名敌人", shown);
 		run.Player.mapSuc((int)run.Player.MapSucBaseMoney(), (int)run.Player.MapSucExperces());
-		shown = run.Do("tap UIInputControl.back_Item", "wait 1", "show");
+		shown = run.Do("wait 4", "tap UIInputControl.pause_Item", "tap UIInputControl.back_Item", "wait 1", "show");
 		Assert.Contains(Card + "m_moneyJobStartObj/m_des: [2D9A30]任务:[-]60秒内击毙5名敌人", shown);
 		Assert.Contains(Card + "m_moneyJobStartObj/m_moneyNum3: 400", shown);
 		Assert.Equal(1300, (int)run.Player.Money);
@@ -216,7 +216,7 @@ public class TaskTests
 	[Fact]
 	public void DailyTriesUsedUpAreBoughtForFiveGoldOrRefusedWithoutItAndComeBackTheNextDay()
 	{
-		GameRun run = Reached(GameRun.NewDataDir(), 6, 5);
+		GameRun run = Reached(GameRun.NewDataDir(), 6, 18);
 		string tries = "label UI Root/m_StartPanelObj/m_SwitchPanelObj/Tabs/Grid/DailyTaskItem/DailyEnterNum/m_num: ";
 		for (int i = 0; i < 3; i++)
 			Assert.True((bool)run.Player.castEnterDailyNum());
@@ -251,7 +251,7 @@ public class TaskTests
 	public void TheSevenDayRewardOfDayOneIsClaimedOnceAndDayTwoTheNextDay()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = Reached(dir, 6, 5);
+		GameRun run = Reached(dir, 6, 18);
 		string panel = "UI Root/m_SevenDay(Clone)/";
 		string shown = run.Do("show");
 		Assert.Contains("texture UI Root/m_TopPanelObj/SevenDay: sevenDayIcon", shown);
@@ -276,11 +276,10 @@ public class TaskTests
 		shown = run.Do("tap GetGoodsManage.buttonClick", "tap UISwitchInputControl.UIS_SevenDay", "show");
 		Assert.Contains("texture " + panel + "getGoods: sevenDayButton3", shown);
 		shown = run.Do("tap SevenDayUI.getGoods", "show");
-		Assert.DoesNotContain("m_GetGoodsObj", shown);
+		Assert.Contains("no button for SevenDayUI.getGoods can be pressed", shown);
 		Assert.Equal(2000, (int)run.Player.Money);
-		Assert.Equal(1, (int)run.Player.getBombNum());
 		// The closed panel hands the menu back: Escape opens the exit dialog again.
-		Assert.Contains("m_exitObj(Clone)", run.Do("key Escape", "show"));
+		Assert.Contains("m_exitObj(Clone)", run.Do("tap SevenDayUI.close", "key Escape", "show"));
 		run.Do("tap ExitGame.calBtn");
 
 		// The next day: day 2's reward.

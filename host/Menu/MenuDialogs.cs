@@ -21,18 +21,19 @@ namespace GameHost
 			c.m_HaiqingTishiObj = Haiqing();
 		}
 
-		// The message box: its text and one of four buttons (1 OK, 2 to the shop, 3 to the upgrade,
-		// 4 buy daily tries).
+		// The message box: its text, one of four buttons (1 OK, 2 to the shop, 3 to the upgrade,
+		// 4 buy daily tries) and its close button.
 		private static GameObject Message()
 		{
 			GameObject box = SceneKit.Prefab("m_ShowMessage", typeof(UIPanel), typeof(ShowMessage));
 			ShowMessage sm = box.GetComponent<ShowMessage>();
 			sm.m_parent = box;
 			sm.m_label = SceneKit.Child<UILabel>("m_label", box.transform);
-			sm.m_button1 = MenuScene.Button("exitPanel", box.transform);
-			sm.m_button2 = MenuScene.Button("toBuyCoin", box.transform);
-			sm.m_button3 = MenuScene.Button("toUpdateGun", box.transform);
-			sm.m_button4 = MenuScene.Button("toBuyDaily", box.transform);
+			sm.m_button1 = MenuScene.Button("exitPanel", box.transform, sm.exitPanel);
+			sm.m_button2 = MenuScene.Button("toBuyCoin", box.transform, sm.toBuyCoin);
+			sm.m_button3 = MenuScene.Button("toUpdateGun", box.transform, sm.toUpdateGun);
+			sm.m_button4 = MenuScene.Button("toBuyDaily", box.transform, sm.toBuyDaily);
+			MenuScene.Button("close", box.transform, sm.exitPanel);
 			return box;
 		}
 

@@ -72,13 +72,13 @@ namespace GameHost
 			info.snip_tex = SceneKit.Blank<Texture>("snipTab", 2);
 			info.cf_tex = SceneKit.Blank<Texture>("chongfengTab", 2);
 			info.zj_tex = SceneKit.Blank<Texture>("zhongjiTab", 2);
-			info.m_updatePanel = MenuScene.ArtButton("m_updatePanel", t);
+			info.m_updatePanel = MenuScene.ArtButton("m_updatePanel", t, null, m.Control.UIS_GunUpdateItem, m.ShowGun.changeToUpdate);
 			m.UpdateGunButton = info.m_updatePanel;
 
 			GunBuyPanelManage buy = SceneKit.Child<GunBuyPanelManage>("m_buyPanel", t);
-			buy.m_buyUseMoney = MenuScene.ArtButton("m_buyUseMoney", buy.transform).GetComponent<UIButton>();
-			buy.m_buyUseCoin = MenuScene.ArtButton("m_buyUseCoin", buy.transform).GetComponent<UIButton>();
-			buy.m_buyShouldUnlock = MenuScene.ArtButton("m_buyShouldUnlock", buy.transform).GetComponent<UIButton>();
+			buy.m_buyUseMoney = MenuScene.ArtButton("m_buyUseMoney", buy.transform, null, m.ShowGun.buyGunUseMoney).GetComponent<UIButton>();
+			buy.m_buyUseCoin = MenuScene.ArtButton("m_buyUseCoin", buy.transform, null, m.ShowGun.buyGunUseCoin).GetComponent<UIButton>();
+			buy.m_buyShouldUnlock = MenuScene.ArtButton("m_buyShouldUnlock", buy.transform, null, m.Control.showBuyUnlock).GetComponent<UIButton>();
 			buy.m_or = SceneKit.Art("m_or", buy.transform);
 			buy.m_WriteObj = SceneKit.Obj("m_WriteObj", buy.transform);
 			buy.m_write_1 = SceneKit.Child<UILabel>("m_write_1", buy.m_WriteObj.transform);
@@ -87,8 +87,8 @@ namespace GameHost
 			info.m_buyPanel = buy.gameObject;
 
 			EquipPanel equip = SceneKit.Child<EquipPanel>("m_EquipPanel", t);
-			equip.m_Equip_main = MenuScene.ArtButton("m_Equip_main", equip.transform);
-			equip.m_Equip_backup = MenuScene.ArtButton("m_Equip_backup", equip.transform);
+			equip.m_Equip_main = MenuScene.ArtButton("m_Equip_main", equip.transform, null, m.ShowGun.equip_MainItem);
+			equip.m_Equip_backup = MenuScene.ArtButton("m_Equip_backup", equip.transform, null, m.ShowGun.equip_BackupItem);
 			equip.m_Equip_or = SceneKit.Art("m_Equip_or", equip.transform).gameObject;
 			equip.m_Equip_Status_1 = SceneKit.Art("m_Equip_Status_1", equip.transform);
 			equip.m_Equip_Status_3 = SceneKit.Art("m_Equip_Status_3", equip.transform);
@@ -185,7 +185,7 @@ namespace GameHost
 			banner.m_Type_2_label2_2 = SceneKit.Child<UILabel>("m_Type_2_label2_2", two);
 			uc.m_updateAnima = banner;
 
-			m.UpdateAttrButton = MenuScene.ArtButton("m_updateBtn", t);
+			m.UpdateAttrButton = MenuScene.ArtButton("m_updateBtn", t, null, m.ShowGun.updateGunAttr);
 
 			// The hint of the chosen mission's requirements, shown on the upgrade screen.
 			EnterAttrUpdateManage hint = SceneKit.Hidden(SceneKit.Obj("m_GunUpdateAttr", t, typeof(EnterAttrUpdateManage))).GetComponent<EnterAttrUpdateManage>();

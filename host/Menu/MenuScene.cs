@@ -140,11 +140,11 @@ namespace GameHost
 			bb.m_tex = SceneKit.Blank<Texture>("back", 2);
 			bb.m_Atlas = SceneKit.Blank<UIAtlas>("backAtlas", 2);
 			c.m_backButton = bb;
-			m.BackButton = back;
+			m.BackButton = OnClick(back, c.UIS_BackItem);
 
 			Button("ShopItem", m.TopPanel);
 			Button("AchievementItem", m.TopPanel);
-			Button("SettingItem", m.TopPanel).AddComponent<SettingSet>();
+			Button("SettingItem", m.TopPanel, c.UIS_Setting).AddComponent<SettingSet>();
 		}
 
 		// The start panel: map strip and mission tabs (switch panel), job cards, start button.
@@ -160,7 +160,7 @@ namespace GameHost
 			BuildTabs(m, sw.transform);
 			c.m_KillTaskObj = SceneKit.Hidden(SceneKit.Obj("m_KillTaskObj", m.StartPanel, typeof(UITexture)));
 
-			m.StartButton = SceneKit.Obj("m_StartBtnObj", m.StartPanel, typeof(UISprite), typeof(UIButton));
+			m.StartButton = OnClick(SceneKit.Obj("m_StartBtnObj", m.StartPanel, typeof(UISprite), typeof(UIButton)), c.UIS_ShowAttrNotEnough);
 			c.m_StartBtnObj = m.StartButton;
 			BuildAttrTip(m);
 			BuildJobCards(m);
@@ -208,11 +208,12 @@ namespace GameHost
 			GameObject strip = SceneKit.Obj("Tabs", parent, typeof(UIPanel), typeof(UIScrollView));
 			GameObject grid = SceneKit.Obj("Grid", strip.transform, typeof(UIGrid), typeof(UICenterOnChild));
 			UICenterOnChild center = grid.GetComponent<UICenterOnChild>();
-			Tab(m, "MainTaskItem", MapType.MainMap, grid.transform, center);
-			m.MoneyTab = Tab(m, "MoneyTaskItem", MapType.MoneyMap, grid.transform, center);
-			m.KillTab = Tab(m, "KillTaskItem", MapType.KillMap, grid.transform, center);
-			m.SnipTab = Tab(m, "SnipTaskItem", MapType.SnipMap, grid.transform, center);
-			m.DailyTab = Tab(m, "DailyTaskItem", MapType.DailyMap, grid.transform, center);
+			UISwitchInputControl c = m.Control;
+			Tab(m, "MainTaskItem", MapType.MainMap, grid.transform, center, c.UIS_MainTaskItem);
+			m.MoneyTab = Tab(m, "MoneyTaskItem", MapType.MoneyMap, grid.transform, center, c.UIS_MoneyTaskItem);
+			m.KillTab = Tab(m, "KillTaskItem", MapType.KillMap, grid.transform, center, c.UIS_KillTaskItem);
+			m.SnipTab = Tab(m, "SnipTaskItem", MapType.SnipMap, grid.transform, center, c.UIS_SnipTaskItem);
+			m.DailyTab = Tab(m, "DailyTaskItem", MapType.DailyMap, grid.transform, center, c.UIS_DailyTaskItem);
 			m.MoneyTab.AddComponent<GuideMoneyTaskActive>().m_atlas = Resources.Load<UIAtlas>("lockAtlas");
 			m.KillTab.AddComponent<GuideKillTaskActive>().m_atlas = Resources.Load<UIAtlas>("lockAtlas");
 			GuideSecretTaskActive secret = m.SnipTab.AddComponent<GuideSecretTaskActive>();
@@ -221,9 +222,9 @@ namespace GameHost
 			m.DailyTab.AddComponent<GuideDailyTaskActive>().m_atlas = Resources.Load<UIAtlas>("lockAtlas");
 		}
 
-		private static GameObject Tab(MenuParts m, string name, MapType type, Transform parent, UICenterOnChild center)
+		private static GameObject Tab(MenuParts m, string name, MapType type, Transform parent, UICenterOnChild center, EventDelegate.Callback onClick)
 		{
-			GameObject tab = SceneKit.Obj(name, parent, typeof(UISprite), typeof(UIButton), typeof(TaskItemShow));
+			GameObject tab = OnClick(SceneKit.Obj(name, parent, typeof(UISprite), typeof(UIButton), typeof(TaskItemShow)), onClick);
 			TaskItemShow show = tab.GetComponent<TaskItemShow>();
 			show.m_type = type;
 			show.m_switch = m.Control;
@@ -245,12 +246,12 @@ namespace GameHost
 			tip.m_info_1 = SceneKit.Child<UILabel>("m_info_1", tip.m_obj.transform);
 			tip.m_obj1 = SceneKit.Obj("m_obj1", tipObj.transform);
 			tip.m_info = SceneKit.Child<UILabel>("m_info", tip.m_obj1.transform);
-			tip.m_button = SceneKit.Obj("m_button", tip.m_obj1.transform, typeof(UIButton));
+			tip.m_button = OnClick(SceneKit.Obj("m_button", tip.m_obj1.transform, typeof(UIButton)), tip.click);
 			tip.m_button_zi = SceneKit.Child<UITexture>("m_button_zi", tip.m_button.transform);
 			tip.m_obj2 = SceneKit.Obj("m_obj2", tipObj.transform);
 			tip.m_labText = SceneKit.Child<UILabel>("m_labText", tip.m_obj2.transform);
-			tip.m_main = SceneKit.Obj("m_main", tip.m_obj2.transform, typeof(UIButton));
-			tip.m_other = SceneKit.Obj("m_other", tip.m_obj2.transform, typeof(UIButton));
+			tip.m_main = OnClick(SceneKit.Obj("m_main", tip.m_obj2.transform, typeof(UIButton)), tip.equipMain);
+			tip.m_other = OnClick(SceneKit.Obj("m_other", tip.m_obj2.transform, typeof(UIButton)), tip.equipOther);
 			m.AttrTip = tip;
 		}
 
@@ -349,16 +350,25 @@ namespace GameHost
 			return enter;
 		}
 
-		// A plain button object (its handler is the one `tap` calls by name).
-		internal static GameObject Button(string name, Transform parent)
+		// A plain button object: the handlers its onClick calls, where the game hides, disables or
+		// highlights it (a tap presses it then); else its handler is the one `tap` calls by name.
+		internal static GameObject Button(string name, Transform parent, params EventDelegate.Callback[] onClick)
 		{
-			return SceneKit.Obj(name, parent, typeof(UITexture), typeof(UIButton));
+			return OnClick(SceneKit.Obj(name, parent, typeof(UITexture), typeof(UIButton)), onClick);
+		}
+
+		// The handlers the button's onClick calls, in turn.
+		internal static GameObject OnClick(GameObject button, params EventDelegate.Callback[] onClick)
+		{
+			foreach (EventDelegate.Callback call in onClick)
+				EventDelegate.Add(button.GetComponent<UIButton>().onClick, call);
+			return button;
 		}
 
 		// A button with placeholder art (named art, or after the button), so `show` tells it apart.
-		internal static GameObject ArtButton(string name, Transform parent, string art = null)
+		internal static GameObject ArtButton(string name, Transform parent, string art = null, params EventDelegate.Callback[] onClick)
 		{
-			GameObject button = Button(name, parent);
+			GameObject button = Button(name, parent, onClick);
 			button.GetComponent<UITexture>().mainTexture = Resources.Load<Texture>(art ?? name);
 			return button;
 		}

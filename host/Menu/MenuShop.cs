@@ -54,7 +54,7 @@ namespace GameHost
 			lm.m_parents = panel;
 			lm.m_infoImage = SceneKit.Blank<Texture>("libaoInfo", 6);
 			lm.m_btnImage = SceneKit.Blank<Texture>("libaoButton", 3);
-			lm.m_button = MenuScene.ArtButton("buyGoods", t, "libaoBuy").GetComponent<UIButton>();
+			lm.m_button = MenuScene.ArtButton("buyGoods", t, "libaoBuy", lm.buyGoods).GetComponent<UIButton>();
 			lm.m_hasBuy = SceneKit.Art("m_hasBuy", t, "libaoHasBuy").gameObject;
 			lm.m_item = new LibaoItem[5];
 			string[] tabs = { "newUser", "shalu", "jusha", "shaluda", "jushada" };

@@ -77,7 +77,7 @@ namespace GameHost
 			award.m_bg = SceneKit.Child<UITexture>("m_bg", row.transform);
 			award.m_bg.width = 600;
 			award.m_bg.height = 100;
-			award.m_button = MenuScene.Button("getGood", row.transform).GetComponent<UITexture>();
+			award.m_button = MenuScene.Button("getGood", row.transform, award.getGood).GetComponent<UITexture>();
 			award.m_bgTex = SceneKit.Blank<Texture>("awardBg", 3);
 			award.m_buttonTex = SceneKit.Blank<Texture>("awardButton", 3);
 			award.m_left = new GameObject[2];
@@ -127,7 +127,7 @@ namespace GameHost
 			bm.m_item = item;
 			bm.m_label = SceneKit.Child<UILabel>("m_label", panel.transform);
 			bm.m_taskDes = SceneKit.Child<UILabel>("m_taskDes", panel.transform);
-			bm.m_button = SceneKit.Obj("toStartGame", panel.transform, typeof(UISprite), typeof(UIButton)).GetComponent<UISprite>();
+			bm.m_button = MenuScene.OnClick(SceneKit.Obj("toStartGame", panel.transform, typeof(UISprite), typeof(UIButton)), bm.toStartGame).GetComponent<UISprite>();
 			m.Control.m_BossShowObj = panel;
 		}
 
@@ -143,7 +143,7 @@ namespace GameHost
 				ui.m_tex[i] = SceneKit.Child<UITexture>("m_tex" + (i + 1), panel.transform);
 				SceneKit.Child<UILabel>("num", ui.m_tex[i].transform);
 			}
-			ui.m_button = SceneKit.Obj("getGoods", panel.transform, typeof(UITexture), typeof(UIButton));
+			ui.m_button = MenuScene.OnClick(SceneKit.Obj("getGoods", panel.transform, typeof(UITexture), typeof(UIButton)), ui.getGoods);
 			ui.m_buttonState = SceneKit.Blank<Texture>("sevenDayButton", 4);
 			ui.m_day = new SevenDayNumItem[7];
 			for (int i = 0; i < 7; i++)

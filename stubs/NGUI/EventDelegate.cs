@@ -1,17 +1,60 @@
 // Stand-in for NGUI's EventDelegate: a callable entry in the callback lists of buttons and tweens
 // (UIButton.onClick, UITweener.onFinished). Two entries are equal when they call the same method on
-// the same object, so a list holds a callback once and Remove finds it by a fresh entry.
+// the same object, so a list holds a callback once and Remove finds it by a fresh entry. An entry on
+// a script keeps that script and the method's name, as a scene file does, so Instantiate copies it
+// with the clone's script in place of the original's (a button's copy calls what the button calls).
 using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
+	[SerializeField] private MonoBehaviour mTarget;
+	[SerializeField] private string mMethodName;
 	private Callback m_callback;
+
+	private EventDelegate()
+	{
+	}
 
 	public EventDelegate(Callback call)
 	{
 		m_callback = call;
+		if (call != null)
+		{
+			mTarget = call.Target as MonoBehaviour;
+			mMethodName = call.Method.Name;
+		}
+	}
+
+	/// <summary>
+	/// The script whose method the entry calls (null for a callback on anything else).
+	/// </summary>
+	public MonoBehaviour target
+	{
+		get { return mTarget; }
+	}
+
+	public string methodName
+	{
+		get { return mMethodName; }
+	}
+
+	// The callback; a copied entry makes it from its script and method name.
+	private Callback callback
+	{
+		get
+		{
+			if (m_callback == null && (object)mTarget != null)
+			{
+				MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+				m_callback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+			}
+			return m_callback;
+		}
 	}
 
 	/// <summary>
@@ -19,16 +62,16 @@ public class EventDelegate
 	/// </summary>
 	public bool Execute()
 	{
-		if (m_callback == null)
+		if ((object)mTarget != null && mTarget == null)
 		{
 			return false;
 		}
-		UnityEngine.Object target = m_callback.Target as UnityEngine.Object;
-		if ((object)target != null && target == null)
+		Callback call = callback;
+		if (call == null)
 		{
 			return false;
 		}
-		m_callback();
+		call();
 		return true;
 	}
 
@@ -36,23 +79,23 @@ public class EventDelegate
 	{
 		if (obj == null)
 		{
-			return m_callback == null;
+			return callback == null;
 		}
 		if (obj is Callback)
 		{
-			return object.Equals(m_callback, obj);
+			return object.Equals(callback, obj);
 		}
 		EventDelegate other = obj as EventDelegate;
 		if (other == null)
 		{
 			return false;
 		}
-		return object.Equals(m_callback, other.m_callback);
+		return object.Equals(callback, other.callback);
 	}
 
 	public override int GetHashCode()
 	{
-		return m_callback == null ? 0 : m_callback.GetHashCode();
+		return callback == null ? 0 : callback.GetHashCode();
 	}
 
 	/// <summary>

@@ -235,6 +235,14 @@ namespace UnityEngine
 
 		public Transform FindChild(string name) { return Find(name); }
 
+		// This transform, or one of its parents, is parent.
+		public bool IsChildOf(Transform parent)
+		{
+			for (Transform t = this; (object)t != null; t = t.m_parent)
+				if ((object)t == (object)parent) return true;
+			return false;
+		}
+
 		// Like Unity's: walks the live child list by index.
 		public IEnumerator GetEnumerator() { return new ChildEnumerator(this); }
 
