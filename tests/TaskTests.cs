@@ -2,8 +2,8 @@ namespace Game.Tests;
 
 // Issue 6: tasks and rewards: the mission cards and the progress mapSuc makes, the kill challenges
 // and their milestone awards, the secret missions, the daily trial tries, the new-task pop-up, the
-// paid task unlock, the seven-day reward and the achievement badge; then PlayerData's rules beneath
-// them (award states, the seven-day day change, daily tries renewed, progress through the chapters).
+// seven-day reward and the achievement badge; then PlayerData's rules beneath them (award states,
+// the seven-day day change, progress through the chapters).
 public class TaskTests
 {
 	private const int MainMap = 0, MoneyMap = 1, SnipMap = 3;
