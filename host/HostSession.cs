@@ -191,13 +191,8 @@ namespace GameHost
 		// then a frame. False where no button calls the handler.
 		private bool PressButton(Type type, string path, string methodName, string target)
 		{
-			Transform over = null;
-			foreach (GameObject go in EngineLoop.SceneObjects)
-			{
-				GuideMaskLayer mask = go.GetComponent<GuideMaskLayer>();
-				if (mask != null && go.activeInHierarchy && go.GetComponent<BoxCollider>().enabled)
-					over = mask.m_cloneParentsObj.transform;
-			}
+			GuideMaskLayer mask = (GuideMaskLayer)UnityEngine.Object.FindObjectOfType(typeof(GuideMaskLayer));
+			Transform over = mask != null && mask.GetComponent<BoxCollider>().enabled ? mask.m_cloneParentsObj.transform : null;
 			bool wired = false;
 			foreach (GameObject go in EngineLoop.SceneObjects)
 			{

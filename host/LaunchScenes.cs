@@ -19,8 +19,8 @@ namespace GameHost
 			start.m_source_horns = SceneKit.Child<AudioSource>("SourceHorns", root);
 			start.m_CGPamel = BuildCG();
 			// The one-tap switch of music and sound, a button on the start panel.
-			GameObject setting = SceneKit.Art("Setting", start.m_StartPanel.transform).gameObject;
-			EventDelegate.Add(setting.AddComponent<UIButton>().onClick, setting.AddComponent<Setting>().setMusic);
+			GameObject setting = MenuScene.ArtButton("Setting", start.m_StartPanel.transform);
+			SceneKit.OnClick(setting, setting.AddComponent<Setting>().setMusic);
 			SceneKit.Fill(start);
 			start.m_StartBtnObj.SetActive(false);
 			start.m_StartWriteObj.SetActive(false);

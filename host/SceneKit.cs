@@ -59,6 +59,14 @@ namespace GameHost
 			return list;
 		}
 
+		// The handlers the button's onClick calls, in turn (what the scene's button holds).
+		public static GameObject OnClick(GameObject button, params EventDelegate.Callback[] onClick)
+		{
+			foreach (EventDelegate.Callback call in onClick)
+				EventDelegate.Add(button.GetComponent<UIButton>().onClick, call);
+			return button;
+		}
+
 		// The object, made inactive (as the scene holds a panel a script shows later).
 		public static GameObject Hidden(GameObject go)
 		{

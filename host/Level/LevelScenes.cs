@@ -535,8 +535,7 @@ namespace GameHost
 			GameObject go = SceneKit.Obj(name, parent, typeof(UIButton), typeof(UISprite));
 			foreach (System.Type t in more)
 				go.AddComponent(t);
-			EventDelegate.Add(go.GetComponent<UIButton>().onClick, onClick);
-			return go;
+			return SceneKit.OnClick(go, onClick);
 		}
 
 		private static GameObject Tex(string name, Transform parent)

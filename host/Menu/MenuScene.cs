@@ -140,7 +140,7 @@ namespace GameHost
 			bb.m_tex = SceneKit.Blank<Texture>("back", 2);
 			bb.m_Atlas = SceneKit.Blank<UIAtlas>("backAtlas", 2);
 			c.m_backButton = bb;
-			m.BackButton = OnClick(back, c.UIS_BackItem);
+			m.BackButton = SceneKit.OnClick(back, c.UIS_BackItem);
 
 			Button("ShopItem", m.TopPanel);
 			Button("AchievementItem", m.TopPanel);
@@ -160,7 +160,7 @@ namespace GameHost
 			BuildTabs(m, sw.transform);
 			c.m_KillTaskObj = SceneKit.Hidden(SceneKit.Obj("m_KillTaskObj", m.StartPanel, typeof(UITexture)));
 
-			m.StartButton = OnClick(SceneKit.Obj("m_StartBtnObj", m.StartPanel, typeof(UISprite), typeof(UIButton)), c.UIS_ShowAttrNotEnough);
+			m.StartButton = SceneKit.OnClick(SceneKit.Obj("m_StartBtnObj", m.StartPanel, typeof(UISprite), typeof(UIButton)), c.UIS_ShowAttrNotEnough);
 			c.m_StartBtnObj = m.StartButton;
 			BuildAttrTip(m);
 			BuildJobCards(m);
@@ -224,7 +224,7 @@ namespace GameHost
 
 		private static GameObject Tab(MenuParts m, string name, MapType type, Transform parent, UICenterOnChild center, EventDelegate.Callback onClick)
 		{
-			GameObject tab = OnClick(SceneKit.Obj(name, parent, typeof(UISprite), typeof(UIButton), typeof(TaskItemShow)), onClick);
+			GameObject tab = SceneKit.OnClick(SceneKit.Obj(name, parent, typeof(UISprite), typeof(UIButton), typeof(TaskItemShow)), onClick);
 			TaskItemShow show = tab.GetComponent<TaskItemShow>();
 			show.m_type = type;
 			show.m_switch = m.Control;
@@ -246,12 +246,12 @@ namespace GameHost
 			tip.m_info_1 = SceneKit.Child<UILabel>("m_info_1", tip.m_obj.transform);
 			tip.m_obj1 = SceneKit.Obj("m_obj1", tipObj.transform);
 			tip.m_info = SceneKit.Child<UILabel>("m_info", tip.m_obj1.transform);
-			tip.m_button = OnClick(SceneKit.Obj("m_button", tip.m_obj1.transform, typeof(UIButton)), tip.click);
+			tip.m_button = SceneKit.OnClick(SceneKit.Obj("m_button", tip.m_obj1.transform, typeof(UIButton)), tip.click);
 			tip.m_button_zi = SceneKit.Child<UITexture>("m_button_zi", tip.m_button.transform);
 			tip.m_obj2 = SceneKit.Obj("m_obj2", tipObj.transform);
 			tip.m_labText = SceneKit.Child<UILabel>("m_labText", tip.m_obj2.transform);
-			tip.m_main = OnClick(SceneKit.Obj("m_main", tip.m_obj2.transform, typeof(UIButton)), tip.equipMain);
-			tip.m_other = OnClick(SceneKit.Obj("m_other", tip.m_obj2.transform, typeof(UIButton)), tip.equipOther);
+			tip.m_main = SceneKit.OnClick(SceneKit.Obj("m_main", tip.m_obj2.transform, typeof(UIButton)), tip.equipMain);
+			tip.m_other = SceneKit.OnClick(SceneKit.Obj("m_other", tip.m_obj2.transform, typeof(UIButton)), tip.equipOther);
 			m.AttrTip = tip;
 		}
 
@@ -354,15 +354,7 @@ namespace GameHost
 		// highlights it (a tap presses it then); else its handler is the one `tap` calls by name.
 		internal static GameObject Button(string name, Transform parent, params EventDelegate.Callback[] onClick)
 		{
-			return OnClick(SceneKit.Obj(name, parent, typeof(UITexture), typeof(UIButton)), onClick);
-		}
-
-		// The handlers the button's onClick calls, in turn.
-		internal static GameObject OnClick(GameObject button, params EventDelegate.Callback[] onClick)
-		{
-			foreach (EventDelegate.Callback call in onClick)
-				EventDelegate.Add(button.GetComponent<UIButton>().onClick, call);
-			return button;
+			return SceneKit.OnClick(SceneKit.Obj(name, parent, typeof(UITexture), typeof(UIButton)), onClick);
 		}
 
 		// A button with placeholder art (named art, or after the button), so `show` tells it apart.

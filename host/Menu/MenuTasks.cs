@@ -127,7 +127,7 @@ namespace GameHost
 			bm.m_item = item;
 			bm.m_label = SceneKit.Child<UILabel>("m_label", panel.transform);
 			bm.m_taskDes = SceneKit.Child<UILabel>("m_taskDes", panel.transform);
-			bm.m_button = MenuScene.OnClick(SceneKit.Obj("toStartGame", panel.transform, typeof(UISprite), typeof(UIButton)), bm.toStartGame).GetComponent<UISprite>();
+			bm.m_button = SceneKit.OnClick(SceneKit.Obj("toStartGame", panel.transform, typeof(UISprite), typeof(UIButton)), bm.toStartGame).GetComponent<UISprite>();
 			m.Control.m_BossShowObj = panel;
 		}
 
@@ -143,7 +143,7 @@ namespace GameHost
 				ui.m_tex[i] = SceneKit.Child<UITexture>("m_tex" + (i + 1), panel.transform);
 				SceneKit.Child<UILabel>("num", ui.m_tex[i].transform);
 			}
-			ui.m_button = MenuScene.OnClick(SceneKit.Obj("getGoods", panel.transform, typeof(UITexture), typeof(UIButton)), ui.getGoods);
+			ui.m_button = SceneKit.OnClick(SceneKit.Obj("getGoods", panel.transform, typeof(UITexture), typeof(UIButton)), ui.getGoods);
 			ui.m_buttonState = SceneKit.Blank<Texture>("sevenDayButton", 4);
 			ui.m_day = new SevenDayNumItem[7];
 			for (int i = 0; i < 7; i++)
