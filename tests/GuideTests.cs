@@ -15,8 +15,7 @@ public class GuideTests
 	{
 		GameRun run = GameRun.InMenu(dir);
 		run.ClearMainMissions(primary);
-		for (int lesson = 1; lesson <= lessons; lesson++)
-			run.Player.setGuideByIndex(lesson);
+		run.EndLessons(lessons);
 	}
 
 	private static dynamic With(GameRun run, string component)

@@ -86,8 +86,7 @@ public class ShopTests
 	public void AfterALostMissionTheMenuOffersTheNextPackAndSellsThatPack()
 	{
 		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
-		for (int lesson = 1; lesson <= 18; lesson++)
-			run.Player.setGuideByIndex(lesson);
+		run.EndLessons();
 		run.ClearMainMissions(7);
 		AnswerPaid(run);
 		foreach (int goods in new[] { 12, 13, 20 })

@@ -14,8 +14,7 @@ public class TaskTests
 	private static GameRun Reached(string dir, int primary, int lessons, int money = 0, bool newTaskShown = false)
 	{
 		GameRun run = GameRun.InMenu(dir);
-		for (int i = 1; i <= lessons; i++)
-			run.Player.setGuideByIndex(i);
+		run.EndLessons(lessons);
 		run.ClearMainMissions(primary, money);
 		if (!newTaskShown)
 			run.Player.m_showNewTask = false;
