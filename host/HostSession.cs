@@ -150,7 +150,7 @@ namespace GameHost
 				return;
 			}
 			string methodName = target.Substring(dot + 1);
-			if (args.Length == 0 && PressButton(type, path, methodName, target))
+			if (PressButton(type, path, methodName, target, args.Length == 0))
 				return;
 			UnityEngine.Object script = path == null ? UnityEngine.Object.FindObjectOfType(type) : FindOnPath(path, type);
 			if (script == null)
@@ -185,27 +185,33 @@ namespace GameHost
 			Settle();
 		}
 
-		// Where buttons of the scene call the handler (their onClick lists), the tap presses one a
-		// player can press: active, enabled and, while a lesson's mask is up (its collider catching
-		// the touches), only the highlighted copy over the mask. It runs that button's onClick list,
-		// then a frame. False where no button calls the handler.
-		private bool PressButton(Type type, string path, string methodName, string target)
+		// Where controls of the scene call the handler (a button's onClick, a slider's onChange), or
+		// while a lesson's mask is up (its collider catching the touches), the tap goes through a
+		// control a player can touch: active, enabled and, under the mask, one the lesson puts over
+		// it. A button tapped without arguments runs its onClick list, then a frame. True where the
+		// tap is done: pressed, or refused. False where the handler is to be called with the tap's
+		// arguments.
+		private bool PressButton(Type type, string path, string methodName, string target, bool press)
 		{
-			GuideMaskLayer mask = (GuideMaskLayer)UnityEngine.Object.FindObjectOfType(typeof(GuideMaskLayer));
-			Transform over = mask != null && mask.GetComponent<BoxCollider>().enabled ? mask.m_cloneParentsObj.transform : null;
+			List<Transform> over = OverMask();
 			bool wired = false;
 			foreach (GameObject go in EngineLoop.SceneObjects)
 			{
 				UIButton button = go.GetComponent<UIButton>();
-				if (button == null || !button.onClick.Exists(d => d.target != null && type.IsInstanceOfType(d.target)
+				UIProgressBar bar = go.GetComponent<UIProgressBar>();
+				List<EventDelegate> calls = button != null ? button.onClick : bar != null ? bar.onChange : null;
+				if (calls == null || !calls.Exists(d => d.target != null && type.IsInstanceOfType(d.target)
 					&& d.methodName == methodName && (path == null || OnPath(d.target.transform, path))))
 					continue;
 				wired = true;
-				if (!go.activeInHierarchy || !button.isEnabled || (over != null && !go.transform.IsChildOf(over)))
+				if (!go.activeInHierarchy || (button != null && !button.isEnabled)
+					|| (over != null && !over.Exists(t => go.transform.IsChildOf(t))))
 					continue;
+				if (button == null || !press)
+					return false;
 				try
 				{
-					foreach (EventDelegate d in button.onClick.ToArray())
+					foreach (EventDelegate d in calls.ToArray())
 						d.Execute();
 				}
 				catch (Exception e)
@@ -215,9 +221,26 @@ namespace GameHost
 				Settle();
 				return true;
 			}
-			if (wired)
-				m_out.WriteLine("no button for " + target + " can be pressed");
-			return wired;
+			if (!wired && over == null)
+				return false;
+			m_out.WriteLine("no button for " + target + " can be pressed");
+			return true;
+		}
+
+		// What a lesson puts over its mask while the mask catches touches: the highlighted copy of a
+		// button, the lens slider's copy, the gun gift. Null while no mask is up.
+		private static List<Transform> OverMask()
+		{
+			GuideManage guide = (GuideManage)UnityEngine.Object.FindObjectOfType(typeof(GuideManage));
+			GuideMaskLayer mask = guide == null ? null : guide.m_layer;
+			if (mask == null || !mask.gameObject.activeInHierarchy || !mask.GetComponent<BoxCollider>().enabled)
+				return null;
+			List<Transform> over = new List<Transform> { mask.m_cloneParentsObj.transform };
+			if (guide.m_aimControlPObj != null)
+				over.Add(guide.m_aimControlPObj.transform);
+			if (guide.m_getGun != null)
+				over.Add(guide.m_getGun.transform);
+			return over;
 		}
 
 		// A touch on the screen away from any button (what closes a level-up or a tutorial

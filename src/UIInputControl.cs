@@ -409,9 +409,14 @@ public class UIInputControl : MonoBehaviour {
 		}
 	}
 
-	// The scene's singletons let go, normal time again, then LoadingScene loads the next scene.
+	// The scene's singletons let go, normal time again, then LoadingScene loads the next scene. The
+	// lesson's prompts, which ask the gun let go here, stop for the scene's last frame.
 	private void LeaveLevel(string sceneName) {
 		m_isLeave = true;
+		m_guideManage.enabled = false;
+		if (m_guideManage.m_layer != null) {
+			m_guideManage.m_layer.enabled = false;
+		}
 		Time.timeScale = 1;
 		Time.fixedDeltaTime = 0.02f;
 		GameControl.getInstance.clean();

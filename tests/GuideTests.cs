@@ -72,15 +72,20 @@ public class GuideTests
 		Assert.DoesNotContain("loaded", shown);
 		Assert.Equal(5, (int)run.Player.EnergyNum);
 
-		// Lesson 3: its two words closed, the highlighted start button's one tap starts 1-1 and ends
-		// the lesson.
+		// Lesson 3: its two words closed, the map arrow under the mask takes no tap, and the
+		// highlighted start button's one tap starts 1-1 and ends the lesson.
 		dir = GameRun.NewDataDir();
 		Progress(dir, 1, 2);
 		run = GameRun.InMenu(dir);
-		shown = run.Do("wait 0.2", "touch", "wait 0.2", "touch", "wait 0.2", "tap UISwitchInputControl.UIS_ShowAttrNotEnough");
+		shown = run.Do("wait 0.2", "touch", "wait 0.2", "touch", "wait 0.2", "tap UISceneMapSwitch.doRight", "tap UISwitchInputControl.UIS_ShowAttrNotEnough");
+		Assert.Contains("no button for UISceneMapSwitch.doRight can be pressed", shown);
 		Assert.Contains("scene Scene_KillMap loaded", shown);
 		Assert.Equal(1, (int)run.Player.getGuideByIndex(3));
 		Assert.Contains("texture UI Root/m_layer/m_guideLR: guide_lr", run.Do("wait 4", "show"));
+
+		// Left from the pause panel while the lesson waits for the enemy in the sights.
+		run.Do("drag 100 0", "wait 0.1", "tap UIInputControl.aim_Item", "wait 0.5", "tap UIInputControl.aimSlider_Item 0", "tap UIInputControl.aimSlider_Item 1", "wait 1.2");
+		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap UIInputControl.pause_Item", "tap UIInputControl.back_Item"));
 		Assert.Empty(run.Errors);
 	}
 

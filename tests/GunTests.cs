@@ -34,7 +34,7 @@ public class GunTests
 	[Fact]
 	public void TheShowroomShowsEachGunsDataOwnedOrNotAndASwipeTurnsTheGun()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		string shown = run.Do("tap UISwitchInputControl.UIS_Init", "show");
 		Assert.Contains(Screen + "name: 九九式狙击步枪\n", shown);
 		Assert.Contains(Screen + "damage: 50.0\n", shown);

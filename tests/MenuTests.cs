@@ -64,7 +64,7 @@ public class MenuTests
 	[Fact]
 	public void ALockedMapShowsItsLockCardInsteadOfTheStartButton()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		string shown = run.Do("tap UISceneMapSwitch.doRight", "show");
 		Assert.Contains("label UI Root/m_StartPanelObj/m_lockJobStartObj/m_des: 本关未开启。开启条件：通关第1章首要任务和秘密行动。", shown);
 		Assert.DoesNotContain("m_mainJobStartObj", shown);

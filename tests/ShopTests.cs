@@ -27,7 +27,7 @@ public class ShopTests
 	public void AGoldPackUnpaidGivesNothingAndPaidGivesItsGoldWhichStaysAfterARestart()
 	{
 		string dir = GameRun.NewDataDir();
-		GameRun run = GameRun.InMenu(dir);
+		GameRun run = GameRun.Taught(dir);
 		string shown = run.Do("tap UISwitchInputControl.UIS_ShopItem", "show");
 		Assert.Contains("label UI Root/m_ShopPanelObj(Clone)/G_0/m_ShowLabel: 300", shown);
 		Assert.Contains("label UI Root/m_ShopPanelObj(Clone)/G_0/m_ShowAddLabel: 80", shown);
@@ -115,7 +115,7 @@ public class ShopTests
 	[Fact]
 	public void TheStarterPackPaidGivesAThousandSilver()
 	{
-		GameRun run = GameRun.InMenu(GameRun.NewDataDir());
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
 		AnswerPaid(run);
 		string shown = run.Do("tap UISwitchInputControl.UIS_LiBaoXinShouItem", "show");
 		Assert.Contains("texture UI Root/m_XinShouPanelObj(Clone)/buyGoods: xinshouBuy", shown);

@@ -72,12 +72,9 @@ public class TaskTests
 		Assert.Contains(Card + "m_killJobStartObj/m_des: [2D9A30]任务:[-]120秒内击毙6名敌人", shown);
 		Assert.Contains(Card + "m_killJobStartObj/m_coinObj/m_coinLabel: X2", shown);
 		Assert.Contains("texture " + KillPanel + "m_panel/Grid/Kill_2/m_tex: killLogoHui", shown);
-		shown = run.Do("tap Kill_2/UICenterOnClick.OnClick", "wait 0.1", "show");
-		Assert.Contains("label " + KillPanel + "m_switchLabel: 2/20", shown);
-		Assert.Contains(Card + "m_killJobStartObj/m_des: 未开启", shown);
-		Assert.False(StartEnabled(run));
 
-		shown = run.Do("tap Kill_1/UICenterOnClick.OnClick", "wait 0.1", "tap UISwitchInputControl.UIS_ShowAttrNotEnough", "show");
+		// The lesson's highlighted start.
+		shown = run.Do("tap UISwitchInputControl.UIS_ShowAttrNotEnough", "show");
 		Assert.Contains("scene Scene_KillMap loaded", shown);
 		Assert.Contains("label UI Root/StartPanel/Goal: 120秒内击毙6名敌人", shown);
 		// Its six kills, as the enemies' deaths report them.
@@ -96,6 +93,11 @@ public class TaskTests
 		Assert.True(StartEnabled(run));
 		Assert.Equal(2, (int)run.Player.MapZhongjiChallenge);
 		Assert.Equal(22, (int)run.Player.Coin);
+
+		shown = run.Do("tap Kill_3/UICenterOnClick.OnClick", "wait 0.1", "show");
+		Assert.Contains("label " + KillPanel + "m_switchLabel: 3/20", shown);
+		Assert.Contains(Card + "m_killJobStartObj/m_des: 未开启", shown);
+		Assert.False(StartEnabled(run));
 		Assert.Empty(run.Errors);
 	}
 

@@ -224,11 +224,13 @@ namespace GameHost
 			ui.m_ShootNameLabel = Label("ShootName", hud);
 			ui.m_SignSlider = SceneKit.Obj("SignSlider", hud, typeof(UISlider)).GetComponent<UISlider>();
 			// The lens slider (aimControl, as the tutorial's copy of it names it) with the number on
-			// its thumb, which only the tutorial's copy shows; its collider kept out of the world's rays.
+			// its thumb, which only the tutorial's copy shows; its collider kept out of the world's rays;
+			// a drag on it calls aimSlider_Item.
 			ui.m_AimSlider = SceneKit.Obj("aimControl", hud, typeof(UISlider), typeof(BoxCollider)).GetComponent<UISlider>();
 			ui.m_AimSlider.gameObject.layer = MenuGuide.IgnoreRaycast;
 			SceneKit.Obj("Thumb", ui.m_AimSlider.transform, typeof(UILabel));
 			ui.m_AimSlider.value = 0f;
+			ui.m_AimSlider.onChange.Add(new EventDelegate(ui, "aimSlider_Item"));
 			ui.m_AimPressLabel = Label("AimPress", hud);
 			ui.m_AimBtnOnObj = SceneKit.Obj("AimOn", hud, typeof(UISprite));
 			ui.m_AimBtnOffObj = SceneKit.Obj("AimOff", hud, typeof(UISprite));

@@ -73,7 +73,7 @@ namespace GameHost
 			get.m_trueCamera = m.GunCamera;
 			get.m_control = m.ShowGun;
 			get.m_gunShow = m.GunShow;
-			MenuScene.Button("back", obj.transform);
+			MenuScene.Button("back", obj.transform, get.back);
 			return get;
 		}
 

@@ -157,7 +157,7 @@ namespace GameHost
 			m.Control.m_SevenDay = panel;
 
 			// The icon and its pulse carry placeholder art, so `show` tells when each is up.
-			GameObject icon = MenuScene.ArtButton("SevenDay", m.TopPanel, "sevenDayIcon");
+			GameObject icon = MenuScene.ArtButton("SevenDay", m.TopPanel, "sevenDayIcon", m.Control.UIS_SevenDay);
 			SevenDayActive active = icon.AddComponent<SevenDayActive>();
 			active.m_parents = icon;
 			active.m_effect = SceneKit.Hidden(SceneKit.Art("m_effect", icon.transform, "sevenDayEffect").gameObject);

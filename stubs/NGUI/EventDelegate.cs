@@ -30,6 +30,13 @@ public class EventDelegate
 		}
 	}
 
+	// An entry naming a script's method, as a scene file holds it.
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		mTarget = target;
+		mMethodName = methodName;
+	}
+
 	/// <summary>
 	/// The script whose method the entry calls (null for a callback on anything else).
 	/// </summary>
