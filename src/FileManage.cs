@@ -106,7 +106,8 @@ public class FileManage
     {
         String s = String.Empty;
         // isReadPlayer picks a direct file read for user files and WWW for the streaming-assets
-        // path; GetUserFile sets it and turns it off again before falling back to the system file.
+        // path; GetUserFile sets it and turns it off again before it falls back to the system file
+        // or returns.
         if (isReadPlayer)
         {
             s = ReadFileByWin(path, fileName);
@@ -226,9 +227,10 @@ public class FileManage
         {
             DirectoryInfo dyInfo = new DirectoryInfo(GetUserPath());
             //取得所有文件
-            FileInfo[] fis = dyInfo.GetFiles();
-            // Files are sorted newest first, so the first readable one is the most recent backup,
-            // and only the 48 newest files are kept.
+            FileInfo[] fis = dyInfo.GetFiles("User_*");
+            // Only the save's backups (User_*, as SaveUserFile names them) are scanned, so the guide
+            // and pay files stay. They are sorted newest first, so the first readable one is the most
+            // recent backup, and only the 48 newest backups are kept.
             Array.Sort(fis, delegate(FileInfo x, FileInfo y) { return y.CreationTime.CompareTo(x.CreationTime); });
 
             foreach (FileInfo info in fis)
@@ -261,7 +263,7 @@ public class FileManage
         {
             DirectoryInfo dyInfo = new DirectoryInfo(GetUserPath());
             //取得所有文件
-            FileInfo[] fis = dyInfo.GetFiles();
+            FileInfo[] fis = dyInfo.GetFiles("User_*");
             Array.Sort(fis, delegate(FileInfo x, FileInfo y) { return y.CreationTime.CompareTo(x.CreationTime); });
 
             foreach (FileInfo info in fis)
@@ -280,6 +282,7 @@ public class FileManage
             isReadPlayer = false;
             xmlDoc = GetSystemFile(fileName);
         }
+        isReadPlayer = false;
         return xmlDoc;
     }
     //加密玩家的文件目录

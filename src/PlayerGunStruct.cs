@@ -93,9 +93,9 @@ public class PlayerGunStruct
             m_attrbuteFake[index] = level;
             // The offset is fresh on every set, so the stored value differs each time even for the
             // same level.
-            m_attrbuteOffset[index] = m_rand.Next(-1000, 1000);
             lock (m_attrLevelObj)
             {
+                m_attrbuteOffset[index] = m_rand.Next(-1000, 1000);
                 m_attrbuteLevel[index] = m_attrbuteFake[index] + m_attrbuteOffset[index];
             }
         }
@@ -153,9 +153,9 @@ public class PlayerGunStruct
             if (value > 0)
             {
                 m_damageFake = value;
-                m_damageOffset = m_rand.Next(-1000, 1000);
                 lock (m_damageObj)
                 {
+                    m_damageOffset = m_rand.Next(-1000, 1000);
                     m_damage = m_damageFake + m_damageOffset;
                 }
             }
@@ -176,9 +176,9 @@ public class PlayerGunStruct
             if (value > 0)
             {
                 m_accuracyFake = value;
-                m_accuracyOffset = m_rand.Next(-1000, 1000);
                 lock (m_accuracyObj)
                 {
+                    m_accuracyOffset = m_rand.Next(-1000, 1000);
                     m_accuracy = m_accuracyFake + m_accuracyOffset;
                 }
             }
@@ -199,9 +199,9 @@ public class PlayerGunStruct
             if (value > 0)
             {
                 m_zoomFake = value;
-                m_zoomOffset = m_rand.Next(-1000, 1000);
                 lock (m_zoomObj)
                 {
+                    m_zoomOffset = m_rand.Next(-1000, 1000);
                     m_zoom = m_zoomFake + m_zoomOffset;
                 }
             }
@@ -222,9 +222,9 @@ public class PlayerGunStruct
             if (value > 0)
             {
                 m_clipFake = value;
-                m_clipOffset = m_rand.Next(-1000, 1000);
                 lock (m_clipObj)
                 {
+                    m_clipOffset = m_rand.Next(-1000, 1000);
                     m_clip = m_clipFake + m_clipOffset;
                 }
             }
@@ -245,9 +245,9 @@ public class PlayerGunStruct
             if (value > 0)
             {
                 m_thermalFake = value;
-                m_thermalOffset = m_rand.Next(-1000, 1000);
                 lock (m_thermalObj)
                 {
+                    m_thermalOffset = m_rand.Next(-1000, 1000);
                     m_thermal = m_thermalFake + m_thermalOffset;
                 }
             }

@@ -32,7 +32,7 @@ public class SaveTests
 	}
 
 	[Fact]
-	public void ADamagedSaveFallsBackToTheNewestReadableBackupAndOnly48FilesStay()
+	public void ADamagedSaveFallsBackToTheNewestReadableBackupAndOnly48BackupsStay()
 	{
 		string dir = GameRun.NewDataDir();
 		GameRun run = new GameRun(dir);
@@ -46,12 +46,19 @@ public class SaveTests
 			File.SetLastWriteTime(name, now.AddMinutes(i - 100));
 		}
 		File.WriteAllText(Path.Combine(dir, "User.bytes"), "damaged");
+		// The new-player marker and the pay id, older than every backup: they are no saves.
+		Assert.True((bool)run.CallStatic("FileManage", "JudNewUser"));
+		run.CallStatic("FileManage", "writePay", "2");
+		foreach (string marker in new[] { "guide", "pay" })
+			File.SetCreationTime(Path.Combine(dir, marker), now.AddMinutes(-200));
 
 		dynamic doc = run.CallStatic("FileManage", "GetUserFile", "User.bytes", key);
 		Assert.Equal("49", (string)doc.DocumentElement.GetAttribute("n"));
 		Assert.False(File.Exists(Path.Combine(dir, "User.bytes")));
-		Assert.Equal(48, Directory.GetFiles(dir).Length);
+		Assert.Equal(48, Directory.GetFiles(dir, "User_*").Length);
 		Assert.False(File.Exists(Path.Combine(dir, "User_old0")));
+		Assert.False((bool)run.CallStatic("FileManage", "JudNewUser"));
+		Assert.Equal(2, (int)run.CallStatic("FileManage", "getPayId"));
 	}
 
 	[Fact]
