@@ -191,8 +191,8 @@ public class GameStart : MonoBehaviour
             TalkingDataGA.OnEvent("InStartSence", dic);
         }
 
-        m_StartBtnObj.SetActive(true);
-        m_StartWriteObj.SetActive(true);
+        m_StartBtnObj.SetActive(false);
+        m_StartWriteObj.SetActive(false);
         m_waitTime = Time.time + 1.5f;
     }
 

@@ -33,13 +33,13 @@ public class GameStartShow : MonoBehaviour {
 		{
 			// Each frame moves 0.0005 units right for 1000 frames, then back left for 1000, so the
 			// camera returns to its start. Example: 1000 * 0.0005 = 0.5 units each way. At 2000
-			// the counter resets with no move that frame.
+			// the counter starts again from 0 with no move that frame.
 			if (_moveNum < 1000) {
 				m_selfTransform.localPosition += moveVec_1;
 			} else if (_moveNum < 2000) {
 				m_selfTransform.localPosition += moveVec_2;
 			} else {
-				_moveNum = 0;
+				_moveNum = -1;
 			}
 			++_moveNum;
 			// Game types 0, 1 and 5, and type 4 on level "4", keep all enemies visible; otherwise

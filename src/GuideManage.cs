@@ -885,8 +885,11 @@ public class GuideManage : MonoBehaviour {
 				break;
 			}
 			break;
-		// Lesson 14 has no content and is marked complete straight away.
+		// Lesson 14 has no content and is marked complete straight away, but not while the
+		// secret-mission lesson runs.
 		case 14:
+			if (m_inSect)
+				return;
 			m_id = 14;
 			IdCallBack();
 			break;
@@ -939,7 +942,7 @@ public class GuideManage : MonoBehaviour {
 				break;
 			case 2:
 				GameObject _node = GameObject.FindGameObjectWithTag("techbox");
-				if (_node!= null){
+				if (_node!= null && PlayerData.Instance.m_playerInScene == GameScene.GameShootScene){
 					// Places a pointer 2 units above the tagged tech box, shown from time 0 for 8
 					// seconds. When no such object exists, no arrow is created.
 					GameObject _arrow = Instantiate(m_ArrowPointObj,_node.transform.position+Vector3.up*2,_node.transform.rotation) as GameObject;

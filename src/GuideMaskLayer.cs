@@ -123,6 +123,7 @@ public class GuideMaskLayer : MonoBehaviour {
         if (!gameObject.GetComponent<BoxCollider>().enabled) {
             gameObject.GetComponent<BoxCollider>().enabled = true;
         }
+        m_cloneObj = null;
         if(cloneObj != null) {
             m_oldObj = cloneObj;
             m_oldState = cloneObj.activeSelf;
@@ -146,6 +147,8 @@ public class GuideMaskLayer : MonoBehaviour {
             
             cloneObj.SetActive(false);
         }
+        // Without a copy the hole and the hand stand by point alone.
+        Vector3 t_clonePos = m_cloneObj != null ? m_cloneObj.transform.localPosition : Vector3.zero;
         m_clickExit = anyClick;
         gameObject.SetActive(true);
         hasShow = true;
@@ -154,26 +157,24 @@ public class GuideMaskLayer : MonoBehaviour {
         if (isUseSpherePoint) {
             // With isUseSpherePoint, only the x of point shifts the hole; y and z come from the
             // clone.
-            m_sphere.GetComponent<GuideSprite>().setInfo(m_cloneObj.transform.localPosition + new Vector3(point.x, 0, 0));
+            m_sphere.GetComponent<GuideSprite>().setInfo(t_clonePos + new Vector3(point.x, 0, 0));
         } else {
-            m_sphere.GetComponent<GuideSprite>().setInfo(m_cloneObj.transform.localPosition);
+            m_sphere.GetComponent<GuideSprite>().setInfo(t_clonePos);
         }
         m_guideMessage.SetActive(false);
         m_shou.SetActive(true);
         if (isUseShouPoint) {
-            m_shou.transform.localPosition = m_cloneObj.transform.localPosition + point;
+            m_shou.transform.localPosition = t_clonePos + point;
         } else {
-            m_shou.transform.localPosition = m_cloneObj.transform.localPosition + new Vector3(0, point.y, point.z);
+            m_shou.transform.localPosition = t_clonePos + new Vector3(0, point.y, point.z);
         }
         m_shou.transform.localEulerAngles = new Vector3(0, 0, angle);
-        // With isShouXSet the hand is placed in Update; without isShouYSet only x follows the
-        // clone.
-        if (isShouXSet) {
+        // With isShouXSet and a clone the hand is placed in Update; without isShouYSet only x
+        // follows the clone.
+        if (isShouXSet && m_cloneObj != null) {
             _isShouSet = true;
             _isShouVec = point;
-            if (isShouYSet) {
-                _isShouYSet = true;
-            }
+            _isShouYSet = isShouYSet;
             _isShouAngle = angle;
         } else if (angle == 0 || Mathf.Abs(angle) == 180) {
             m_shou.GetComponent<GuideShouAnim>().runAnim();

@@ -239,4 +239,26 @@ public class GuideTests
 		Assert.Equal(1, (int)data.getSmallGuideByIndex(2));
 		Assert.Empty(run.Errors);
 	}
+
+	[Fact]
+	public void TheMaskShowsAHighlightWithNoCopyAndAHandSetByXAloneFollowsOnlyTheCopysX()
+	{
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
+		dynamic guide = With(run, "GuideManage").GetComponent(run.Type("GuideManage"));
+		dynamic layer = guide.m_layer;
+		// No copy: the hole and the hand stand by the point, and a touch closes it.
+		Assert.Null(layer.ShowSphere(run.Vector(0, 100, 0), true, null, false));
+		run.Do("wait 0.1", "touch", "wait 0.2");
+		Assert.False((bool)layer.gameObject.activeSelf);
+
+		// A hand set by x and y, then one set by x alone: it stands at the copy's x.
+		dynamic back = guide.m_switch_BackItemObj;
+		layer.ShowSphere(run.Vector(80, -80, 0), false, back, true, 0f, true, true, true, true);
+		run.Do("wait 0.1");
+		layer.exit();
+		layer.ShowSphere(run.Vector(80, -80, 0), false, back, true, 0f, true, true, true, false);
+		run.Do("wait 0.1");
+		Assert.Equal((float)back.transform.localPosition.x, (float)layer.m_shou.transform.localPosition.x);
+		Assert.Empty(run.Errors);
+	}
 }
