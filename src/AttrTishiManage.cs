@@ -48,6 +48,8 @@ public class AttrTishiManage : MonoBehaviour {
 	
 	void subscribeEvent()
 	{
+		// Once only, however often setInfo runs while the tip shows.
+		EasyTouch.On_TouchDown -= On_TouchDown;
 		EasyTouch.On_TouchDown += On_TouchDown;
 	}
 	

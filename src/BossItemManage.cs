@@ -156,8 +156,9 @@ public class BossItemManage : MonoBehaviour {
 		if(PlayerData.Instance.MapBlackOps <= 1){
 			return ;
 		}
-		// Drag amount is the fraction across the scroll range, with the last card at 1.
-		m_view.SetDragAmount(PlayerData.Instance.MapBlackOps/(float)(m_gameObjs.Length-1), 1, false);
+		// Drag amount is the fraction across the scroll range, with the first card at 0 and the last
+		// at 1; MapBlackOps is one-based.
+		m_view.SetDragAmount((PlayerData.Instance.MapBlackOps-1)/(float)(m_gameObjs.Length-1), 1, false);
 		m_panel.clipOffset = m_panel.clipOffset + new Vector2(77, 0);
 		
 	}

@@ -71,7 +71,7 @@ public class DailyGun : MonoBehaviour {
             }
             else
             {
-                if ((Input.touchCount == 0) || (Input.GetTouch(_GetMoveTouchNum).phase == TouchPhase.Ended))
+                if ((Input.touchCount == 0) || (Input.GetTouch(Mathf.Min(_GetMoveTouchNum, Input.touchCount - 1)).phase == TouchPhase.Ended))
                 {
                     _GetMoveTouchNum = -1;
                         
@@ -81,7 +81,7 @@ public class DailyGun : MonoBehaviour {
                     Touch getMoveTouch;
                     if (Input.touchCount > 1)
                     {
-                        getMoveTouch = Input.GetTouch(_GetMoveTouchNum);
+                        getMoveTouch = Input.GetTouch(Mathf.Min(_GetMoveTouchNum, Input.touchCount - 1));
                     }
                     else
                     {

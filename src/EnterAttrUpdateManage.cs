@@ -138,8 +138,8 @@ public class EnterAttrUpdateManage : MonoBehaviour
 
         m_attrLabel.text = m_items[clickId].GetComponent<UpdateAttrItem>().doClicked();
 
-        // Deferred to Update; see the comment there.
-        _isCenterOn = true;
+        // Deferred to Update; see the comment there. Row 0 does not center, as in LabelClick_0.
+        _isCenterOn = clickId != 0;
     }
 
     /// <summary>

@@ -43,7 +43,8 @@ public class KillShowAward : MonoBehaviour {
 		
 		bool isWaitReward = false;
 		// Scans the first 20 tiers. State 0 (not yet earned) stops the scan. State 1 (claimable)
-		// sets the flag. If no tier is 0, m_firstId stays -1.
+		// sets the flag. If no tier is 0, m_firstId is the last tier.
+		m_firstId = TSingleton<KillTaskAwardManage>.Instance.m_killAward.Length - 1;
 		for (int i = 0; i < 20; i++) {
 			int _curReward = PlayerData.Instance.getKillAwardStateById(i);
 			if(_curReward == 0){//没领取的
@@ -66,7 +67,8 @@ public class KillShowAward : MonoBehaviour {
 			preLimit = TSingleton<KillTaskAwardManage>.Instance.m_killAward[m_firstId-1].getLimitNum();
 		}
 		
-		KillTaskAwardStruct _info = TSingleton<KillTaskAwardManage>.Instance.m_killAward[m_firstId+1];
+		// The last tier has no next one: its own limit stands in.
+		KillTaskAwardStruct _info = TSingleton<KillTaskAwardManage>.Instance.m_killAward[Mathf.Min(m_firstId+1, TSingleton<KillTaskAwardManage>.Instance.m_killAward.Length-1)];
 		int n_limit = _info.getLimitNum();
 		_info = TSingleton<KillTaskAwardManage>.Instance.m_killAward[m_firstId];
 		int curLimit = _info.getLimitNum();
@@ -86,7 +88,7 @@ public class KillShowAward : MonoBehaviour {
 		
 		
 		float rate_2 = 0.000f;
-		if(curKill >0){
+		if(curKill >0 && n_limit > curLimit){
 			rate_2 = ((float)(curKill))/((float)(n_limit - curLimit))*(0.85f/2f);
 		}
 		float rate = rate_1 + rate_2;
@@ -147,8 +149,8 @@ public class KillShowAward : MonoBehaviour {
 		}else{
 			if(!m_num.gameObject.activeSelf){
 				m_num.gameObject.SetActive(true);
-				m_num.text = ""+ PlayerData.Instance.getKillTaskTotal();
 			}
+			m_num.text = ""+ PlayerData.Instance.getKillTaskTotal();
 			if(m_dianji.activeSelf){
 				m_dianji.SetActive(false);
 			}

@@ -104,6 +104,8 @@ public class LevelUpManage : MonoBehaviour {
 	public void showInfo()
 	{
 		gameObject.SetActive(true);
+		// A new showing: its animation, its touch and its dismissal run again.
+		isShow = m_isAnimationed = m_isAnimation4ed = false;
 		
 		int level = PlayerData.Instance.Level;
 		
@@ -197,7 +199,7 @@ public class LevelUpManage : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Each flag lets its stage start at most once per component.
+	/// Each flag lets its stage start at most once per showing.
 	/// </summary>
 	IEnumerator stratAnimation(){
 		if(!m_isAnimationed){

@@ -27,7 +27,8 @@ public class NGUIzAnima : MonoBehaviour {
 				gameObject.SetActive(true);
 			}
 			
-			if (m_speedO % m_speed == 0)
+			// A speed of 0 plays a frame every update.
+			if (m_speed == 0 || m_speedO % m_speed == 0)
 			{
 				PlayAnimation();
 			}

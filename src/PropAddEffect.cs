@@ -49,8 +49,10 @@ public class PropAddEffect : MonoBehaviour {
 		string numShow = m_showNum.text;
 		// Label reads like "X5". Strip the X and parse; text that isn't a number counts as 0.
 		numShow = numShow.Replace ("X", string.Empty);
+		// While an effect still plays the label shows its reduced count: the total it restores
+		// grows by num instead.
 		try{
-			m_oldNum = int.Parse (numShow);
+			m_oldNum = aphBegin_ != null ? m_oldNum + num : int.Parse (numShow);
 		}catch(System.Exception)
 		{
 			m_oldNum = 0;
@@ -60,7 +62,8 @@ public class PropAddEffect : MonoBehaviour {
 		m_showNum.text = "X" + (m_oldNum - num);
 
 		//记录当前激活状态
-		m_selfActive = m_self.activeSelf;
+		if (aphBegin_ == null)
+			m_selfActive = m_self.activeSelf;
 		//初始化激活状态
 		if (!m_selfActive) {
 			// A panel hidden by an earlier setDisable is left at alpha 0, so restore it before
@@ -76,7 +79,8 @@ public class PropAddEffect : MonoBehaviour {
 		//激活背景特效
 		m_tex.gameObject.SetActive(true);
 		//记录位置
-		m_oldPosition = new Vector3(m_num.transform.localPosition.x,m_num.transform.localPosition.y,m_num.transform.localPosition.z);
+		if (aphBegin_ == null)
+			m_oldPosition = new Vector3(m_num.transform.localPosition.x,m_num.transform.localPosition.y,m_num.transform.localPosition.z);
 		//显示背景
 		aphBegin_ = TweenAlpha.Begin(m_tex.gameObject,m_aphaShowTime,m_apha);
 		aphBegin_.AddOnFinished(new EventDelegate.Callback(ShowNum));
@@ -144,6 +148,7 @@ public class PropAddEffect : MonoBehaviour {
 		m_num.gameObject.SetActive(false);
 		//隐藏并等待最后显示
 		m_tex.gameObject.SetActive(false);
+		aphBegin_ = null;
 
 		// Fade out and deactivate only a panel that was hidden before; one already showing stays
 		// up.

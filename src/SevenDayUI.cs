@@ -30,11 +30,16 @@ public class SevenDayUI : MonoBehaviour {
             return;
         }
 
-        // Goods ids are 1-based, so each icon is m_goodList[id - 1]. A count of 1 leaves all three
-        // slots as they were.
+        // Goods ids are 1-based, so each icon is m_goodList[id - 1]. Slots past the count are hidden.
         switch (TSingleton<SevenDayManage>.Instance.m_sevenDay[clickDay - 1].m_count)
         {
             case 1:
+                m_tex[0].gameObject.SetActive(true);
+                m_tex[0].mainTexture = GoodsList.getInstance.m_goodList[TSingleton<SevenDayManage>.Instance.m_sevenDay[clickDay - 1].m_goods[0].getGoodsId() - 1];
+                m_tex[0].gameObject.GetComponentInChildren<UILabel>().text = "X" + TSingleton<SevenDayManage>.Instance.m_sevenDay[clickDay - 1].m_goods[0].getGoodsNum();
+
+                m_tex[1].gameObject.SetActive(false);
+                m_tex[2].gameObject.SetActive(false);
                 break;
             case 2:
                 m_tex[0].gameObject.SetActive(true);

@@ -611,6 +611,7 @@ public class ShowGunControl : MonoBehaviour
                  if (string.IsNullOrEmpty(m_str1))
                  { 
                  //不存在属性更改
+                     m_UpdateManage.onClick();
                      return;
                  }
                  if (string.IsNullOrEmpty(m_str2))
@@ -657,6 +658,14 @@ public class ShowGunControl : MonoBehaviour
                  else if (t_msg1 < 0)
                  {
                      UISwitchInputControl.getInstance.ShowMessage(1, StringManage.str_alert_errData);
+                 }
+                 else if (t_msg1 > 0)
+                 {
+                     // As the other speed-up; showGunUpdateSucEffect runs onClick.
+                     m_updateControl.changeStar(m_gunType, m_midNum);
+                     m_updateControl.changeAttr(m_gunType, m_midNum, m_updateSelectId);
+                     showGunUpdateSucEffect();
+                     return;
                  }
              }
              else if (t_msg == -5)

@@ -39,6 +39,8 @@ public class UpdateSuccess : MonoBehaviour {
 		int gunType = PlayerData.Instance.m_updateGunType;
 		int gunId = PlayerData.Instance.m_updateGunId;
 		oldState = m_falseCamera.gameObject.activeSelf;
+		// Stores the gun display's state so back() can restore it.
+		old_state = m_gunShow.activeSelf;
 		m_control.choseGun(gunType, gunId);	
 		m_control.showGunUpdateSucEffect();
 		PlayerGunStruct gun = PlayerData.Instance.getPlayerGunStruct(gunType, gunId);
@@ -123,8 +125,6 @@ public class UpdateSuccess : MonoBehaviour {
 			m_attr2.enabled = false;
 			break;
 		}
-		// Stores the gun display's state so back() can restore it.
-		old_state = m_gunShow.activeSelf;
 		m_gunShow.SetActive(true);
 		m_falseCamera.gameObject.SetActive(false);
 		m_trueCamera.gameObject.SetActive(true);

@@ -40,6 +40,20 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ASecondLevelUpInTheSameMenuShowsItsPopUpAgainAndATouchClosesIt()
+	{
+		GameRun run = GameRun.Taught(GameRun.NewDataDir());
+		for (int i = 0; i < 2; i++)
+		{
+			run.Player.m_isLevelUp = true;
+			Assert.Contains("panel UI Root/m_LevelUpObj(Clone)", run.Do("wait 2", "show"));
+			Assert.DoesNotContain("m_LevelUpObj", run.Do("touch", "wait 0.1", "show"));
+			Assert.False((bool)run.Player.m_isLevelUp);
+		}
+		Assert.Empty(run.Errors);
+	}
+
+	[Fact]
 	public void MainMissionOnMap1SpendsEnergyWritesTheLevelsPrefsAndLoadsIt()
 	{
 		GameRun run = GameRun.Taught(GameRun.NewDataDir());

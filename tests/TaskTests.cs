@@ -1,3 +1,5 @@
+using System.Reflection;
+
 namespace Game.Tests;
 
 // Issue 6: tasks and rewards: the mission cards and the progress mapSuc makes, the kill challenges
@@ -54,6 +56,14 @@ public class TaskTests
 		Assert.Contains("label UI Root/KillTaskGameOverPanel/Kills/GetNum: " + kills, over);
 		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap UIInputControl.back_Item", "wait 0.1"));
 		return over;
+	}
+
+	// The kill missions' total, as a test's own call (PlayerData keeps it encrypted).
+	private static void SetKillTotal(GameRun run, int kills)
+	{
+		Type data = run.Type("PlayerData");
+		object total = data.GetMethod("encryptNum", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { kills });
+		data.GetField("m_killTotal", BindingFlags.NonPublic | BindingFlags.Instance).SetValue((object)run.Player, total);
 	}
 
 	private const string Card = "label UI Root/m_StartPanelObj/";
@@ -140,6 +150,29 @@ public class TaskTests
 	}
 
 	[Fact]
+	public void TheKillAwardWidgetShowsTheLastTierWhenItIsToComeAndWhenAllAreClaimed()
+	{
+		GameRun run = Reached(GameRun.NewDataDir(), 13, 18);
+		string award = "label " + KillPanel + "m_killShowAward/";
+		// Every tier claimed but the last (5000 kills).
+		SetKillTotal(run, 4500);
+		for (int i = 0; i < 19; i++)
+			Assert.True((bool)run.Player.getKillTaskAward(i));
+		Menu(run);
+		string shown = run.Do("tap UISwitchInputControl.UIS_KillTaskItem", "show");
+		Assert.Contains(award + "m_GoodsLabel: 5000\n", shown);
+		Assert.Contains(award + "m_num: 4500\n", shown);
+
+		SetKillTotal(run, 5200);
+		Assert.True((bool)run.Player.getKillTaskAward(19));
+		Menu(run);
+		shown = run.Do("tap UISwitchInputControl.UIS_KillTaskItem", "show");
+		Assert.Contains(award + "m_GoodsLabel: 5000\n", shown);
+		Assert.Contains(award + "m_num: 5200\n", shown);
+		Assert.Empty(run.Errors);
+	}
+
+	[Fact]
 	public void ASecretMissionStartsFromTheBossCarouselAndItsWinOpensTheNextBoss()
 	{
 		// Silver for a Mosin-Nagant (150 damage, zoom 7: what boss 1 asks), bought and carried.
@@ -174,6 +207,10 @@ public class TaskTests
 		Assert.Contains("label " + boss + "m_taskDes: 击毙小野，不能让其逃跑", shown);
 		Assert.Contains("texture " + boss + "m_panel/m_grid/BossItem1/tex_image: region1BossHui1", shown);
 		Assert.Equal(2, (int)run.Player.MapBlackOps);
+		// Moved to the current mission: the view's middle is on the second card (77 past it).
+		run.Do("tap BossItemManage.moveToChallange");
+		dynamic carousel = run.CallStatic("UnityEngine.Object", "FindObjectOfType", run.Type("BossItemManage"));
+		Assert.Equal((float)carousel.m_gameObjs[1].transform.localPosition.x + 77f, (float)carousel.m_panel.clipOffset.x, 1);
 		Assert.Empty(run.Errors);
 	}
 
@@ -294,6 +331,12 @@ public class TaskTests
 		Assert.Contains("label UI Root/m_GetGoodsObj(Clone)/m_panel/m_goods2/m_label: 金条 X5", shown);
 		Assert.Equal(25, (int)run.Player.Coin);
 		Assert.Equal(2, (int)run.Player.getTargetFind());
+		// A day of one reward (day 3 made so, as a test's own call) chosen after a day of two.
+		run.Static("SevenDayManage", "Instance").m_sevenDay[2].m_count = 1;
+		shown = run.Do("tap GetGoodsManage.buttonClick", "tap UISwitchInputControl.UIS_SevenDay", "tap SevenDayUI.clickDay3", "show");
+		Assert.Contains("texture " + panel + "m_tex1: goods7\n", shown);
+		Assert.Contains("label " + panel + "m_tex1/num: X2000\n", shown);
+		Assert.DoesNotContain(panel + "m_tex2", shown);
 		Assert.Empty(run.Errors);
 
 		GameRun again = GameRun.InMenu(dir);
