@@ -84,6 +84,9 @@ public class BombCamera : MonoBehaviour {
         m_selfTransform.position = m_TargetPos + Vector3.up * 2 - mainCameraTransform.forward * 10;
         m_selfTransform.LookAt(m_TargetPos);
         m_selfCamera.enabled = true;
+        _moveNum = 0;
+        m_add = -1.0f;
+        m_OverTime = 4.5f;
         _isBombCameraRun = true;
     }
 }

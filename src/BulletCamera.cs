@@ -144,7 +144,7 @@ public class BulletCamera : MonoBehaviour {
 
 	/// <summary>
 	/// The damage of Gun.BulletRun: head Damage (a headshot), head2 Damage, body half Damage, armour
-	/// 0.1, all ×1.2 with a piercing round; an automatic gun beyond 800 m does no damage; each
+	/// 0.1, all ×1.2 with a piercing round; an automatic gun beyond 800 m does 10; each
 	/// enemy is hit once unless the round pierces (or a shotgun or automatic hits armour).
 	/// </summary>
 	private void BulletHit() {
@@ -184,6 +184,7 @@ public class BulletCamera : MonoBehaviour {
 					enemyHealth.CastBlood(0.1f, EnumDeath.CastBlood, m_distance, m_isSnooper, m_isPiercing);
 				}
 			} else if (isType3Out) {
+				enemyHealth.CastBlood(10, EnumDeath.CastBlood, m_distance, m_isSnooper, m_isPiercing);
 				showHit(gun, hit, hitTransform, Vector3.zero);
 			} else if (tag.CompareTo("Enemy_head") == 0) {
 				enemyHealth.CastBlood(m_damage * piercingScale, EnumDeath.KillHeadDeath, m_distance, m_isSnooper, m_isPiercing);

@@ -352,10 +352,10 @@ public class EnemyHealth : MonoBehaviour
 
             if (m_navMove && m_navMove.enabled)
             {
+                m_isPauseState = false;
                 // Movement resumes only if the route was playing before the hit paused it.
                 if (m_oldState)
                 {
-                    m_isPauseState = false;
                     m_navMove.Resume();
                 }
             }
@@ -400,7 +400,10 @@ public class EnemyHealth : MonoBehaviour
         {
             //直接秒杀
             EnemyController.getInstance.Enemies.Remove(m_enemy.m_count + "");
-            m_born.m_canBorn = true;
+            if (m_born)
+            {
+                m_born.m_canBorn = true;
+            }
             stopNav();
             // Freezing the animator keeps any hurt pose from advancing during the last frame
             // before Destroy takes effect.

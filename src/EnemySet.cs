@@ -28,6 +28,7 @@ public class EnemySet : MonoBehaviour
     //重机枪.
     private EnemyHeavyGun m_HeavyGun;
     private Material EnemyBasicMaterial = null;
+    private Material m_snooperMaterial = null;
     private Texture EnemyTexture;
     public Texture m_NomalEnemyTextrue;
     public Texture m_BombEnemyTextrue;
@@ -280,8 +281,12 @@ public class EnemySet : MonoBehaviour
             Color snooperBackColor = new Color(1f, 67f / 255f, 0f, 1f);
             Shader shader = Shader.Find("erpaoshou/snooper_person");
             // Replaces the whole body material, so any shader or texture set earlier stays only in
-            // EnemyTexture.
-            Material material = new Material(shader);
+            // EnemyTexture. One see-through material is made per enemy and reused.
+            if (m_snooperMaterial == null)
+            {
+                m_snooperMaterial = new Material(shader);
+            }
+            Material material = m_snooperMaterial;
             material.SetTexture("_MainTex", EnemyTexture);
             material.SetColor("_Color", snooperFrontColor);
             material.SetColor("_Color2", snooperBackColor);

@@ -230,10 +230,11 @@ public class EnemyShoot : MonoBehaviour
                 m_randPointEnd = new Vector3(x, y, z);
 
                 m_vector = m_randPoint;
+                m_isbackTime = false;
             }
 
-            // Remembers when the shot began only once per aim; m_isbackTime is never reset here,
-            // so later shots measure time from the first one.
+            // Remembers when the shot began once per aim; an interrupt or the shot's end clears
+            // m_isbackTime, so the next aim sweeps again from its own start.
             if (m_isShooting && !m_isbackTime)
             {
                 m_culBackTime = Time.time;
@@ -386,9 +387,9 @@ public class EnemyShoot : MonoBehaviour
             }
 
             float num = 200;
-            // With no hit, the endpoint is the direction scaled by 200, which is used as a far
+            // With no hit, the endpoint is 200 times the direction past the hand, used as a far
             // point.
-            lRenderer.SetPosition(1, (m_playerTransform.position + Vector3.up - m_selfTransform.position - Vector3.up * 1.5f + m_vector) * num);
+            lRenderer.SetPosition(1, handTransform.position + (m_playerTransform.position + Vector3.up - m_selfTransform.position - Vector3.up * 1.5f + m_vector) * num);
             renderer.material.mainTextureScale = new Vector2(0.1f * num, renderer.material.mainTextureScale.y);
             renderer.material.SetTextureScale("_NoiseTex", new Vector2(0.1f * num * noiseSize, noiseSize));
         }
@@ -404,5 +405,6 @@ public class EnemyShoot : MonoBehaviour
             shootPoint.renderer.enabled = false;
         }
         m_isShooting = false;
+        m_isbackTime = false;
     }
 }

@@ -1464,9 +1464,10 @@ public class GameDataControl : MonoBehaviour
 		if (m_testHasKillNum >= 2) {
 			AddDouble (m_testHasKillNum);
 		}
-		// Once m_isFinalGun is set it stays set. Later shots still add combos but leave the
-		// pending counts uncleared.
+		// Once m_isFinalGun is set it stays set. Later shots still add combos, and their pending
+		// counts are cleared too.
 		if (m_isFinalGun) {
+			initTest ();
 			return;
 		}
 		if (TestJudKillHead () && TestJudKillBomb () && TestJudKillNum () && !m_stopSuc) {

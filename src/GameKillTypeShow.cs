@@ -60,8 +60,8 @@ public class GameKillTypeShow : MonoBehaviour {
 		if (id == 0) {
 			return;
 		}
-		_isSlow = isSlow;
 		GameObject createNewTex = Instantiate(gameObject) as GameObject;
+		createNewTex.GetComponent<GameKillTypeShow>()._isSlow = isSlow;
 		createNewTex.transform.parent = gameObject.transform.parent.transform;
 		// Every clone starts at x = -330 under the template's parent.
 		createNewTex.transform.localPosition = new Vector3 (-330, 0, 0);

@@ -946,6 +946,7 @@ public class Gun : MonoBehaviour
                             else
                             if (this._isType3Out)
                             {
+                                enemyHealth.CastBlood(10, EnumDeath.CastBlood, this.getAimDistance(), Player.getInstance.isSnooper, Player.getInstance.isPiercing);
                                 GameObject hitobj = Instantiate(m_Bullet_Hit, hit.point, hitTransform.rotation) as GameObject;
                                 hitobj.transform.forward = hit.normal;
                                 hitobj.transform.parent = hitTransform;

@@ -533,6 +533,8 @@ public class HeavyEnemy : Enemy
 				if((Time.time - backTime) >= m_bunkerSitTime)
 				{			
 					backTime = Time.time;
+					m_navMove.Resume();
+					doChangeWalk();
 					m_states = 10;
 
 				}

@@ -513,9 +513,8 @@ public class Player : MonoBehaviour {
                 m_Prop_Spotter_Open.closePorp();
             }
             else {
-                // The start value is 25 × 0.05 = 1.25, above the slider's full mark of 1. The
-                // value falls to 1 when 20 seconds remain.
-                setSpotterValue( ( m_Prop_Spotter_Time - Time.time ) * 0.05f );
+                // The value falls from 1 to 0 over the spotter's 25 seconds.
+                setSpotterValue( ( m_Prop_Spotter_Time - Time.time ) / m_Prop_Spotter_MaxTime );
                 foreach ( Enemy enemy in EnemyController.getInstance.Enemies.Values ) {
                     if ( enemy ) {
                         if ( enemy.m_isSigned || enemy.m_enemyHealth.Blood <= 0f ) {

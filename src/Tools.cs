@@ -133,9 +133,9 @@ public class Tools
         Vector3 SelfWeapPos = new Vector3(self_.position.x, 0, self_.position.z);
         Vector3 TarPos = new Vector3(target_.position.x, 0, target_.position.z);
         Quaternion selfRot = self_.rotation;
-        float SelfWeapAngle = Vector3.Angle(Vector3.forward, selfRot * Vector3.forward);
-        float TargetAngle = Vector3.Angle(Vector3.forward, (TarPos - SelfWeapPos));
-        return SelfWeapAngle - TargetAngle;
+        float SelfWeapAngle = Vector3.Angle(TarPos - SelfWeapPos, selfRot * Vector3.forward);
+        // Signed: positive when self faces to the right of the target, seen from above.
+        return Vector3.Cross(TarPos - SelfWeapPos, selfRot * Vector3.forward).y < 0 ? -SelfWeapAngle : SelfWeapAngle;
     }
 
     /// <summary>

@@ -87,6 +87,19 @@ public class EnemyTests
 		Assert.Equal(1, run.Outcome());
 		Assert.Equal(1, (int)run.Data.KillHeadNumber);
 		Assert.Empty(run.Errors);
+
+		// Hurt late in his aim, he sweeps his laser again from where it points.
+		run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 16, "Scene_1");
+		sniper = run.FirstEnemy;
+		dynamic laser = sniper.GetComponent(run.Type("UnityEngine.LineRenderer"));
+		WaitFor(run, () => (bool)laser.enabled, 60);
+		sniper.m_enemyHealth.Blood = 1000f;
+		Look(run, 3f, 1f, 19f);
+		run.Do("wait 7.5", "tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 1");
+		dynamic aim = sniper.transform.forward;
+		run.Do("wait 1");
+		Assert.True((float)run.CallStatic("UnityEngine.Vector3", "Angle", aim, sniper.transform.forward) > 0.05f);
+		Assert.Empty(run.Errors);
 	}
 
 	[Fact]
@@ -204,6 +217,11 @@ public class EnemyTests
 		run.Do("wait 10");
 		Assert.Equal(1, run.Outcome());
 		Assert.Empty(SceneObjectsWith(run, "EnemyBomb"));
+		// A second run of the bomb camera slows time again and brings it back at its end.
+		bombCamera.GetComponent(run.Type("BombCamera")).BombCameraRun(run.Vector(-3f, 0.5f, 16.5f), run.Static("Gun", "getInstance").m_MainCameraObj.transform);
+		Assert.Equal(0.02f, (float)run.Static("UnityEngine.Time", "timeScale"));
+		run.Do("wait 5");
+		Assert.Equal(1f, (float)run.Static("UnityEngine.Time", "timeScale"));
 		Assert.Empty(run.Errors);
 	}
 
@@ -256,7 +274,10 @@ public class EnemyTests
 		GameRun run = GameRun.Mission(dir, MainMap, 1, 1, "Scene_KillMap");
 		Assert.Contains("SlowNum: X1", run.Do("wait 4", "tap UIInputControl.slow_Item", "show"));
 		Assert.Equal(0.05f, (float)run.Static("UnityEngine.Time", "timeScale"));
-		run.Do("wait 19.5");
+		// The final shot's kill banner (its slow flag set) stays its half second of game time.
+		run.Static("UIInputControl", "getInstance").KillTypeShow(2, true);
+		Assert.Contains("KillTypeShow(Clone): KillType2", run.Do("wait 2", "show"));
+		run.Do("wait 17.5");
 		Assert.Equal(0.05f, (float)run.Static("UnityEngine.Time", "timeScale"));
 		run.Do("wait 1");
 		Assert.Equal(1f, (float)run.Static("UnityEngine.Time", "timeScale"));

@@ -113,6 +113,24 @@ public class LevelTests
 		Assert.Equal(1, (int)run.Data.EscNumber);
 		Assert.Contains("GameOverPanel/Money: 20", shown);
 		Assert.Empty(run.Errors);
+
+		// Hurt again as he runs, he stops while hurt and runs on after.
+		run = GameRun.Mission(GameRun.NewDataDir(), MainMap, 1, 1, "Scene_KillMap");
+		run.Do("wait 4");
+		enemy = run.FirstEnemy;
+		enemy.m_enemyHealth.Blood = 1000f;
+		camera = run.Static("Gun", "getInstance").m_MainCameraObj.transform;
+		camera.localEulerAngles = run.Vector(2.3f, 0f, 0f);
+		dynamic walk = enemy.GetComponent(run.Type("SWS.navMove"));
+		run.Do("tap UIInputControl.aim_Item", "tap UIInputControl.shoot_Item", "wait 1.5");
+		Assert.True((bool)walk.isPlaying);
+		camera.localEulerAngles = run.Vector(2.3f, (float)(Math.Atan2((float)enemy.transform.position.x - 0.1f, 15f) * 180 / Math.PI), 0f);
+		run.Do("tap UIInputControl.shoot_Item", "wait 0.25");
+		Assert.Equal(950f, (float)enemy.m_enemyHealth.Blood);
+		Assert.False((bool)walk.isPlaying);
+		run.Do("wait 0.5");
+		Assert.True((bool)walk.isPlaying);
+		Assert.Empty(run.Errors);
 	}
 
 	[Fact]
@@ -169,6 +187,20 @@ public class LevelTests
 		Assert.Equal(6, (int)run.Player.getKillTaskTotal());
 		Assert.Equal(22, (int)run.Player.Coin);
 		Assert.Contains("scene SwitchUIScene loaded", run.Do("tap UIInputControl.back_Item"));
+		Assert.Empty(run.Errors);
+
+		// Beyond 800 m (the gun's reach made longer) a round of the machine gun does 10.
+		dir = GameRun.NewDataDir();
+		GameRun.InMenu(dir).EndLessons(11);
+		run = GameRun.Mission(dir, KillMap, 1, 1, "Scene_KillMap", lessons: true);
+		run.Do("wait 4");
+		run.Static("Gun", "getInstance").m_bulletSpread = 20;
+		dynamic enemy = run.FirstEnemy;
+		enemy.transform.position = run.Vector(0f, 0f, 85f);
+		run.Static("Gun", "getInstance").m_MainCameraObj.transform.localEulerAngles = run.Vector(0.4f, 0f, 0f);
+		Assert.Matches("Distance: 8[0-9][0-9]\\.[0-9] m", run.Do("tap UIInputControl.aim_Item", "show"));
+		run.Do("tap UIInputControl.shoot_Item", "tap UIInputControl.shootOver_Item");
+		Assert.Equal(50f, (float)enemy.m_enemyHealth.Blood);
 		Assert.Empty(run.Errors);
 	}
 
