@@ -121,8 +121,9 @@ public class SnipeShoot : MonoBehaviour {
             }
             float lineDis = 500.0f;
             // With no hit, the end point is 500 units along forward from the beam's start.
-            lRenderer.SetPosition(1, m_selfTransform.position + Vector3.up * 1.5f + m_selfTransform.forward * lineDis);
-            Debug.Log("lRenderer 2: " + (m_selfTransform.position + Vector3.up * 1.5f + m_selfTransform.forward * lineDis));
+            Vector3 lineEnd = m_selfTransform.position + Vector3.up * 1.5f + m_selfTransform.forward * lineDis;
+            lRenderer.SetPosition(1, lineEnd);
+            Debug.Log("lRenderer 2: " + lineEnd);
             // scale the texture scrolling to fit 0.1 uv for every world distance unit and the noise to 1:1
             renderer.material.mainTextureScale = new Vector2(0.1f * lineDis, renderer.material.mainTextureScale.y);
             renderer.material.SetTextureScale("_NoiseTex", new Vector2(0.1f * lineDis * noiseSize, noiseSize));
