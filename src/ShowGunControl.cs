@@ -661,7 +661,7 @@ public class ShowGunControl : MonoBehaviour
                  }
                  else if (t_msg1 > 0)
                  {
-                     // As the other speed-up; showGunUpdateSucEffect runs onClick.
+                     // Refreshes the stars, the stats and the effect; showGunUpdateSucEffect runs onClick.
                      m_updateControl.changeStar(m_gunType, m_midNum);
                      m_updateControl.changeAttr(m_gunType, m_midNum, m_updateSelectId);
                      showGunUpdateSucEffect();
