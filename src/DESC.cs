@@ -26,13 +26,13 @@ using System.IO;
 			try
 			{
 				byte[] Data = System.Text.Encoding.UTF8.GetBytes(EncryptString);
-				MemoryStream Map = new MemoryStream();
-				CryptoStream Stream = new CryptoStream(Map, DES.CreateEncryptor(System.Text.Encoding.ASCII.GetBytes(EncryptKey), m_btIV), CryptoStreamMode.Write);
+				MemoryStream memoryStream = new MemoryStream();
+				CryptoStream Stream = new CryptoStream(memoryStream, DES.CreateEncryptor(System.Text.Encoding.ASCII.GetBytes(EncryptKey), m_btIV), CryptoStreamMode.Write);
 				Stream.Write(Data, 0, Data.Length);
 				Stream.FlushFinalBlock();
-				EncryptResultString = Convert.ToBase64String(Map.ToArray());
-				Map.Close();
-				Map.Dispose();
+				EncryptResultString = Convert.ToBase64String(memoryStream.ToArray());
+				memoryStream.Close();
+				memoryStream.Dispose();
 				Stream.Close();
 				Stream.Dispose();
 			}
@@ -72,13 +72,13 @@ using System.IO;
 			try
 			{
 				byte[] byteEncryptString = Convert.FromBase64String(DecryptString);
-				MemoryStream Map = new MemoryStream();
-				CryptoStream Stream = new CryptoStream(Map, DES.CreateDecryptor(System.Text.Encoding.ASCII.GetBytes(DecryptKey), m_btIV), CryptoStreamMode.Write);
+				MemoryStream memoryStream = new MemoryStream();
+				CryptoStream Stream = new CryptoStream(memoryStream, DES.CreateDecryptor(System.Text.Encoding.ASCII.GetBytes(DecryptKey), m_btIV), CryptoStreamMode.Write);
 				Stream.Write(byteEncryptString, 0, byteEncryptString.Length);
 				Stream.FlushFinalBlock();
-				DecryptResultString = System.Text.Encoding.UTF8.GetString(Map.ToArray());
-				Map.Close();
-				Map.Dispose();
+				DecryptResultString = System.Text.Encoding.UTF8.GetString(memoryStream.ToArray());
+				memoryStream.Close();
+				memoryStream.Dispose();
 				Stream.Close();
 				Stream.Dispose();
 			}
