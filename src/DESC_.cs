@@ -37,8 +37,7 @@ public class DESC_
         // 取得解密用IV
         InitIV(pwdInfo);
 
-        string res = DESC.Decrypt(data, fPwd, IV);
-		return res;
+        return DESC.Decrypt(data, fPwd, IV);
     }
 
     // 带有md5校验的加密方法
