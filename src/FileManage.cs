@@ -81,12 +81,12 @@ public class FileManage
             // read.
             return null;
         }
-        StringBuilder currentTranslationFromFile = new StringBuilder();
-        currentTranslationFromFile.Append(sr.ReadToEnd());
+        StringBuilder fileText = new StringBuilder();
+        fileText.Append(sr.ReadToEnd());
         sr.Close();
         sr.Dispose();
 
-        return currentTranslationFromFile.ToString();
+        return fileText.ToString();
     }
 
     //写入加密文件
