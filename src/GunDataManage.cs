@@ -40,9 +40,9 @@ public class GunDataManage : TSingleton<GunDataManage>{
 			foreach(XmlNode xn in gunList){
 			// A bad gun is logged and left out; the other guns still load.
 			try{
-				XmlElement statm = (XmlElement)xn;
-				int type = int.Parse(statm.GetAttribute("type"));
-				int id = int.Parse(statm.GetAttribute("id"));
+				XmlElement gunEle = (XmlElement)xn;
+				int type = int.Parse(gunEle.GetAttribute("type"));
+				int id = int.Parse(gunEle.GetAttribute("id"));
 				if(type < 1 || type > m_guns.Count || id < 1){
 					continue;
 				}
@@ -50,41 +50,41 @@ public class GunDataManage : TSingleton<GunDataManage>{
 				GunStruct gunStruct = new GunStruct();
 				gunStruct.m_gunType = type;
 				gunStruct.m_gunId = id;
-				gunStruct.m_gunName = statm.GetAttribute("name");
-				gunStruct.setNeedMoney(statm.GetAttribute("needMoney"));
-				gunStruct.setNeedCoin(statm.GetAttribute("needCoin"));
-				gunStruct.setOldCoin(statm.GetAttribute("oldCoin"));
-				gunStruct.setCoinSale(statm.GetAttribute("coinSale"));
-				gunStruct.setDamage(statm.GetAttribute("damage"));
-				gunStruct.setMaxDamage(statm.GetAttribute("maxDamage"));
-				gunStruct.setAccuracy(statm.GetAttribute("accuracy"));
-				gunStruct.setZoom(statm.GetAttribute("zoom"));
-				gunStruct.setClip(statm.GetAttribute("clip"));
-				gunStruct.setThermal(statm.GetAttribute("thermal"));
-				gunStruct.setReload(statm.GetAttribute("reload"));
-				gunStruct.setFireRate(statm.GetAttribute("fireRate"));
-				gunStruct.setFireRadius(statm.GetAttribute("fireRadius"));
+				gunStruct.m_gunName = gunEle.GetAttribute("name");
+				gunStruct.setNeedMoney(gunEle.GetAttribute("needMoney"));
+				gunStruct.setNeedCoin(gunEle.GetAttribute("needCoin"));
+				gunStruct.setOldCoin(gunEle.GetAttribute("oldCoin"));
+				gunStruct.setCoinSale(gunEle.GetAttribute("coinSale"));
+				gunStruct.setDamage(gunEle.GetAttribute("damage"));
+				gunStruct.setMaxDamage(gunEle.GetAttribute("maxDamage"));
+				gunStruct.setAccuracy(gunEle.GetAttribute("accuracy"));
+				gunStruct.setZoom(gunEle.GetAttribute("zoom"));
+				gunStruct.setClip(gunEle.GetAttribute("clip"));
+				gunStruct.setThermal(gunEle.GetAttribute("thermal"));
+				gunStruct.setReload(gunEle.GetAttribute("reload"));
+				gunStruct.setFireRate(gunEle.GetAttribute("fireRate"));
+				gunStruct.setFireRadius(gunEle.GetAttribute("fireRadius"));
 
 				// ***** 配件升级
-				XmlNodeList attrList = statm.GetElementsByTagName("attr");
+				XmlNodeList attrList = gunEle.GetElementsByTagName("attr");
 				foreach(XmlNode xn1 in attrList){
-					XmlElement statm1 = (XmlElement)xn1;
-					int part = int.Parse(statm1.GetAttribute("part"));
-					int level = int.Parse(statm1.GetAttribute("level"));
+					XmlElement attrEle = (XmlElement)xn1;
+					int part = int.Parse(attrEle.GetAttribute("part"));
+					int level = int.Parse(attrEle.GetAttribute("level"));
 					if(part < 1 || part > (int)EnumUpdateAttribute.Number || level < 1 || level > GunMaxLevel){
 						continue;
 					}
 
 					GunAttributeManage attr = new GunAttributeManage();
-					attr.setDamage(statm1.GetAttribute("damage"));
-					attr.setAccuracy(statm1.GetAttribute("accuracy"));
-					attr.setZoom(statm1.GetAttribute("zoom"));
-					attr.setClip(statm1.GetAttribute("clip"));
-					attr.setThermal(statm1.GetAttribute("thermal"));
-					attr.setNeedMoney(statm1.GetAttribute("needMoney"));
-					attr.setCdTime(statm1.GetAttribute("cdTime"));
-					attr.setCdCoin(statm1.GetAttribute("cdCoin"));
-					attr.UpdateType = int.Parse(statm1.GetAttribute("updateType"));
+					attr.setDamage(attrEle.GetAttribute("damage"));
+					attr.setAccuracy(attrEle.GetAttribute("accuracy"));
+					attr.setZoom(attrEle.GetAttribute("zoom"));
+					attr.setClip(attrEle.GetAttribute("clip"));
+					attr.setThermal(attrEle.GetAttribute("thermal"));
+					attr.setNeedMoney(attrEle.GetAttribute("needMoney"));
+					attr.setCdTime(attrEle.GetAttribute("cdTime"));
+					attr.setCdCoin(attrEle.GetAttribute("cdCoin"));
+					attr.UpdateType = int.Parse(attrEle.GetAttribute("updateType"));
 					gunStruct.m_gunAttribute[part-1, level-1] = attr;
 				}
 				m_guns[type-1][id-1] = gunStruct;
