@@ -36,16 +36,16 @@ public class KillTaskAwardManage : TSingleton<KillTaskAwardManage>{
 				// There is no try here, so a non-numeric id, leftType or goodsNum throws out of
 				// loadData.
 				int leftType = int.Parse(statm.GetAttribute("leftType"));
-				string awardsNumStr = statm.GetAttribute("goodsNum");
+				string goodsNumStr = statm.GetAttribute("goodsNum");
 				
 				KillTaskAwardStruct killTaskAward = new KillTaskAwardStruct();
 				killTaskAward.m_id = int.Parse(strId);
 				killTaskAward.m_leftType = leftType;
 			    killTaskAward.setLimitNum(strLimitNum);
-				killTaskAward.setGoodsNum(awardsNumStr);
+				killTaskAward.setGoodsNum(goodsNumStr);
 				
 				// Attribute names count from 1 (goodsType1) while slots count from 0.
-				for(int i = 0;i< int.Parse(awardsNumStr);i++){	 
+				for(int i = 0;i< int.Parse(goodsNumStr);i++){	 
 					string goodsType = statm.GetAttribute("goodsType" + (i+1));
 					string goodsTypeNum = statm.GetAttribute("goodsTypeNum" + (i+1));
 					
