@@ -30,13 +30,13 @@ public class KillTaskAwardManage : TSingleton<KillTaskAwardManage>{
 				if(loop >= awardsNum){
 				 	break;
 				}
-				XmlElement statm = (XmlElement)xn;
-				string strId=statm.GetAttribute("id");
-				string strLimitNum = statm.GetAttribute("num");
+				XmlElement awardEle = (XmlElement)xn;
+				string strId=awardEle.GetAttribute("id");
+				string strLimitNum = awardEle.GetAttribute("num");
 				// There is no try here, so a non-numeric id, leftType or goodsNum throws out of
 				// loadData.
-				int leftType = int.Parse(statm.GetAttribute("leftType"));
-				string goodsNumStr = statm.GetAttribute("goodsNum");
+				int leftType = int.Parse(awardEle.GetAttribute("leftType"));
+				string goodsNumStr = awardEle.GetAttribute("goodsNum");
 				
 				KillTaskAwardStruct killTaskAward = new KillTaskAwardStruct();
 				killTaskAward.m_id = int.Parse(strId);
@@ -46,8 +46,8 @@ public class KillTaskAwardManage : TSingleton<KillTaskAwardManage>{
 				
 				// Attribute names count from 1 (goodsType1) while slots count from 0.
 				for(int i = 0;i< int.Parse(goodsNumStr);i++){	 
-					string goodsType = statm.GetAttribute("goodsType" + (i+1));
-					string goodsTypeNum = statm.GetAttribute("goodsTypeNum" + (i+1));
+					string goodsType = awardEle.GetAttribute("goodsType" + (i+1));
+					string goodsTypeNum = awardEle.GetAttribute("goodsTypeNum" + (i+1));
 					
 					
 					KeyValueStruct keyValue = new KeyValueStruct();
