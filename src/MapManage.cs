@@ -47,37 +47,37 @@ public class MapManage : TSingleton<MapManage>{
 			// Each entry has its own try: a bad entry is logged and skipped, its slot stays null,
 			// and the remaining entries still load.
 			try{
-				XmlElement statm = (XmlElement)xn;
-				int id = int.Parse(statm.GetAttribute("id"));
+				XmlElement jobEle = (XmlElement)xn;
+				int id = int.Parse(jobEle.GetAttribute("id"));
 				// Ids are 1-based. An id of 0, a negative id or one above max is skipped silently,
 				// and a repeated id replaces the earlier entry.
 				if(id < 1 || id > m_killJob.Length){
 					continue;
 				}
 				
-				string info = statm.GetAttribute("info");
-			    string baseMoney = statm.GetAttribute("baseMoney");
-				string dam = statm.GetAttribute("dam");
-				string acc = statm.GetAttribute("acc");
-				string zoom = statm.GetAttribute("zoom");
-				string therm = statm.GetAttribute("therm");
+				string info = jobEle.GetAttribute("info");
+			    string baseMoney = jobEle.GetAttribute("baseMoney");
+				string dam = jobEle.GetAttribute("dam");
+				string acc = jobEle.GetAttribute("acc");
+				string zoom = jobEle.GetAttribute("zoom");
+				string therm = jobEle.GetAttribute("therm");
 			
-				string gunType = statm.GetAttribute("gunType");
-				string clip = statm.GetAttribute("clip");
+				string gunType = jobEle.GetAttribute("gunType");
+				string clip = jobEle.GetAttribute("clip");
 				
-				string experces = statm.GetAttribute("experces");
-				string faileMoney = statm.GetAttribute("failMoney");
-				string faileExper = statm.GetAttribute("failExper");
-				string protectNum = statm.GetAttribute("protectNum");
-				string passNum = statm.GetAttribute("passNum");
-				string taskType = statm.GetAttribute("taskType");
-				string mapTime = statm.GetAttribute("mapTime");
+				string experces = jobEle.GetAttribute("experces");
+				string faileMoney = jobEle.GetAttribute("failMoney");
+				string faileExper = jobEle.GetAttribute("failExper");
+				string protectNum = jobEle.GetAttribute("protectNum");
+				string passNum = jobEle.GetAttribute("passNum");
+				string taskType = jobEle.GetAttribute("taskType");
+				string mapTime = jobEle.GetAttribute("mapTime");
 				
-				string alertType = statm.GetAttribute("alertType");
-				string enemyBlood = statm.GetAttribute("enemyBlood");
-				string timeType = statm.GetAttribute("timeType");
-				string getCoin = statm.GetAttribute("getCoin");
-				string dec = statm.GetAttribute("des");
+				string alertType = jobEle.GetAttribute("alertType");
+				string enemyBlood = jobEle.GetAttribute("enemyBlood");
+				string timeType = jobEle.GetAttribute("timeType");
+				string getCoin = jobEle.GetAttribute("getCoin");
+				string dec = jobEle.GetAttribute("des");
 				// *****
 				SmallMapStruct smallMapStruct = new SmallMapStruct();
 				smallMapStruct.setExperces(experces);
@@ -113,17 +113,17 @@ public class MapManage : TSingleton<MapManage>{
 			}
 		 
 		 
-			XmlNodeList itemList = rootElement.GetElementsByTagName("map");
-			 foreach(XmlNode xn in itemList){
-				XmlElement statm = (XmlElement)xn;
+			XmlNodeList mapList = rootElement.GetElementsByTagName("map");
+			 foreach(XmlNode xn in mapList){
+				XmlElement mapEle = (XmlElement)xn;
 				// bigMap is 1-based and has no range check or try: a value outside 1..5 throws and
 				// aborts every later map. A repeated bigMap replaces the earlier map.
-				int id = int.Parse(statm.GetAttribute("bigMap"));
+				int id = int.Parse(mapEle.GetAttribute("bigMap"));
 				
 				MapStruct mapStruct = new MapStruct();
 				
 				 // ********* 挂机任务 event
-				 XmlElement mainElement = (XmlElement)statm.GetElementsByTagName("mainJob")[0];
+				 XmlElement mainElement = (XmlElement)mapEle.GetElementsByTagName("mainJob")[0];
 				 // Unlike kJob, the mainJ, mJob, sJob and dJob lists are searched only within this
 				 // map element.
 				 mapStruct.setMainCast(mainElement.GetAttribute("cast"));
@@ -131,34 +131,34 @@ public class MapManage : TSingleton<MapManage>{
 				 // its Length. A max of 0 drops every entry.
 				 mapStruct.m_mainJob = new SmallMapStruct[int.Parse(mainElement.GetAttribute("max"))];
 				 
-				 XmlNodeList itemList1 = statm.GetElementsByTagName("mainJ");
-				 foreach(XmlNode xn1 in itemList1){	
+				 XmlNodeList jobList = mapEle.GetElementsByTagName("mainJ");
+				 foreach(XmlNode xn1 in jobList){	
 				 try{
-				 	XmlElement statm1 = (XmlElement)xn1;
-					int id1 = int.Parse(statm1.GetAttribute("id"));
+				 	XmlElement jobEle = (XmlElement)xn1;
+					int id1 = int.Parse(jobEle.GetAttribute("id"));
 					if(id1 < 1 || id1 > mapStruct.m_mainJob.Length){
 						continue;
 					}
 					
-					string info = statm1.GetAttribute("info");
-					string baseMoney = statm1.GetAttribute("baseMoney");
-					string dam = statm1.GetAttribute("dam");
-					string acc = statm1.GetAttribute("acc");
-					string zoom = statm1.GetAttribute("zoom");
-					string clip = statm1.GetAttribute("clip");
+					string info = jobEle.GetAttribute("info");
+					string baseMoney = jobEle.GetAttribute("baseMoney");
+					string dam = jobEle.GetAttribute("dam");
+					string acc = jobEle.GetAttribute("acc");
+					string zoom = jobEle.GetAttribute("zoom");
+					string clip = jobEle.GetAttribute("clip");
 					
-					string therm = statm1.GetAttribute("therm");
-					string gunType = statm1.GetAttribute("gunType");
-					string experces = statm1.GetAttribute("experces");
-					string faileMoney = statm1.GetAttribute("failMoney");
+					string therm = jobEle.GetAttribute("therm");
+					string gunType = jobEle.GetAttribute("gunType");
+					string experces = jobEle.GetAttribute("experces");
+					string faileMoney = jobEle.GetAttribute("failMoney");
 					
-					string faileExper = statm1.GetAttribute("failExper");
-					string protectNum = statm1.GetAttribute("protectNum");
-					string mapTime = statm1.GetAttribute("mapTime");
+					string faileExper = jobEle.GetAttribute("failExper");
+					string protectNum = jobEle.GetAttribute("protectNum");
+					string mapTime = jobEle.GetAttribute("mapTime");
 
-					string alertType = statm1.GetAttribute("alertType");
-					string enemyBlood = statm1.GetAttribute("enemyBlood");
-					string timeType = statm1.GetAttribute("timeType");
+					string alertType = jobEle.GetAttribute("alertType");
+					string enemyBlood = jobEle.GetAttribute("enemyBlood");
+					string timeType = jobEle.GetAttribute("timeType");
 					
 					SmallMapStruct smallMapStruct = new SmallMapStruct();
 					smallMapStruct.setExperces(experces);
@@ -186,40 +186,40 @@ public class MapManage : TSingleton<MapManage>{
 				 }
 				 
 				 // ***** 金币任务 
-				 XmlElement moneyElement = (XmlElement)statm.GetElementsByTagName("moneyJob")[0];
+				 XmlElement moneyElement = (XmlElement)mapEle.GetElementsByTagName("moneyJob")[0];
 				 mapStruct.setMoneyCast(moneyElement.GetAttribute("cast"));
 				 mapStruct.m_moneyJob = new SmallMapStruct[int.Parse(moneyElement.GetAttribute("max"))];
 
-				 // itemList1 is reused for each job kind, and every block follows the same shape
+				 // jobList is reused for each job kind, and every block follows the same shape
 				 // as the mainJ one.
-				 itemList1 = statm.GetElementsByTagName("mJob");
-				 foreach(XmlNode xn1 in itemList1){	
+				 jobList = mapEle.GetElementsByTagName("mJob");
+				 foreach(XmlNode xn1 in jobList){	
 				 try{
-				 	XmlElement statm1 = (XmlElement)xn1;
-					int id1 = int.Parse(statm1.GetAttribute("id"));
+				 	XmlElement jobEle = (XmlElement)xn1;
+					int id1 = int.Parse(jobEle.GetAttribute("id"));
 					if(id1 < 1 || id1 > mapStruct.m_moneyJob.Length){
 						continue;
 					}
 					
-					string info = statm1.GetAttribute("info");
-					string baseMoney = statm1.GetAttribute("baseMoney");
-					string dam = statm1.GetAttribute("dam");
-					string acc = statm1.GetAttribute("acc");
-					string zoom = statm1.GetAttribute("zoom");
-					string clip = statm1.GetAttribute("clip");
-					string therm = statm1.GetAttribute("therm");
-					string gunType = statm1.GetAttribute("gunType");
-					string protectNum = statm1.GetAttribute("protectNum");
+					string info = jobEle.GetAttribute("info");
+					string baseMoney = jobEle.GetAttribute("baseMoney");
+					string dam = jobEle.GetAttribute("dam");
+					string acc = jobEle.GetAttribute("acc");
+					string zoom = jobEle.GetAttribute("zoom");
+					string clip = jobEle.GetAttribute("clip");
+					string therm = jobEle.GetAttribute("therm");
+					string gunType = jobEle.GetAttribute("gunType");
+					string protectNum = jobEle.GetAttribute("protectNum");
 					
 					
-					string experces = statm1.GetAttribute("experces");
-					string faileMoney = statm1.GetAttribute("failMoney");
-					string faileExper = statm1.GetAttribute("failExper");
-					string mapTime = statm1.GetAttribute("mapTime");
+					string experces = jobEle.GetAttribute("experces");
+					string faileMoney = jobEle.GetAttribute("failMoney");
+					string faileExper = jobEle.GetAttribute("failExper");
+					string mapTime = jobEle.GetAttribute("mapTime");
 					
-					string alertType = statm1.GetAttribute("alertType");
-					string enemyBlood = statm1.GetAttribute("enemyBlood");
-					string timeType = statm1.GetAttribute("timeType");
+					string alertType = jobEle.GetAttribute("alertType");
+					string enemyBlood = jobEle.GetAttribute("enemyBlood");
+					string timeType = jobEle.GetAttribute("timeType");
 					
 					SmallMapStruct smallMapStruct = new SmallMapStruct();
 					smallMapStruct.setExperces(experces);
@@ -247,41 +247,41 @@ public class MapManage : TSingleton<MapManage>{
 				 }
 				 
 				 // *** 狙击任务
-				XmlElement snipElement = (XmlElement)statm.GetElementsByTagName("snipJob")[0];
+				XmlElement snipElement = (XmlElement)mapEle.GetElementsByTagName("snipJob")[0];
 				mapStruct.setSnipCast(snipElement.GetAttribute("cast"));
 				mapStruct.m_snipJob = new SmallMapStruct[int.Parse(snipElement.GetAttribute("max"))];
 
-				 itemList1 = statm.GetElementsByTagName("sJob");
-				 foreach(XmlNode xn1 in itemList1){	
+				 jobList = mapEle.GetElementsByTagName("sJob");
+				 foreach(XmlNode xn1 in jobList){	
 				 try{
-				 	XmlElement statm1 = (XmlElement)xn1;
-					int id1 = int.Parse(statm1.GetAttribute("id"));
+				 	XmlElement jobEle = (XmlElement)xn1;
+					int id1 = int.Parse(jobEle.GetAttribute("id"));
 					if(id1 < 1 || id1 > mapStruct.m_snipJob.Length){
 						continue;
 					}
 					
-					string info = statm1.GetAttribute("info");
-					string baseMoney = statm1.GetAttribute("baseMoney");
-					string dam = statm1.GetAttribute("dam");
-					string acc = statm1.GetAttribute("acc");
-					string zoom = statm1.GetAttribute("zoom");
-					string clip = statm1.GetAttribute("clip");
-					string therm = statm1.GetAttribute("therm");
+					string info = jobEle.GetAttribute("info");
+					string baseMoney = jobEle.GetAttribute("baseMoney");
+					string dam = jobEle.GetAttribute("dam");
+					string acc = jobEle.GetAttribute("acc");
+					string zoom = jobEle.GetAttribute("zoom");
+					string clip = jobEle.GetAttribute("clip");
+					string therm = jobEle.GetAttribute("therm");
 					
-					string gunType = statm1.GetAttribute("gunType");
-					string protectNum = statm1.GetAttribute("protectNum");
+					string gunType = jobEle.GetAttribute("gunType");
+					string protectNum = jobEle.GetAttribute("protectNum");
 					
-					string experces = statm1.GetAttribute("experces");
-					string faileMoney = statm1.GetAttribute("failMoney");
-					string faileExper = statm1.GetAttribute("failExper");
+					string experces = jobEle.GetAttribute("experces");
+					string faileMoney = jobEle.GetAttribute("failMoney");
+					string faileExper = jobEle.GetAttribute("failExper");
 					// Only sniper jobs read name and des.
-					string name = statm1.GetAttribute("name");
-					string des = statm1.GetAttribute("des");
+					string name = jobEle.GetAttribute("name");
+					string des = jobEle.GetAttribute("des");
 					
-					string mapTime = statm1.GetAttribute("mapTime");
-					string alertType = statm1.GetAttribute("alertType");
-					string enemyBlood = statm1.GetAttribute("enemyBlood");
-					string timeType = statm1.GetAttribute("timeType");
+					string mapTime = jobEle.GetAttribute("mapTime");
+					string alertType = jobEle.GetAttribute("alertType");
+					string enemyBlood = jobEle.GetAttribute("enemyBlood");
+					string timeType = jobEle.GetAttribute("timeType");
 					
 					SmallMapStruct smallMapStruct = new SmallMapStruct();
 					smallMapStruct.setExperces(experces);
@@ -310,39 +310,39 @@ public class MapManage : TSingleton<MapManage>{
 				 }
 				 }
 				 // *** dailyJob 天天过关
-				  XmlElement dailyElement = (XmlElement)statm.GetElementsByTagName("dailyJob")[0];
+				  XmlElement dailyElement = (XmlElement)mapEle.GetElementsByTagName("dailyJob")[0];
 				  mapStruct.setDailyCast(dailyElement.GetAttribute("cast"));
 				  mapStruct.m_dailyJob = new SmallMapStruct[int.Parse(dailyElement.GetAttribute("max"))];
 				  
-				 itemList1 = statm.GetElementsByTagName("dJob");
-				 foreach(XmlNode xn1 in itemList1){	
+				 jobList = mapEle.GetElementsByTagName("dJob");
+				 foreach(XmlNode xn1 in jobList){	
 				 try{
-				 	XmlElement statm1 = (XmlElement)xn1;
-					int id1 = int.Parse(statm1.GetAttribute("id"));
+				 	XmlElement jobEle = (XmlElement)xn1;
+					int id1 = int.Parse(jobEle.GetAttribute("id"));
 					if(id1 < 1 || id1 > mapStruct.m_dailyJob.Length){
 						continue;
 					}
 					
-					string info = statm1.GetAttribute("info");
-					string baseMoney = statm1.GetAttribute("baseMoney");
-					string dam = statm1.GetAttribute("dam");
-					string acc = statm1.GetAttribute("acc");
-					string zoom = statm1.GetAttribute("zoom");
-					string clip = statm1.GetAttribute("clip");
-					string therm = statm1.GetAttribute("therm");
+					string info = jobEle.GetAttribute("info");
+					string baseMoney = jobEle.GetAttribute("baseMoney");
+					string dam = jobEle.GetAttribute("dam");
+					string acc = jobEle.GetAttribute("acc");
+					string zoom = jobEle.GetAttribute("zoom");
+					string clip = jobEle.GetAttribute("clip");
+					string therm = jobEle.GetAttribute("therm");
 					
-					string gunType = statm1.GetAttribute("gunType");
-					string protectNum = statm1.GetAttribute("protectNum");
+					string gunType = jobEle.GetAttribute("gunType");
+					string protectNum = jobEle.GetAttribute("protectNum");
 				
-					string experces = statm1.GetAttribute("experces");
-					string faileMoney = statm1.GetAttribute("failMoney");
-					string faileExper = statm1.GetAttribute("failExper");
+					string experces = jobEle.GetAttribute("experces");
+					string faileMoney = jobEle.GetAttribute("failMoney");
+					string faileExper = jobEle.GetAttribute("failExper");
 					
-					string mapTime = statm1.GetAttribute("mapTime");
+					string mapTime = jobEle.GetAttribute("mapTime");
 					
-					string alertType = statm1.GetAttribute("alertType");
-					string enemyBlood = statm1.GetAttribute("enemyBlood");
-					string timeType = statm1.GetAttribute("timeType");
+					string alertType = jobEle.GetAttribute("alertType");
+					string enemyBlood = jobEle.GetAttribute("enemyBlood");
+					string timeType = jobEle.GetAttribute("timeType");
 					
 					SmallMapStruct smallMapStruct = new SmallMapStruct();
 					smallMapStruct.setExperces(experces);
