@@ -44,16 +44,16 @@ public class PlayerGunStruct
     /// Seven slots indexed by EnumUpdateAttribute. Level, offset and time must all use the same
     /// index.
     /// </summary>
-    private int[] m_attrbuteLevel = new int[7];
-    private int[] m_attrbuteOffset = new int[7];
-    private int[] m_attrbuteFake = new int[7];
+    private int[] m_attrbuteLevel = new int[(int)EnumUpdateAttribute.Number];
+    private int[] m_attrbuteOffset = new int[(int)EnumUpdateAttribute.Number];
+    private int[] m_attrbuteFake = new int[(int)EnumUpdateAttribute.Number];
     private object m_attrLevelObj = new object();
 
     /// <summary>
     /// Per-attribute upgrade start time in milliseconds from Tools.currentTimeMillis. A value of 0
     /// means no upgrade is pending.
     /// </summary>
-    private long[] m_attrbuteTime = new long[7];
+    private long[] m_attrbuteTime = new long[(int)EnumUpdateAttribute.Number];
 
     private object m_damageObj = new object();
     private object m_accuracyObj = new object();
@@ -87,7 +87,7 @@ public class PlayerGunStruct
     /// </summary>
     public void setAttrButeLevel(EnumUpdateAttribute attr, int level)
     {
-        if ((int)attr < 7 && level <= GunDataManage.GunMaxLevel)
+        if ((int)attr < (int)EnumUpdateAttribute.Number && level <= GunDataManage.GunMaxLevel)
         {
             int index = (int)attr;
             m_attrbuteFake[index] = level;
@@ -107,7 +107,7 @@ public class PlayerGunStruct
     /// </summary>
     public int getAttrButeLevel(EnumUpdateAttribute attr)
     {
-        if ((int)attr < 7)
+        if ((int)attr < (int)EnumUpdateAttribute.Number)
         {
             int index = (int)attr;
             lock (m_attrLevelObj)
@@ -120,7 +120,7 @@ public class PlayerGunStruct
 
     public void setAttrButeTime(EnumUpdateAttribute attr, long time)
     {
-        if ((int)attr < 7)
+        if ((int)attr < (int)EnumUpdateAttribute.Number)
         {
             int index = (int)attr;
             m_attrbuteTime[index] = time;
@@ -129,7 +129,7 @@ public class PlayerGunStruct
 
     public long getAttrButeTime(EnumUpdateAttribute attr)
     {
-        if ((int)attr < 7)
+        if ((int)attr < (int)EnumUpdateAttribute.Number)
         {
             int index = (int)attr;
             return m_attrbuteTime[index];
@@ -267,7 +267,7 @@ public class PlayerGunStruct
         if (cGunStr == null)
             return;
         long nowTime = Tools.currentTimeMillis();
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < (int)EnumUpdateAttribute.Number; i++)
         {
             EnumUpdateAttribute attr = (EnumUpdateAttribute)i;
             int level = getAttrButeLevel(attr);
