@@ -21,10 +21,10 @@ public class GunStruct{
 		private string m_fireRadius;
 
 		/// <summary>
-		/// The first dimension is fixed at 7 and the second follows GunDataManage.GunMaxLevel. Only
+		/// The first dimension follows EnumUpdateAttribute.Number, the second GunDataManage.GunMaxLevel. Only
 		/// the array is allocated here, so every element starts as null.
 		/// </summary>
-		public GunAttributeManage[,] m_gunAttribute = new GunAttributeManage[7,GunDataManage.GunMaxLevel];
+		public GunAttributeManage[,] m_gunAttribute = new GunAttributeManage[(int)EnumUpdateAttribute.Number,GunDataManage.GunMaxLevel];
 
 		public string m_gunName; 
 		public int m_gunType;
