@@ -263,8 +263,8 @@ public class PlayerGunStruct
         Dictionary<int, GunStruct> dic = GunDataManage.Instance.m_guns[GunType - 1];
         if (dic == null)
             return;
-        GunStruct cGunStr = dic[GunId - 1];
-        if (cGunStr == null)
+        GunStruct gunData = dic[GunId - 1];
+        if (gunData == null)
             return;
         long nowTime = Tools.currentTimeMillis();
         for (int i = 0; i < (int)EnumUpdateAttribute.Number; i++)
@@ -280,7 +280,7 @@ public class PlayerGunStruct
                     continue;
                 // The cooldown comes from the current level's row, in seconds, and is converted to
                 // ms. Example: a cooldown of 60 gives 60000.
-                int cdTime = cGunStr.m_gunAttribute[i, level - 1].getCdTime() * 1000;
+                int cdTime = gunData.m_gunAttribute[i, level - 1].getCdTime() * 1000;
                 if (nowTime - time >= cdTime)
                 {
                     // Only the last attribute completed in this pass remains in m_timeAttr.
@@ -304,18 +304,18 @@ public class PlayerGunStruct
         Dictionary<int, GunStruct> dic = GunDataManage.Instance.m_guns[GunType - 1];
         if (dic == null)
             return;
-        GunStruct cGunStr = dic[GunId - 1];
-        if (cGunStr == null)
+        GunStruct gunData = dic[GunId - 1];
+        if (gunData == null)
             return;
 
         int index = (int)gunAttribute;
         // Each += goes through the setter, so a sum of 0 or less is discarded and the previous
         // stat stays.
-        Damage += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getDamage();
-        Accuracy += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getAccuracy();
-        Zoom += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getZoom();
-        Clip += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getClip();
-        Thermal += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getThermal();
+        Damage += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getDamage();
+        Accuracy += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getAccuracy();
+        Zoom += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getZoom();
+        Clip += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getClip();
+        Thermal += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getThermal();
 
         setAttrButeTime(gunAttribute, 0);
         PlayerData.Instance.SaveDataThread();
