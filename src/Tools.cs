@@ -117,12 +117,10 @@ public class Tools
     /// </summary>
     public static System.DateTime millisToDateTime(long millisTime)
     {
-        long timeTicks = millisTime;
         System.DateTime dtStart = new System.DateTime(1970, 1, 1, 0, 0, 0);
         long lTime = dtStart.Ticks;
-        long ticks = lTime + timeTicks * 10000;
-        DateTime result = new DateTime(ticks).AddHours(8);
-        return result;
+        long ticks = lTime + millisTime * 10000;
+        return new DateTime(ticks).AddHours(8);
     }
 
     /// <summary>
