@@ -143,24 +143,24 @@ public class Tools
     {
         Vector3 SelfWeapPos = new Vector3(self_.position.x, 0, self_.position.z);
         Vector3 TarPos = new Vector3(target_.position.x, 0, target_.position.z);
-        Vector3 targetPos = TarPos - SelfWeapPos;
+        Vector3 toTarget = TarPos - SelfWeapPos;
         int dir = 0;
-        if (Vector3.Angle(targetPos, self_.forward) <= 50)
+        if (Vector3.Angle(toTarget, self_.forward) <= 50)
         {
             dir = 1;
         }
         // behind 
-        else if (Vector3.Angle(targetPos, -self_.forward) <= 50)
+        else if (Vector3.Angle(toTarget, -self_.forward) <= 50)
         {
             dir = 2;
         }
         // right 
-        else if (Vector3.Angle(targetPos, self_.right) <= 40)
+        else if (Vector3.Angle(toTarget, self_.right) <= 40)
         {
             dir = 3;
         }
         // left 
-        else if (Vector3.Angle(targetPos, -self_.right) <= 40)
+        else if (Vector3.Angle(toTarget, -self_.right) <= 40)
         {
             dir = 4;
         }
@@ -175,24 +175,24 @@ public class Tools
     {
         Vector3 SelfWeapPos = new Vector3(self_.position.x, 0, self_.position.z);
         Vector3 TarPos = new Vector3(target_.position.x, 0, target_.position.z);
-        Vector3 targetPos = TarPos - SelfWeapPos;
+        Vector3 toTarget = TarPos - SelfWeapPos;
         int dir = 0;
-        if (Vector3.Angle(targetPos, self_.forward) <= 45)
+        if (Vector3.Angle(toTarget, self_.forward) <= 45)
         {
             dir = 1;
         }
         // behind 
-        else if (Vector3.Angle(targetPos, -self_.forward) <= 45)
+        else if (Vector3.Angle(toTarget, -self_.forward) <= 45)
         {
             dir = 2;
         }
         // right 
-        else if (Vector3.Angle(targetPos, self_.right) <= 45)
+        else if (Vector3.Angle(toTarget, self_.right) <= 45)
         {
             dir = 3;
         }
         // left 
-        else if (Vector3.Angle(targetPos, -self_.right) <= 45)
+        else if (Vector3.Angle(toTarget, -self_.right) <= 45)
         {
             dir = 4;
         }
