@@ -56,7 +56,7 @@ public class GoodsManage : TSingleton<GoodsManage>
                 }
                 // The pack is stored only after all of its fields and items have been read. A
                 // repeated id overwrites the earlier pack.
-                m_goods[(int)(id - 1)] = goods;
+                m_goods[id - 1] = goods;
 				#endregion
             }
             catch (System.Exception e)
