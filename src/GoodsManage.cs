@@ -49,10 +49,10 @@ public class GoodsManage : TSingleton<GoodsManage>
                 for (int j = 1; j < 5; j++)
                 {
 					// 礼包中的道具
-                    KeyValueStruct msi = new KeyValueStruct();
-                    msi.setMapType(xe.GetAttribute("goodsId" + j));
-                    msi.setMapValue(xe.GetAttribute("goodsNum" + j));
-                    goods.m_goodsList[j - 1] = msi;
+                    KeyValueStruct item = new KeyValueStruct();
+                    item.setMapType(xe.GetAttribute("goodsId" + j));
+                    item.setMapValue(xe.GetAttribute("goodsNum" + j));
+                    goods.m_goodsList[j - 1] = item;
                 }
                 // The pack is stored only after all of its fields and items have been read. A
                 // repeated id overwrites the earlier pack.
