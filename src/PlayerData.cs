@@ -687,10 +687,10 @@ public class PlayerData : TSingleton<PlayerData>{
 				m_energyTime = now;
 				return;
 			}
-			long num = (now - m_energyTime) / step;
-			if(num > 0){
-				energy = (int)Math.Min((long)max, energy + num);
-				m_energyTime += num * step;
+			long points = (now - m_energyTime) / step;
+			if(points > 0){
+				energy = (int)Math.Min((long)max, energy + points);
+				m_energyTime += points * step;
 				m_energy = encryptNum(energy);
 			}
 		}
