@@ -41,12 +41,12 @@ public class GameFunc : MonoBehaviour {
 	/// </summary>
 	public void RaySort(RaycastHit[] info){
 		int size = info.Length;
-		object[] tempValues = new object[size];
+		object[] distances = new object[size];
 		int i = 0;
-		foreach (RaycastHit t in info) {
-			tempValues[i++] = t.distance;
+		foreach (RaycastHit hit in info) {
+			distances[i++] = hit.distance;
 		}
-		System.Array.Sort(tempValues,info);
+		System.Array.Sort(distances,info);
 	}
 
 	/// <summary>
