@@ -23,26 +23,26 @@ public class MapTalkDataManage : TSingleton<MapTalkDataManage>
 			XmlElement mapEle = (XmlElement)mapNode;
 			int bigNum = int.Parse(mapEle.GetAttribute("bigMap"));
 
-			XmlElement mainJobEle = (XmlElement)mapEle.GetElementsByTagName ("mainJob")[0];
+			XmlElement jobsEle = (XmlElement)mapEle.GetElementsByTagName ("mainJob")[0];
 			MapTalkData md = new MapTalkData ();
-			md.m_mainTalk = new TalkData[int.Parse(mainJobEle.GetAttribute("max"))];
+			md.m_mainTalk = new TalkData[int.Parse(jobsEle.GetAttribute("max"))];
 			// GetElementsByTagName searches all descendants, so any mainJ in this map counts, not
 			// only those under mainJob.
-			XmlNodeList mainNodes = mapEle.GetElementsByTagName ("mainJ");
-			foreach(XmlNode mainNode in mainNodes)
+			XmlNodeList jobNodes = mapEle.GetElementsByTagName ("mainJ");
+			foreach(XmlNode jobNode in jobNodes)
 			{
 				try 
 				{
 					TalkData td = new TalkData();
-					XmlElement mainEle = (XmlElement)mainNode;
-					int index = int.Parse(mainEle.GetAttribute("id"));
+					XmlElement jobEle = (XmlElement)jobNode;
+					int index = int.Parse(jobEle.GetAttribute("id"));
 					// Ids are 1-based. Ids outside 1..max are skipped, and an unfilled slot stays
 					// null. A repeated id overwrites.
 					if(index < 1 || index > md.m_mainTalk.Length)
 					{
 						continue;
 					}
-					int talkNum = int.Parse(mainEle.GetAttribute("talkNum"));
+					int talkNum = int.Parse(jobEle.GetAttribute("talkNum"));
 					td.m_num = talkNum;
 					// At 0 or below, m_talk stays null while m_num keeps the count.
 					if(talkNum > 0)
@@ -50,7 +50,7 @@ public class MapTalkDataManage : TSingleton<MapTalkDataManage>
 						td.m_talk = new string[talkNum];
 						for(int i = 0;i < talkNum;i++)
 						{
-							string talk = mainEle.GetAttribute("talk"+(i+1));
+							string talk = jobEle.GetAttribute("talk"+(i+1));
 							td.m_talk[i] = talk;
 						}
 					}
@@ -62,28 +62,28 @@ public class MapTalkDataManage : TSingleton<MapTalkDataManage>
 				}
 
 			}
-			mainJobEle = (XmlElement)mapEle.GetElementsByTagName ("snipJob")[0];
-			md.m_snipTalk = new TalkData[int.Parse(mainJobEle.GetAttribute("max"))];
-			mainNodes = mapEle.GetElementsByTagName ("sJob");
-			foreach(XmlNode mainNode in mainNodes)
+			jobsEle = (XmlElement)mapEle.GetElementsByTagName ("snipJob")[0];
+			md.m_snipTalk = new TalkData[int.Parse(jobsEle.GetAttribute("max"))];
+			jobNodes = mapEle.GetElementsByTagName ("sJob");
+			foreach(XmlNode jobNode in jobNodes)
 			{
 				try
 				{
 					TalkData td = new TalkData();
-					XmlElement mainEle = (XmlElement)mainNode;
-					int index = int.Parse(mainEle.GetAttribute("id"));
+					XmlElement jobEle = (XmlElement)jobNode;
+					int index = int.Parse(jobEle.GetAttribute("id"));
 					if(index < 1 || index > md.m_snipTalk.Length)
 					{
 						continue;
 					}
-					int talkNum = int.Parse(mainEle.GetAttribute("talkNum"));
+					int talkNum = int.Parse(jobEle.GetAttribute("talkNum"));
 					td.m_num = talkNum;
 					if(talkNum > 0)
 					{
 						td.m_talk = new string[talkNum];
 						for(int i = 0;i < talkNum;i++)
 						{
-							string talk = mainEle.GetAttribute("talk"+(i+1));
+							string talk = jobEle.GetAttribute("talk"+(i+1));
 							td.m_talk[i] = talk;
 						}
 					}
