@@ -30,24 +30,24 @@ public class KillTaskAwardManage : TSingleton<KillTaskAwardManage>{
 				if(loop >= awardsNum){
 				 	break;
 				}
-				XmlElement statm = (XmlElement)xn;
-				string strId=statm.GetAttribute("id");
-				string strLimitNum = statm.GetAttribute("num");
+				XmlElement awardEle = (XmlElement)xn;
+				string strId=awardEle.GetAttribute("id");
+				string strLimitNum = awardEle.GetAttribute("num");
 				// There is no try here, so a non-numeric id, leftType or goodsNum throws out of
 				// loadData.
-				int leftType = int.Parse(statm.GetAttribute("leftType"));
-				string awardsNumStr = statm.GetAttribute("goodsNum");
+				int leftType = int.Parse(awardEle.GetAttribute("leftType"));
+				string goodsNumStr = awardEle.GetAttribute("goodsNum");
 				
 				KillTaskAwardStruct killTaskAward = new KillTaskAwardStruct();
 				killTaskAward.m_id = int.Parse(strId);
 				killTaskAward.m_leftType = leftType;
 			    killTaskAward.setLimitNum(strLimitNum);
-				killTaskAward.setGoodsNum(awardsNumStr);
+				killTaskAward.setGoodsNum(goodsNumStr);
 				
 				// Attribute names count from 1 (goodsType1) while slots count from 0.
-				for(int i = 0;i< int.Parse(awardsNumStr);i++){	 
-					string goodsType = statm.GetAttribute("goodsType" + (i+1));
-					string goodsTypeNum = statm.GetAttribute("goodsTypeNum" + (i+1));
+				for(int i = 0;i< int.Parse(goodsNumStr);i++){	 
+					string goodsType = awardEle.GetAttribute("goodsType" + (i+1));
+					string goodsTypeNum = awardEle.GetAttribute("goodsTypeNum" + (i+1));
 					
 					
 					KeyValueStruct keyValue = new KeyValueStruct();

@@ -44,16 +44,16 @@ public class PlayerGunStruct
     /// Seven slots indexed by EnumUpdateAttribute. Level, offset and time must all use the same
     /// index.
     /// </summary>
-    private int[] m_attrbuteLevel = new int[7];
-    private int[] m_attrbuteOffset = new int[7];
-    private int[] m_attrbuteFake = new int[7];
+    private int[] m_attrbuteLevel = new int[(int)EnumUpdateAttribute.Number];
+    private int[] m_attrbuteOffset = new int[(int)EnumUpdateAttribute.Number];
+    private int[] m_attrbuteFake = new int[(int)EnumUpdateAttribute.Number];
     private object m_attrLevelObj = new object();
 
     /// <summary>
     /// Per-attribute upgrade start time in milliseconds from Tools.currentTimeMillis. A value of 0
     /// means no upgrade is pending.
     /// </summary>
-    private long[] m_attrbuteTime = new long[7];
+    private long[] m_attrbuteTime = new long[(int)EnumUpdateAttribute.Number];
 
     private object m_damageObj = new object();
     private object m_accuracyObj = new object();
@@ -87,7 +87,7 @@ public class PlayerGunStruct
     /// </summary>
     public void setAttrButeLevel(EnumUpdateAttribute attr, int level)
     {
-        if ((int)attr < 7 && level <= GunDataManage.GunMaxLevel)
+        if ((int)attr < (int)EnumUpdateAttribute.Number && level <= GunDataManage.GunMaxLevel)
         {
             int index = (int)attr;
             m_attrbuteFake[index] = level;
@@ -107,7 +107,7 @@ public class PlayerGunStruct
     /// </summary>
     public int getAttrButeLevel(EnumUpdateAttribute attr)
     {
-        if ((int)attr < 7)
+        if ((int)attr < (int)EnumUpdateAttribute.Number)
         {
             int index = (int)attr;
             lock (m_attrLevelObj)
@@ -120,7 +120,7 @@ public class PlayerGunStruct
 
     public void setAttrButeTime(EnumUpdateAttribute attr, long time)
     {
-        if ((int)attr < 7)
+        if ((int)attr < (int)EnumUpdateAttribute.Number)
         {
             int index = (int)attr;
             m_attrbuteTime[index] = time;
@@ -129,7 +129,7 @@ public class PlayerGunStruct
 
     public long getAttrButeTime(EnumUpdateAttribute attr)
     {
-        if ((int)attr < 7)
+        if ((int)attr < (int)EnumUpdateAttribute.Number)
         {
             int index = (int)attr;
             return m_attrbuteTime[index];
@@ -263,11 +263,11 @@ public class PlayerGunStruct
         Dictionary<int, GunStruct> dic = GunDataManage.Instance.m_guns[GunType - 1];
         if (dic == null)
             return;
-        GunStruct cGunStr = dic[GunId - 1];
-        if (cGunStr == null)
+        GunStruct gunData = dic[GunId - 1];
+        if (gunData == null)
             return;
         long nowTime = Tools.currentTimeMillis();
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < (int)EnumUpdateAttribute.Number; i++)
         {
             EnumUpdateAttribute attr = (EnumUpdateAttribute)i;
             int level = getAttrButeLevel(attr);
@@ -280,7 +280,7 @@ public class PlayerGunStruct
                     continue;
                 // The cooldown comes from the current level's row, in seconds, and is converted to
                 // ms. Example: a cooldown of 60 gives 60000.
-                int cdTime = cGunStr.m_gunAttribute[i, level - 1].getCdTime() * 1000;
+                int cdTime = gunData.m_gunAttribute[i, level - 1].getCdTime() * 1000;
                 if (nowTime - time >= cdTime)
                 {
                     // Only the last attribute completed in this pass remains in m_timeAttr.
@@ -304,18 +304,18 @@ public class PlayerGunStruct
         Dictionary<int, GunStruct> dic = GunDataManage.Instance.m_guns[GunType - 1];
         if (dic == null)
             return;
-        GunStruct cGunStr = dic[GunId - 1];
-        if (cGunStr == null)
+        GunStruct gunData = dic[GunId - 1];
+        if (gunData == null)
             return;
 
         int index = (int)gunAttribute;
         // Each += goes through the setter, so a sum of 0 or less is discarded and the previous
         // stat stays.
-        Damage += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getDamage();
-        Accuracy += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getAccuracy();
-        Zoom += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getZoom();
-        Clip += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getClip();
-        Thermal += cGunStr.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getThermal();
+        Damage += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getDamage();
+        Accuracy += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getAccuracy();
+        Zoom += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getZoom();
+        Clip += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getClip();
+        Thermal += gunData.m_gunAttribute[index, getAttrButeLevel(gunAttribute) - 1].getThermal();
 
         setAttrButeTime(gunAttribute, 0);
         PlayerData.Instance.SaveDataThread();
