@@ -132,33 +132,33 @@ public class EnemyController : MonoBehaviour
         for (int i = 0; i < m_spawonPoints.Length; ++i) {
             // Spawn point names carry a one-based index after the first underscore, so bornPoint_3
             // has id 2.
-            int tmp = int.Parse(m_spawonPoints[i].transform.name.Split('_')[1]) - 1;
+            int bornId = int.Parse(m_spawonPoints[i].transform.name.Split('_')[1]) - 1;
             //获取指定对象
-            GameObject[] arrt = GameObject.FindGameObjectsWithTag("enemyp" + (tmp + 1));//对应出生点上巡逻点
+            GameObject[] wayPointObjects = GameObject.FindGameObjectsWithTag("enemyp" + (bornId + 1));//对应出生点上巡逻点
             // These arrays are replaced for each spawn point and handed to that spawn point, so
             // every BornEnemy keeps its own arrays. Names must number from 1 with no gaps, or the
             // indexing throws or leaves nulls.
-            p_transform = new Transform[arrt.Length];
-            for (int j = 0; j < arrt.Length; ++j) {
-                int count = int.Parse(arrt[j].transform.name.Split('_')[1]) - 1;//如patrolWay2_3
-                p_transform[count] = arrt[j].transform;
+            p_transform = new Transform[wayPointObjects.Length];
+            for (int j = 0; j < wayPointObjects.Length; ++j) {
+                int count = int.Parse(wayPointObjects[j].transform.name.Split('_')[1]) - 1;//如patrolWay2_3
+                p_transform[count] = wayPointObjects[j].transform;
             }  
-            arrt = GameObject.FindGameObjectsWithTag("enemyx" + (tmp + 1));
-            x_transform = new Transform[arrt.Length];
-            for (int j = 0; j < arrt.Length; ++j) {
-                int count = int.Parse(arrt[j].transform.name.Split('_')[1]) - 1;
-                x_transform[count] = arrt[j].transform;
+            wayPointObjects = GameObject.FindGameObjectsWithTag("enemyx" + (bornId + 1));
+            x_transform = new Transform[wayPointObjects.Length];
+            for (int j = 0; j < wayPointObjects.Length; ++j) {
+                int count = int.Parse(wayPointObjects[j].transform.name.Split('_')[1]) - 1;
+                x_transform[count] = wayPointObjects[j].transform;
             }
 
-            BornEnemy temp = m_spawonPoints[i].GetComponent<BornEnemy>();
-            temp.m_bornId = tmp;
-            temp.m_enemyController = this;
-            temp.moveWayPoints = p_transform;
-            temp.patrolWayPoints = x_transform;
-            temp.m_patrolWayName = "patrolWay" + (tmp + 1);
-            temp.m_fightWayName = "fightWay" + (tmp + 1);
+            BornEnemy born = m_spawonPoints[i].GetComponent<BornEnemy>();
+            born.m_bornId = bornId;
+            born.m_enemyController = this;
+            born.moveWayPoints = p_transform;
+            born.patrolWayPoints = x_transform;
+            born.m_patrolWayName = "patrolWay" + (bornId + 1);
+            born.m_fightWayName = "fightWay" + (bornId + 1);
             // Keys count up from 0 in scene-search order, so they need not match m_bornId.
-            m_borns.Add(key, temp);
+            m_borns.Add(key, born);
             key++;
             m_enemyCount++;
         }
