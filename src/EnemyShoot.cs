@@ -353,9 +353,9 @@ public class EnemyShoot : MonoBehaviour
 
         // The width pulses between minWidth·maxWidth and maxWidth; with both at 0.5 it goes from
         // 0.25 to 0.5.
-        float z = Mathf.PingPong(Time.time * pulseSpeed, 1f);
-        z = Mathf.Max(minWidth, z) * maxWidth;
-        lRenderer.SetWidth(z, z);
+        float width = Mathf.PingPong(Time.time * pulseSpeed, 1f);
+        width = Mathf.Max(minWidth, width) * maxWidth;
+        lRenderer.SetWidth(width, width);
         lRenderer.SetPosition(0, handTransform.position);
 
         RaycastHit hit;
@@ -386,12 +386,12 @@ public class EnemyShoot : MonoBehaviour
                 shootPoint.renderer.enabled = false;
             }
 
-            float num = 200;
+            float farLength = 200;
             // With no hit, the endpoint is 200 times the direction past the hand, used as a far
             // point.
-            lRenderer.SetPosition(1, handTransform.position + (m_playerTransform.position + Vector3.up - m_selfTransform.position - Vector3.up * 1.5f + m_vector) * num);
-            renderer.material.mainTextureScale = new Vector2(0.1f * num, renderer.material.mainTextureScale.y);
-            renderer.material.SetTextureScale("_NoiseTex", new Vector2(0.1f * num * noiseSize, noiseSize));
+            lRenderer.SetPosition(1, handTransform.position + (m_playerTransform.position + Vector3.up - m_selfTransform.position - Vector3.up * 1.5f + m_vector) * farLength);
+            renderer.material.mainTextureScale = new Vector2(0.1f * farLength, renderer.material.mainTextureScale.y);
+            renderer.material.SetTextureScale("_NoiseTex", new Vector2(0.1f * farLength * noiseSize, noiseSize));
         }
 
         backTime = Time.time;

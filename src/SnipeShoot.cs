@@ -73,9 +73,9 @@ public class SnipeShoot : MonoBehaviour {
         
         // Width pulses between 0 and 1 and is clamped below by minWidth, then scaled. With both
         // widths at the default 0.5 this stays at 0.25.
-        float a = Mathf.PingPong(Time.time * pulseSpeed, 1);
-        a = Mathf.Max(minWidth, a) * maxWidth;
-        lRenderer.SetWidth(a, a);
+        float width = Mathf.PingPong(Time.time * pulseSpeed, 1);
+        width = Mathf.Max(minWidth, width) * maxWidth;
+        lRenderer.SetWidth(width, width);
         
         // set the renderers origin and calculate the endpoint
         lRenderer.SetPosition(0, m_selfTransform.position + Vector3.up * 1.5f);
