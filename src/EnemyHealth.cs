@@ -83,7 +83,7 @@ public class EnemyHealth : MonoBehaviour
         m_enemySet = GetComponent<EnemySet>();
         m_enemy = GetComponent<Enemy>();
         m_dead = false;
-        m_hitType = 0;
+        m_hitType = (int)EnumDeath.CastBlood;
         m_navMove = GetComponent<SWS.navMove>();
         m_shoot = GetComponent<EnemyShoot>();
         backTime = Time.time;
@@ -165,7 +165,7 @@ public class EnemyHealth : MonoBehaviour
         {
             m_animator.SetInteger("deathStates", 2);
         }
-        else if (m_hitType == 2)
+        else if (m_hitType == (int)EnumDeath.KillHeadDeath)
         {
             // A value of 0 to 2 out of 0 to 8 gives a one in three chance of the plain death pose.
             // Otherwise the pose is chosen from the angle to the player.
@@ -201,7 +201,7 @@ public class EnemyHealth : MonoBehaviour
                 }
             }
         }
-        else if (m_hitType == 1 || m_hitType == 0)
+        else if (m_hitType == (int)EnumDeath.NormalDeath || m_hitType == (int)EnumDeath.CastBlood)
         {
             int deadAngle = Tools.GetDeadAngle(m_enemy.m_selfTransform, m_enemy.m_playerTransform);
             if (deadAngle == 1)
@@ -225,9 +225,9 @@ public class EnemyHealth : MonoBehaviour
                 m_animator.SetInteger("deathStates", 9);
             }
             // Body and melee-type deaths are normalised to 1 after choosing the pose.
-            m_hitType = 1;
+            m_hitType = (int)EnumDeath.NormalDeath;
         }
-        else if (m_hitType == 3)
+        else if (m_hitType == (int)EnumDeath.BombDeath)
         {
             m_animator.SetInteger("deathStates", 3);
         }
@@ -380,7 +380,7 @@ public class EnemyHealth : MonoBehaviour
             return;
         int type = (int)t_hitType;
         //打身体
-        if (type == 0)
+        if (type == (int)EnumDeath.CastBlood)
         {
             m_blood -= castNum;
             if (m_blood > 0)
@@ -396,7 +396,7 @@ public class EnemyHealth : MonoBehaviour
                 m_IsDeath = true;
             }
         }
-        else if (type == 4)
+        else if (type == (int)EnumDeath.DestoryDeath)
         {
             //直接秒杀
             EnemyController.getInstance.Enemies.Remove(m_enemy.m_count + "");
@@ -414,7 +414,7 @@ public class EnemyHealth : MonoBehaviour
             Destroy(gameObject);
         }
         //爆头
-        else if (type == 2)
+        else if (type == (int)EnumDeath.KillHeadDeath)
         {
             m_blood -= castNum;
             if (m_blood > 0)
@@ -446,7 +446,7 @@ public class EnemyHealth : MonoBehaviour
             // An explosive kill turns the body into a light rigidbody. It is thrown backwards and
             // upwards with an impulse of (0,4,0) minus forward, and the bomb box collider is
             // enabled.
-            if (m_hitType == 3)
+            if (m_hitType == (int)EnumDeath.BombDeath)
             {
                 Rigidbody rigidbody = gameObject.AddComponent<Rigidbody>();
                 rigidbody.mass = 0.5f;
@@ -462,7 +462,7 @@ public class EnemyHealth : MonoBehaviour
             #region 统计
             // Type 0 is remapped to the named NormalDeath value before it is reported. The early
             // return below skips both the kill record and EnemyDying for DestoryDeath.
-            if ((int)t_hitType == 0)
+            if (t_hitType == EnumDeath.CastBlood)
             {
                 t_hitType = EnumDeath.NormalDeath;
             }
@@ -520,7 +520,7 @@ public class EnemyHealth : MonoBehaviour
         }
         bool death = false;
 
-        if (hitType == 0)
+        if (hitType == (int)EnumDeath.CastBlood)
         {
             blood -= castNum;
             if (blood <= 0)
@@ -528,10 +528,10 @@ public class EnemyHealth : MonoBehaviour
                 death = true;
             }
         }
-        else if (hitType == 4)
+        else if (hitType == (int)EnumDeath.DestoryDeath)
         {
         }
-        else if (hitType == 2)
+        else if (hitType == (int)EnumDeath.KillHeadDeath)
         {
             blood -= castNum;
             if (blood <= 0)
