@@ -147,8 +147,8 @@ public class EnemyHealth : MonoBehaviour
             {
                 // Random.Range with int arguments excludes the upper bound, so only the first two
                 // clips are ever picked. m_audios needs at least two entries.
-                int a = Random.Range(0, 2);
-                m_as.clip = m_audios[a];
+                int clipIndex = Random.Range(0, 2);
+                m_as.clip = m_audios[clipIndex];
                 m_as.Play();
             }
             if (m_shoot)
@@ -235,11 +235,11 @@ public class EnemyHealth : MonoBehaviour
         {
             if (m_bomb)
             {
-                GameObject obj = Instantiate(m_bomb, transform.position, transform.rotation) as GameObject;
-                obj.GetComponent<EnemyBomb>().Explode(null, true);
-                obj.GetComponent<EnemyBomb>().m_fireDistance = 0;
-                obj.GetComponent<EnemyBomb>().m_deathType = EnumDeath.BombEnemyDeath;
-                Destroy(obj, 10);
+                GameObject bomb = Instantiate(m_bomb, transform.position, transform.rotation) as GameObject;
+                bomb.GetComponent<EnemyBomb>().Explode(null, true);
+                bomb.GetComponent<EnemyBomb>().m_fireDistance = 0;
+                bomb.GetComponent<EnemyBomb>().m_deathType = EnumDeath.BombEnemyDeath;
+                Destroy(bomb, 10);
             }
             else
             {
@@ -557,8 +557,8 @@ public class EnemyHealth : MonoBehaviour
             {//测试模式测试爆炸
                 if (m_bomb)
                 {
-                    GameObject obj = Instantiate(m_bomb, transform.position, transform.rotation) as GameObject;
-                    obj.GetComponent<EnemyBomb>().testBomb();
+                    GameObject bomb = Instantiate(m_bomb, transform.position, transform.rotation) as GameObject;
+                    bomb.GetComponent<EnemyBomb>().testBomb();
                 }
                 else
                 {
