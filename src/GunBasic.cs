@@ -38,32 +38,32 @@ public class GunBasic : MonoBehaviour {
 			
 			if (m_GunInfo_Type == enGunInfoType.Gun_Type_3)
 			{
-				float f = 0;
+				float damage = 0;
 				// Gun_Type_3 damage is scaled by gun id, e.g. stored 100 with id 2 reads as 60.
 				// Any id outside 1..5 reads as a tenth and logs an error.
 				switch ( m_GunInfo_Id )
 				{
 				case 1:
-					f = _GunInfo_Damage * 0.4f;
+					damage = _GunInfo_Damage * 0.4f;
 					break;
 				case 2:
-					f = _GunInfo_Damage * 0.6f;
+					damage = _GunInfo_Damage * 0.6f;
 					break;
 				case 3:
-					f = _GunInfo_Damage * 0.7f;
+					damage = _GunInfo_Damage * 0.7f;
 					break;
 				case 4:
-					f = _GunInfo_Damage * 0.7f;
+					damage = _GunInfo_Damage * 0.7f;
 					break;
 				case 5:
-					f = _GunInfo_Damage * 0.75f;
+					damage = _GunInfo_Damage * 0.75f;
 					break;
 				default:
-					f = _GunInfo_Damage * 0.1f;	
+					damage = _GunInfo_Damage * 0.1f;	
 					Debug.Log ("m_GunInfo_Damage damage Error!");
 					break;		
 				}
-				return f;
+				return damage;
 			}
 			 
 			return _GunInfo_Damage;
