@@ -1143,10 +1143,10 @@ public class GameDataControl : MonoBehaviour
 	void Update ()
 	{
 		if (GameControl.getInstance.GameStatus != GameControl.enGameStatus.pause) {
-			float temp = Time.time - m_backTime;
+			float elapsed = Time.time - m_backTime;
 			m_backTime = Time.time;
 
-			m_leftTime -= temp;
+			m_leftTime -= elapsed;
 			// Wakes any spawner that is waiting for a kill count once the total non-Person kills
 			// reach its m_limitNum. A limit of 0 or less never triggers from here.
 			if (EnemyController.getInstance.Borns != null) {
