@@ -1187,7 +1187,7 @@ public class GameDataControl : MonoBehaviour
 
 	public void addData (EnemyTypeEnum type, int killType)
 	{
-		if (killType == 4) {
+		if (killType == (int)EnumDeath.DestoryDeath) {
 			// An escape is only counted as an escape, never as a kill.
 			m_everyTpeEsc [(int)type - 1] ++;
 			if (type != EnemyTypeEnum.Person) {
@@ -1196,13 +1196,13 @@ public class GameDataControl : MonoBehaviour
 			return;
 		}
 		int index = 0;
-		if (killType == 2) {
+		if (killType == (int)EnumDeath.KillHeadDeath) {
 			if (type != EnemyTypeEnum.Person) {
 				m_killHeadNum++;
 			}
 			m_everyTypeKillHead [index, (int)type - 1] ++;
 		}
-		if (killType == 3) {
+		if (killType == (int)EnumDeath.BombDeath) {
 			m_everyBomb [(int)type - 1] ++;
 			if (type != EnemyTypeEnum.Person) {
 				m_hasBomb++;
@@ -1221,17 +1221,17 @@ public class GameDataControl : MonoBehaviour
 	/// </summary>
 	public void testAddData (EnemyTypeEnum type, int killType)
 	{
-		if(killType == 4) {
+		if(killType == (int)EnumDeath.DestoryDeath) {
 			return;
 		}
 		int index = 0;
-		if (killType == 2) {
+		if (killType == (int)EnumDeath.KillHeadDeath) {
 			if (type != EnemyTypeEnum.Person) {
 				m_testKillHeadNum++;
 			}
 			m_testEveryTypeKillHead [index, (int)type - 1] ++;
 		}
-		if (killType == 3) {
+		if (killType == (int)EnumDeath.BombDeath) {
 			m_testEveryBomb [(int)type - 1] ++;
 			if (type != EnemyTypeEnum.Person) {
 				m_testHasBomb++;
