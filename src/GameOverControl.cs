@@ -204,21 +204,21 @@ public class GameOverControl : MonoBehaviour
 		TweenAlpha.Begin(m_continue_button, 0.0f, 0.0f);
 		m_restart_button_BasicPos    = m_restart_button.transform.localPosition;
 		m_continue_button_BasicPos   = m_continue_button.transform.localPosition;
-		UITexture tmpTouchButtonSprite   = m_continue_button.GetComponent<UITexture>();
+		UITexture texture   = m_continue_button.GetComponent<UITexture>();
 		// Buttons start half their own height above rest and drop down.
-		Vector3 tmpTmpPos2   = new Vector3(0, (tmpTouchButtonSprite.height)*0.5f, 0);
-		m_restart_button.transform.localPosition    = m_restart_button_BasicPos + tmpTmpPos2;
-		m_continue_button.transform.localPosition   = m_continue_button_BasicPos + tmpTmpPos2;
+		Vector3 offset   = new Vector3(0, (texture.height)*0.5f, 0);
+		m_restart_button.transform.localPosition    = m_restart_button_BasicPos + offset;
+		m_continue_button.transform.localPosition   = m_continue_button_BasicPos + offset;
 
 		TweenAlpha.Begin(m_di, 0.0f, 0.0f);
 		TweenAlpha.Begin(m_write_left, 0.0f, 0.0f);
 		m_write_left_BasicPos    = m_write_left.transform.localPosition;
-		tmpTouchButtonSprite   = m_write_left.GetComponent<UITexture>();
+		texture   = m_write_left.GetComponent<UITexture>();
 		// Slides in from the left by its own width; the reward rows use the opposite offset and
 		// slide in from the right.
-		tmpTmpPos2   = m_ZeroVec;
-		tmpTmpPos2.x = -tmpTouchButtonSprite.width;
-		TweenPosition.Begin(m_write_left, 0.0f, m_write_left_BasicPos + tmpTmpPos2);
+		offset   = m_ZeroVec;
+		offset.x = -texture.width;
+		TweenPosition.Begin(m_write_left, 0.0f, m_write_left_BasicPos + offset);
 		
 		TweenAlpha.Begin(m_double_jiangli, 0.0f, 0.0f);
 		TweenAlpha.Begin(m_baotou_jiangli, 0.0f, 0.0f);
@@ -226,47 +226,47 @@ public class GameOverControl : MonoBehaviour
 		m_double_jiangli_BasicPos   = m_double_jiangli.transform.localPosition;
 		m_baotou_jiangli_BasicPos    = m_baotou_jiangli.transform.localPosition;
 		m_renwu_jiangli_BasicPos     = m_renwu_jiangli.transform.localPosition;
-		TweenPosition.Begin(m_double_jiangli, 0.0f, m_double_jiangli_BasicPos - tmpTmpPos2);
-		TweenPosition.Begin(m_baotou_jiangli, 0.0f, m_baotou_jiangli_BasicPos - tmpTmpPos2);
-		TweenPosition.Begin(m_renwu_jiangli, 0.0f, m_renwu_jiangli_BasicPos - tmpTmpPos2);
+		TweenPosition.Begin(m_double_jiangli, 0.0f, m_double_jiangli_BasicPos - offset);
+		TweenPosition.Begin(m_baotou_jiangli, 0.0f, m_baotou_jiangli_BasicPos - offset);
+		TweenPosition.Begin(m_renwu_jiangli, 0.0f, m_renwu_jiangli_BasicPos - offset);
 		
 		TweenAlpha.Begin(m_money, 0.0f, 0.0f);
 		m_money_BasicPos    = m_money.transform.localPosition;
 		// Both the coin icon and the number are offset by the coin texture's size; the number
 		// reuses that texture's width, mirrored.
-		tmpTouchButtonSprite   = m_money.GetComponent<UITexture>();
-		tmpTmpPos2   = m_ZeroVec;
-		tmpTmpPos2.y = tmpTouchButtonSprite.height;
-		tmpTmpPos2.x = tmpTouchButtonSprite.width;
-		TweenPosition.Begin(m_money, 0.0f, m_money_BasicPos + tmpTmpPos2);
+		texture   = m_money.GetComponent<UITexture>();
+		offset   = m_ZeroVec;
+		offset.y = texture.height;
+		offset.x = texture.width;
+		TweenPosition.Begin(m_money, 0.0f, m_money_BasicPos + offset);
 		TweenScale.Begin(m_money, 0.0f, m_OneVec*1.3f);
 
 		TweenAlpha.Begin(m_numbers, 0.0f, 0.0f);
 		m_numbers_BasicPos    = m_numbers.transform.localPosition;
-		tmpTmpPos2.x = -tmpTouchButtonSprite.width;
-		TweenPosition.Begin(m_numbers, 0.0f, m_numbers_BasicPos + tmpTmpPos2);
+		offset.x = -texture.width;
+		TweenPosition.Begin(m_numbers, 0.0f, m_numbers_BasicPos + offset);
 		TweenScale.Begin(m_numbers, 0.0f, m_OneVec*1.3f);
 
 		TweenAlpha.Begin(m_aidai, 0.0f, 0.0f);
 		TweenAlpha.Begin(m_san_gang_suc_1, 0.0f, 0.0f);
 		m_san_gang_suc_1_BasicPos   = m_san_gang_suc_1.transform.localPosition;
-		tmpTouchButtonSprite  = m_san_gang_suc_1.GetComponent<UITexture>();
-		tmpTmpPos2  = m_ZeroVec;
-		tmpTmpPos2.x = -tmpTouchButtonSprite.width;
-		TweenPosition.Begin(m_san_gang_suc_1, 0.0f, m_san_gang_suc_1_BasicPos+ tmpTmpPos2);
+		texture  = m_san_gang_suc_1.GetComponent<UITexture>();
+		offset  = m_ZeroVec;
+		offset.x = -texture.width;
+		TweenPosition.Begin(m_san_gang_suc_1, 0.0f, m_san_gang_suc_1_BasicPos+ offset);
 		
 		TweenAlpha.Begin(m_san_gang_suc_2, 0.0f, 0.0f);
 		m_san_gang_suc_2_BasicPos = m_san_gang_suc_2.transform.localPosition;
 		// Uses the first band's width, so both bands move the same distance from opposite sides.
-		tmpTmpPos2.x = tmpTouchButtonSprite.width;
-		TweenPosition.Begin(m_san_gang_suc_2, 0.0f, m_san_gang_suc_2_BasicPos+ tmpTmpPos2);
+		offset.x = texture.width;
+		TweenPosition.Begin(m_san_gang_suc_2, 0.0f, m_san_gang_suc_2_BasicPos+ offset);
 
 		TweenAlpha.Begin(m_tittle, 0.0f, 0.0f);
 		m_tittle_BasicPos         = m_tittle.transform.localPosition;
-		tmpTouchButtonSprite  = m_tittle.GetComponent<UITexture>();
-		tmpTmpPos2   = m_ZeroVec;
-		tmpTmpPos2.y = tmpTouchButtonSprite.height*0.5f;
-		TweenPosition.Begin(m_tittle, 0.0f, m_tittle_BasicPos + tmpTmpPos2);
+		texture  = m_tittle.GetComponent<UITexture>();
+		offset   = m_ZeroVec;
+		offset.y = texture.height*0.5f;
+		TweenPosition.Begin(m_tittle, 0.0f, m_tittle_BasicPos + offset);
 
 		TweenAlpha.Begin(m_starts, 0.0f, 0.0f);
 		TweenScale.Begin(m_starts,0.0f, m_OneVec * 1.5f);
