@@ -157,7 +157,7 @@ public class GameOverControl : MonoBehaviour
 		// Coins for the level: kills plus base amount, headshots and double kills. Example outside
 		// daily maps with 4 kills, 2 headshots, 1 double kill and a base of 100: 4*25+100 + 2*50 +
 		// 1*60 = 360.
-		int size = 0;
+		int coins = 0;
 		
 		if(PlayerData.Instance.getStartGameType() == MapType.DailyMap)
 		{
@@ -165,23 +165,23 @@ public class GameOverControl : MonoBehaviour
 			m_renwuLabel.m_number = GameDataControl.getInstance.KillNumber * 5+tmpJIjin;
 			m_baotouLabel.m_number = GameDataControl.getInstance.KillHeadNumber * 5;
 			m_shuangshaLabel.m_number = GameDataControl.getInstance.DoubleKill * 5;
-			size = m_renwuLabel.m_number + m_baotouLabel.m_number+ m_shuangshaLabel.m_number;
-			m_moneyLabel.text = size.ToString();
+			coins = m_renwuLabel.m_number + m_baotouLabel.m_number+ m_shuangshaLabel.m_number;
+			m_moneyLabel.text = coins.ToString();
 		}
 		else
 		{
 			m_renwuLabel.m_number = GameDataControl.getInstance.KillNumber * 25+tmpJIjin;
 			m_baotouLabel.m_number = GameDataControl.getInstance.KillHeadNumber * 50;
 			m_shuangshaLabel.m_number = GameDataControl.getInstance.DoubleKill * 60;
-			size = m_renwuLabel.m_number + m_baotouLabel.m_number+ m_shuangshaLabel.m_number;
-			m_moneyLabel.text = size.ToString();
+			coins = m_renwuLabel.m_number + m_baotouLabel.m_number+ m_shuangshaLabel.m_number;
+			m_moneyLabel.text = coins.ToString();
 		}
 	
 		// The result is saved to the player data here, before any animation has played.
 		if(nResult == 1)
-			PlayerData.Instance.mapSuc(size, PlayerData.Instance.MapSucExperces());
+			PlayerData.Instance.mapSuc(coins, PlayerData.Instance.MapSucExperces());
 		else if(nResult == 2)
-			PlayerData.Instance.mapFail(size, PlayerData.Instance.MapFailExperces());
+			PlayerData.Instance.mapFail(coins, PlayerData.Instance.MapFailExperces());
 
 		// Must run before the coroutine: it stores each element's resting position, and the tweens
 		// in runAnimation return elements to those positions.
