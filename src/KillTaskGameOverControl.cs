@@ -223,8 +223,8 @@ public class KillTaskGameOverControl : MonoBehaviour {
         }
 
         // m_killAward must hold at least 20 entries for any index the loop can pick.
-        KillTaskAwardStruct tmp = TSingleton<KillTaskAwardManage>.Instance.m_killAward[selectIndex];
-        m_nextNum.text = tmp.getLimitNum().ToString();
+        KillTaskAwardStruct killAward = TSingleton<KillTaskAwardManage>.Instance.m_killAward[selectIndex];
+        m_nextNum.text = killAward.getLimitNum().ToString();
 
         for (int i = 0; i < m_goodsTex.Length; i++) {
             m_goodsTex[i].gameObject.SetActive(false);
@@ -232,42 +232,42 @@ public class KillTaskGameOverControl : MonoBehaviour {
 
         // Prize icons are laid out symmetrically on seven slots: one prize uses slot 3, two use 2
         // and 4, three use 1, 3, 5, four use 0, 2, 4, 6. Any other count leaves every slot hidden.
-        switch (tmp.getGoodsNum()) {
+        switch (killAward.getGoodsNum()) {
             case 1:
                 m_goodsTex[3].gameObject.SetActive(true);
                 // getMapType is one-based, so type 1 maps to goodsTexture[0]; goodsTexture needs
                 // as many entries as the highest type.
-                m_goodsTex[3].mainTexture = goodsTexture[tmp.m_award[0].getMapType() - 1];
+                m_goodsTex[3].mainTexture = goodsTexture[killAward.m_award[0].getMapType() - 1];
                 break;
             case 2:
                 m_goodsTex[2].gameObject.SetActive(true);
-                m_goodsTex[2].mainTexture = goodsTexture[tmp.m_award[0].getMapType() - 1];
+                m_goodsTex[2].mainTexture = goodsTexture[killAward.m_award[0].getMapType() - 1];
 
                 m_goodsTex[4].gameObject.SetActive(true);
-                m_goodsTex[4].mainTexture = goodsTexture[tmp.m_award[1].getMapType() - 1];
+                m_goodsTex[4].mainTexture = goodsTexture[killAward.m_award[1].getMapType() - 1];
                 break;
             case 3:
                 m_goodsTex[1].gameObject.SetActive(true);
-                m_goodsTex[1].mainTexture = goodsTexture[tmp.m_award[0].getMapType() - 1];
+                m_goodsTex[1].mainTexture = goodsTexture[killAward.m_award[0].getMapType() - 1];
 
                 m_goodsTex[3].gameObject.SetActive(true);
-                m_goodsTex[3].mainTexture = goodsTexture[tmp.m_award[1].getMapType() - 1];
+                m_goodsTex[3].mainTexture = goodsTexture[killAward.m_award[1].getMapType() - 1];
 
                 m_goodsTex[5].gameObject.SetActive(true);
-                m_goodsTex[5].mainTexture = goodsTexture[tmp.m_award[2].getMapType() - 1];
+                m_goodsTex[5].mainTexture = goodsTexture[killAward.m_award[2].getMapType() - 1];
                 break;
             case 4:
                 m_goodsTex[0].gameObject.SetActive(true);
-                m_goodsTex[0].mainTexture = goodsTexture[tmp.m_award[0].getMapType() - 1];
+                m_goodsTex[0].mainTexture = goodsTexture[killAward.m_award[0].getMapType() - 1];
 
                 m_goodsTex[2].gameObject.SetActive(true);
-                m_goodsTex[2].mainTexture = goodsTexture[tmp.m_award[1].getMapType() - 1];
+                m_goodsTex[2].mainTexture = goodsTexture[killAward.m_award[1].getMapType() - 1];
 
                 m_goodsTex[4].gameObject.SetActive(true);
-                m_goodsTex[4].mainTexture = goodsTexture[tmp.m_award[2].getMapType() - 1];
+                m_goodsTex[4].mainTexture = goodsTexture[killAward.m_award[2].getMapType() - 1];
 
                 m_goodsTex[6].gameObject.SetActive(true);
-                m_goodsTex[6].mainTexture = goodsTexture[tmp.m_award[3].getMapType() - 1];
+                m_goodsTex[6].mainTexture = goodsTexture[killAward.m_award[3].getMapType() - 1];
                 break;
         }
         // Must run after the textures are set and before runAnimation, because it hides every
@@ -295,12 +295,12 @@ public class KillTaskGameOverControl : MonoBehaviour {
         // make the offset the new rest point.
         this.m_restart_button_BasicPos = this.m_restart_button.transform.localPosition;
         this.m_continue_button_BasicPos = this.m_continue_button.transform.localPosition;
-        UITexture temp = this.m_continue_button.GetComponent<UITexture>();
+        UITexture texture = this.m_continue_button.GetComponent<UITexture>();
         // Both buttons start half the continue button's height higher, so the restart button uses
         // the continue button's height too.
-        Vector3 tempVec = new Vector3(0.0f, temp.height * 0.5f, 0);
-        m_restart_button.transform.localPosition = this.m_restart_button_BasicPos + tempVec;
-        m_continue_button.transform.localPosition = this.m_continue_button_BasicPos + tempVec;
+        Vector3 offset = new Vector3(0.0f, texture.height * 0.5f, 0);
+        m_restart_button.transform.localPosition = this.m_restart_button_BasicPos + offset;
+        m_continue_button.transform.localPosition = this.m_continue_button_BasicPos + offset;
 
         // ti di
         TweenAlpha.Begin(m_di, 0, 0);
@@ -308,11 +308,11 @@ public class KillTaskGameOverControl : MonoBehaviour {
         // write left
         TweenAlpha.Begin(m_write_left, 0.0f, 0);
         m_write_left_BasicPos = m_write_left.transform.localPosition;
-        temp = m_write_left.GetComponent<UITexture>();
-        tempVec = this.m_ZeroVec;
+        texture = m_write_left.GetComponent<UITexture>();
+        offset = this.m_ZeroVec;
         // Slides in from one full width to the left of its resting place.
-        tempVec.x = -temp.width;
-        TweenPosition.Begin(this.m_write_left, 0.0f, m_write_left_BasicPos + tempVec);
+        offset.x = -texture.width;
+        TweenPosition.Begin(this.m_write_left, 0.0f, m_write_left_BasicPos + offset);
 
         // ai dai
         TweenAlpha.Begin(this.m_aidai, 0.0f, 0);
@@ -322,22 +322,22 @@ public class KillTaskGameOverControl : MonoBehaviour {
         TweenAlpha.Begin(this.m_san_gang_suc_2, 0.0f, 0);
         this.m_san_gang_suc_1_BasicPos = m_san_gang_suc_1.transform.localPosition;
         this.m_san_gang_suc_2_BasicPos = m_san_gang_suc_2.transform.localPosition;
-        temp = this.m_san_gang_suc_1.GetComponent<UITexture>();
-        tempVec = this.m_ZeroVec;
+        texture = this.m_san_gang_suc_1.GetComponent<UITexture>();
+        offset = this.m_ZeroVec;
         // The two pieces start one width apart in opposite directions, using the first piece's
         // width for both.
-        tempVec.x = -temp.width;
-        TweenPosition.Begin(this.m_san_gang_suc_1, 0.0f, this.m_san_gang_suc_1_BasicPos + tempVec);
-        tempVec.x = temp.width;
-        TweenPosition.Begin(m_san_gang_suc_2, 0.0f, this.m_san_gang_suc_2_BasicPos + tempVec);
+        offset.x = -texture.width;
+        TweenPosition.Begin(this.m_san_gang_suc_1, 0.0f, this.m_san_gang_suc_1_BasicPos + offset);
+        offset.x = texture.width;
+        TweenPosition.Begin(m_san_gang_suc_2, 0.0f, this.m_san_gang_suc_2_BasicPos + offset);
 
         // tittle
         TweenAlpha.Begin(this.m_tittle, 0.0f, 0);
         this.m_tittle_BasicPos = m_tittle.transform.localPosition;
-        temp = m_tittle.GetComponent<UITexture>();
-        tempVec = this.m_ZeroVec;
-        tempVec.y = temp.height * 0.5f;
-        TweenPosition.Begin(this.m_tittle, 0.0f, this.m_tittle_BasicPos + tempVec);
+        texture = m_tittle.GetComponent<UITexture>();
+        offset = this.m_ZeroVec;
+        offset.y = texture.height * 0.5f;
+        TweenPosition.Begin(this.m_tittle, 0.0f, this.m_tittle_BasicPos + offset);
 
         // star
         TweenAlpha.Begin(this.m_starts, 0.0f, 0);
