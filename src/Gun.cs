@@ -772,24 +772,24 @@ public class Gun : MonoBehaviour
         UIInputControl.getInstance.StopTouch();
 
         m_main_Info.PlayAnima("shootcamera");
-        int tmpNum = 0;
+        int enemyHitCount = 0;
         foreach (RaycastHit hit in hits)
         {
             string tag = hit.collider.gameObject.tag;
             if (this.isCompareToEnemy(tag))
             {
-                tmpNum++;
+                enemyHitCount++;
             }
         }
         // A final shot that hits no enemy collider (an explosive ends the level) is a plain shot;
         // the explosion's camera ends play.
-        if (tmpNum == 0)
+        if (enemyHitCount == 0)
         {
             BulletRun(ray, hits);
             return;
         }
         // A counting pass sizes the array, and a second pass fills it with enemy hits only.
-        RaycastHit[] FinalHits = new RaycastHit[tmpNum];
+        RaycastHit[] FinalHits = new RaycastHit[enemyHitCount];
         int finalCount = 0;
         foreach (RaycastHit hit in hits)
         {
@@ -878,8 +878,8 @@ public class Gun : MonoBehaviour
         UIInputControl.getInstance.alsoFire();
         if (mainGunType == enGunInfoType.Gun_Type_3)
         {
-            GameObject obj = (GameObject)Instantiate(m_Bullet_wei, ray.origin, m_MainCameraObj.transform.rotation);
-            obj.transform.parent = this.m_BulletParent;
+            GameObject bulletTail = (GameObject)Instantiate(m_Bullet_wei, ray.origin, m_MainCameraObj.transform.rotation);
+            bulletTail.transform.parent = this.m_BulletParent;
         }
         if (hits != null && hits.Length > 0)
         {
@@ -1692,10 +1692,10 @@ public class Gun : MonoBehaviour
             {
                 return;
             }
-            int num = PlayerPrefs.GetInt("_showFireMessage");
-            if (num < 2)
+            int shownTimes = PlayerPrefs.GetInt("_showFireMessage");
+            if (shownTimes < 2)
             {
-                PlayerPrefs.SetInt("_showFireMessage", ++num);
+                PlayerPrefs.SetInt("_showFireMessage", ++shownTimes);
                 UIInputControl.getInstance.ShowMessage("火力不足，不能一枪毙命，三哥记着升级武器。", 1);
             }
         }
