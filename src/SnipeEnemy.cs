@@ -26,7 +26,7 @@ public class SnipeEnemy : Enemy
 	/// Number of times a restart during aiming can push the timers back by 0.5 s; after two
 	/// restarts the delay stops.
 	/// </summary>
-	private int t_int = 2;
+	private int m_aimDelaysLeft = 2;
 
 	void Start()
 	{
@@ -522,14 +522,14 @@ public class SnipeEnemy : Enemy
 			m_reStart = false;
 			if (m_shoot.m_isShooting)
 			{
-				if (t_int > 0)
+				if (m_aimDelaysLeft > 0)
 				{
 					// Both timers move forward, so a restarted aim gets 0.5 s of extra time before
 					// the shot.
 					backTime += 0.5f;
 					m_activityBackTime += 0.5f;
 				}
-				t_int--;
+				m_aimDelaysLeft--;
 				
 				m_isOpenAim = true;
 			}
