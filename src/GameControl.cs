@@ -201,7 +201,7 @@ public class GameControl : MonoBehaviour {
         //加载烘培图
         //已知地图最多Lightmap数量为32，无法获取Lightmap个数，只能这样写
         Texture2D[] lightMaps = new Texture2D[35];
-        UnityEngine.Object obj = null;
+        UnityEngine.Object lightMap = null;
         int nLightMapIndex = 0;
         string mapName = Application.loadedLevelName;
         //在Daily使用KillMap的烘培图
@@ -212,9 +212,9 @@ public class GameControl : MonoBehaviour {
         // Loads lightmaps 0, 1, 2 and so on until one is missing, so the files must be numbered
         // with no gaps. The fixed array holds 35, and more than 34 lightmaps would overflow it.
         while (true) {
-            obj = Resources.Load("LightMap/" + mapName + "/" + nMapTime.ToString() + "/LightmapFar-" + nLightMapIndex.ToString(), typeof(Texture2D));
-            lightMaps[nLightMapIndex] = obj as Texture2D;
-            if (obj == null) {//如果加载不到烘培图，停止加载
+            lightMap = Resources.Load("LightMap/" + mapName + "/" + nMapTime.ToString() + "/LightmapFar-" + nLightMapIndex.ToString(), typeof(Texture2D));
+            lightMaps[nLightMapIndex] = lightMap as Texture2D;
+            if (lightMap == null) {//如果加载不到烘培图，停止加载
                 break;
             }
             ++nLightMapIndex;//索引计数
