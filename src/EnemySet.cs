@@ -89,12 +89,12 @@ public class EnemySet : MonoBehaviour
                     m_enemyCapHeadObj.SetActive(true);
                     // The material is built only to borrow its shader; the shader and texture are
                     // then written into the renderer's own material instance.
-                    Material m_EnemyMaterialCap = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    Material snipeBodyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
 
-                    m_BodyObj.renderer.material.shader = m_EnemyMaterialCap.shader;
+                    m_BodyObj.renderer.material.shader = snipeBodyMaterial.shader;
 
-                    Material m_EnemyMaterialhead = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                    m_enemyCapHeadObj.renderer.material.shader = m_EnemyMaterialhead.shader;
+                    Material snipeCapMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    m_enemyCapHeadObj.renderer.material.shader = snipeCapMaterial.shader;
                     // Levels other than 1, 2 or 3 leave the prefab texture on the body and cap,
                     // and EnemyTexture keeps its earlier value.
                     int level = m_Enemy.m_enemyLevel;
@@ -124,19 +124,19 @@ public class EnemySet : MonoBehaviour
                     break;
 
                 case EnemyTypeEnum.TechnologyEnemy:  //技师动物	
-                    Material m_TechnologyMaterialbody = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                    m_TechnologyMaterialbody.SetTexture("_MainTex", m_TechnologyEnemyTextrue);
+                    Material technologyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    technologyMaterial.SetTexture("_MainTex", m_TechnologyEnemyTextrue);
                     m_enemyTechnologyObj.SetActive(true);
-                    m_BodyObj.renderer.material.shader = m_TechnologyMaterialbody.shader;
+                    m_BodyObj.renderer.material.shader = technologyMaterial.shader;
                     m_BodyObj.renderer.material.mainTexture = m_TechnologyEnemyTextrue;
                     m_selfAnimatior.runtimeAnimatorController = m_TechnologyEnemyController;
                     EnemyTexture = m_TechnologyEnemyTextrue;
                     break;
 
                 case EnemyTypeEnum.MedicEnemy:       //医生动物
-                    Material m_DoctotEnemyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                    m_BodyObj.renderer.material.shader = m_DoctotEnemyMaterial.shader;
-                    m_enemyHatHeadObj.renderer.material.shader = m_DoctotEnemyMaterial.shader;
+                    Material medicMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    m_BodyObj.renderer.material.shader = medicMaterial.shader;
+                    m_enemyHatHeadObj.renderer.material.shader = medicMaterial.shader;
                     m_BodyObj.renderer.material.mainTexture = m_DoctorEnemyTextrue;
                     m_enemyHatHeadObj.renderer.material.mainTexture = m_DoctorEnemyTextrue;
                     m_selfAnimatior.runtimeAnimatorController = m_DoctorEnemyController;
@@ -162,8 +162,8 @@ public class EnemySet : MonoBehaviour
                     return;
 
                 case EnemyTypeEnum.BombEnemy:        //自爆动物
-                    Material m_EnemyBoombEnemyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                    m_BodyObj.renderer.material.shader = m_EnemyBoombEnemyMaterial.shader;
+                    Material bombEnemyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    m_BodyObj.renderer.material.shader = bombEnemyMaterial.shader;
                     m_BodyObj.renderer.material.mainTexture = m_BombEnemyTextrue;
                     m_selfAnimatior.runtimeAnimatorController = m_BombEnemyController;
                     // Sets the hat texture without changing its shader, so the hat keeps its
@@ -185,8 +185,8 @@ public class EnemySet : MonoBehaviour
                     return;
 
                 case EnemyTypeEnum.BombWithEnemy:
-                    Material m_EnemyBombWithEnemyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                    m_BodyObj.renderer.material.shader = m_EnemyBombWithEnemyMaterial.shader;
+                    Material bombWithMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    m_BodyObj.renderer.material.shader = bombWithMaterial.shader;
                     m_BodyObj.renderer.material.mainTexture = m_BombwithEnemyTextrue;
                     EnemyTexture = m_BombwithEnemyTextrue;
                     m_BombWith.SetActive(true);
@@ -206,8 +206,8 @@ public class EnemySet : MonoBehaviour
 
                 case EnemyTypeEnum.HeavyEnemy:      //重机枪
                     m_enemyGunObj.SetActive(false);
-                    Material m_HeavyEnemyEnemyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                    m_BodyObj.renderer.material.shader = m_HeavyEnemyEnemyMaterial.shader;
+                    Material heavyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    m_BodyObj.renderer.material.shader = heavyMaterial.shader;
                     m_BodyObj.renderer.material.mainTexture = m_HeavyEnemyTextrue;
                     m_selfAnimatior.runtimeAnimatorController = m_HeavyEnemyController;
                     EnemyTexture = m_HeavyEnemyTextrue;
@@ -219,8 +219,8 @@ public class EnemySet : MonoBehaviour
                     break;
 
                 case EnemyTypeEnum.DogrobberEnemy:  //牛仔动物
-                    Material m_DoctotEnemy = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                    m_BodyObj.renderer.material.shader = m_DoctotEnemy.shader;
+                    Material dogrobberMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                    m_BodyObj.renderer.material.shader = dogrobberMaterial.shader;
                     m_BodyObj.renderer.material.mainTexture = m_NomalEnemyTextrue;
                     EnemyTexture = m_NomalEnemyTextrue;
                     m_enemyDogrobberObj.SetActive(true);
@@ -312,34 +312,34 @@ public class EnemySet : MonoBehaviour
         switch (nKillMapEnemyArmored)
         {
             case 1:
-                Material m_TechnologyMaterialbody1 = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                m_TechnologyMaterialbody1.SetTexture("_MainTex", m_TechnologyEnemyTextrue);
+                Material technologyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                technologyMaterial.SetTexture("_MainTex", m_TechnologyEnemyTextrue);
                 m_enemyTechnologyObj.SetActive(true);
-                m_BodyObj.renderer.material.shader = m_TechnologyMaterialbody1.shader;
+                m_BodyObj.renderer.material.shader = technologyMaterial.shader;
                 m_BodyObj.renderer.material.mainTexture = m_TechnologyEnemyTextrue;
                 EnemyTexture = m_TechnologyEnemyTextrue;
                 break;
             case 2:
-                Material m_Enemym_qiaobuthead1 = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                m_BodyObj.renderer.material.shader = m_Enemym_qiaobuthead1.shader;
+                Material dogrobberMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                m_BodyObj.renderer.material.shader = dogrobberMaterial.shader;
                 m_BodyObj.renderer.material.mainTexture = m_NomalEnemyTextrue;
                 EnemyTexture = m_NomalEnemyTextrue;
                 m_enemyDogrobberObj.SetActive(true);
                 break;
             case 3:
                 //重甲.
-                Material m_EnemyHeavyEnemy1 = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                m_BodyObj.renderer.material.shader = m_EnemyHeavyEnemy1.shader;
+                Material heavyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                m_BodyObj.renderer.material.shader = heavyMaterial.shader;
                 m_BodyObj.renderer.material.mainTexture = m_HeavyEnemyTextrue;
                 EnemyTexture = m_HeavyEnemyTextrue;
                 break;
             case 4:
                 m_enemyHatHeadObj.SetActive(false);
                 m_enemyCapHeadObj.SetActive(true);
-                Material m_EnemyMaterialCap1 = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                m_BodyObj.renderer.material.shader = m_EnemyMaterialCap1.shader;
-                Material m_EnemyMaterialhead1 = new Material(Shader.Find("Self-Illumin/Diffuse"));
-                m_enemyCapHeadObj.renderer.material.shader = m_EnemyMaterialhead1.shader;
+                Material snipeBodyMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                m_BodyObj.renderer.material.shader = snipeBodyMaterial.shader;
+                Material snipeCapMaterial = new Material(Shader.Find("Self-Illumin/Diffuse"));
+                m_enemyCapHeadObj.renderer.material.shader = snipeCapMaterial.shader;
                 m_BodyObj.renderer.material.mainTexture = m_SnipeEnemyTextrue2;
                 m_enemyCapHeadObj.renderer.material.mainTexture = m_SnipeEnemyTextrue2;
                 EnemyTexture = m_SnipeEnemyTextrue2;
