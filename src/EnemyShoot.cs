@@ -58,14 +58,14 @@ public class EnemyShoot : MonoBehaviour
 
         // The main camera is preferred as the target, with the Player object as a fallback; the
         // shooting code below uses this transform without a null check.
-        GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
-        if (gameObject == null)
+        GameObject target = GameObject.FindGameObjectWithTag("MainCamera");
+        if (target == null)
         {
-            gameObject = GameObject.FindGameObjectWithTag("Player");
+            target = GameObject.FindGameObjectWithTag("Player");
         }
-        if (gameObject != null)
+        if (target != null)
         {
-            m_playerTransform = gameObject.transform;
+            m_playerTransform = target.transform;
         }
 
         m_selfTransform = transform;
