@@ -99,9 +99,9 @@ public class PropAddEffect : MonoBehaviour {
 		m_num.alpha = 1;
 
 		//添加逻辑：判断背景阿尔法消失是否比数字上移慢
-		TweenPosition  tmpIn = TweenPosition.Begin(m_num.gameObject,m_moveUpTime,m_oldPosition + m_movePosition);
+		TweenPosition  moveUp = TweenPosition.Begin(m_num.gameObject,m_moveUpTime,m_oldPosition + m_movePosition);
 		//添加停止动画完成后执行函数
-		tmpIn.SetOnFinished(new EventDelegate.Callback(stopTime));
+		moveUp.SetOnFinished(new EventDelegate.Callback(stopTime));
 
 		// With every time at 0.5, 0.5 >= 1.5 is false, so m_isBig is true and the number's fade in
 		// hideNum calls endEffect.
@@ -122,19 +122,19 @@ public class PropAddEffect : MonoBehaviour {
 	public void stopTime()
 	{
 		// Scaling to the current scale changes nothing; it only holds the number for m_stopTime.
-		TweenScale tmpIn = TweenScale.Begin(m_num.gameObject,m_stopTime,m_num.transform.localScale);
+		TweenScale hold = TweenScale.Begin(m_num.gameObject,m_stopTime,m_num.transform.localScale);
 		//添加停止动画完成后执行函数
-		tmpIn.SetOnFinished(new EventDelegate.Callback(hideNum));
+		hold.SetOnFinished(new EventDelegate.Callback(hideNum));
 	}
 	
 	//隐藏数字
 	public void hideNum()
 	{
-		TweenAlpha tmpIn = TweenAlpha.Begin(m_num.gameObject,m_numHideTime,0);
+		TweenAlpha fadeOut = TweenAlpha.Begin(m_num.gameObject,m_numHideTime,0);
 		if(m_isBig)
 		{
 			//数字更慢
-			tmpIn.SetOnFinished(new EventDelegate.Callback(endEffect));
+			fadeOut.SetOnFinished(new EventDelegate.Callback(endEffect));
 		}
 	}
 	//结束特效刷新状态
