@@ -29,7 +29,7 @@ public class SettingManage : MonoBehaviour {
         // exception from GetInt.
         try
         {
-            m_bgMusic = (int)PlayerPrefs.GetInt("bgMusic");
+            m_bgMusic = PlayerPrefs.GetInt("bgMusic");
         }
         catch (System.Exception)
         {
@@ -38,7 +38,7 @@ public class SettingManage : MonoBehaviour {
 
         try
         {
-            m_audioMusic = (int)PlayerPrefs.GetInt("audioMusic");
+            m_audioMusic = PlayerPrefs.GetInt("audioMusic");
         }
         catch (System.Exception)
         {
@@ -47,7 +47,7 @@ public class SettingManage : MonoBehaviour {
 
         try
         {
-            m_eff = (int)PlayerPrefs.GetInt("effect");
+            m_eff = PlayerPrefs.GetInt("effect");
         }
         catch (System.Exception)
         {
