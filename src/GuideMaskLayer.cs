@@ -41,8 +41,8 @@ public class GuideMaskLayer : MonoBehaviour {
 
     private bool _isShouSet = false; // 为屁引导特殊设置手的位置
     private bool _isShouYSet = false;
-    private float _isShouAngle = 0;
-    private Vector3 _isShouVec;
+    private float _shouAngle = 0;
+    private Vector3 _shouOffset;
 
     private bool m_isAim = false;
     private float m_oldAph;
@@ -103,13 +103,13 @@ public class GuideMaskLayer : MonoBehaviour {
             if (!_isShouYSet) {
                 m_shou.transform.localPosition = new Vector3(m_cloneObj.transform.localPosition.x, m_shou.transform.localPosition.y, m_shou.transform.localPosition.z);
             } else {
-                m_shou.transform.localPosition = m_cloneObj.transform.localPosition + _isShouVec;
+                m_shou.transform.localPosition = m_cloneObj.transform.localPosition + _shouOffset;
             }
             m_sphere.GetComponent<GuideSprite>().setInfo(m_cloneObj.transform.localPosition);
             // Only 0, ±180 and ±90 degrees start a bounce; any other angle leaves the hand still.
-            if (_isShouAngle == 0 || Mathf.Abs(_isShouAngle) == 180) {
+            if (_shouAngle == 0 || Mathf.Abs(_shouAngle) == 180) {
                 m_shou.GetComponent<GuideShouAnim>().runAnim();
-            } else if (Mathf.Abs(_isShouAngle) == 90) {
+            } else if (Mathf.Abs(_shouAngle) == 90) {
                 m_shou.GetComponent<GuideShouAnim>().runRLAnim();
             }
         }
@@ -173,9 +173,9 @@ public class GuideMaskLayer : MonoBehaviour {
         // follows the clone.
         if (isShouXSet && m_cloneObj != null) {
             _isShouSet = true;
-            _isShouVec = point;
+            _shouOffset = point;
             _isShouYSet = isShouYSet;
-            _isShouAngle = angle;
+            _shouAngle = angle;
         } else if (angle == 0 || Mathf.Abs(angle) == 180) {
             m_shou.GetComponent<GuideShouAnim>().runAnim();
         } else if (Mathf.Abs(angle) == 90) {
