@@ -631,7 +631,7 @@ public class GuideManage : MonoBehaviour {
 				// If the ammo attribute has already been upgraded, or the next ammo upgrade costs
 				// more than the current money, only the text hint is shown. Otherwise the player
 				// is pointed at the first upgrade button.
-				if (PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)>=1 || TSingleton<GunDataManage>.Instance.getGun(_type-1,_id-1).m_gunAttribute[0,PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)].getNeedMoney() > PlayerData.Instance.Money){
+				if (PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)>=1 || TSingleton<GunDataManage>.Instance.getGun(_type-1,_id-1).m_gunAttribute[(int)EnumUpdateAttribute.Ammo,PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)].getNeedMoney() > PlayerData.Instance.Money){
 					m_layer.ShowOnlyMessage(true,"这在里可以提升枪的属性",0);
 					m_hasShow = true;
 					m_layer.m_endCallBack = new GuideMaskLayer.endFunction(smallIdCallBack);
