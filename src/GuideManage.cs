@@ -372,14 +372,14 @@ public class GuideManage : MonoBehaviour {
 				// The target is briefly reparented under the layer's clone parent so its
 				// localPosition is in the mask's space when the sphere is placed. Its original
 				// parent is restored at the end.
-				Transform t = m_switch_WriteObj.transform.parent;
+				Transform oldParent = m_switch_WriteObj.transform.parent;
 				m_switch_WriteObj.transform.parent = m_layer.m_cloneParentsObj.transform;
 				m_hasShow = true;
 				m_layer.m_bg.SetActive(false);
 				m_layer.m_sphere.SetActive(true);
 				m_layer.m_sphere.GetComponent<GuideSprite>().setInfo(m_switch_WriteObj.transform.localPosition,260,120);
 				m_layer.m_endCallBack = new GuideMaskLayer.endFunction(smallIdCallBack);
-				m_switch_WriteObj.transform.parent = t;
+				m_switch_WriteObj.transform.parent = oldParent;
 
 				Dictionary<string ,object> parameters33 = new Dictionary<string ,object>();
 				parameters33 .Add("guide_3_3", "对话3-3");
@@ -941,11 +941,11 @@ public class GuideManage : MonoBehaviour {
 				}
 				break;
 			case 2:
-				GameObject _node = GameObject.FindGameObjectWithTag("techbox");
-				if (_node!= null && PlayerData.Instance.m_playerInScene == GameScene.GameShootScene){
+				GameObject techBox = GameObject.FindGameObjectWithTag("techbox");
+				if (techBox!= null && PlayerData.Instance.m_playerInScene == GameScene.GameShootScene){
 					// Places a pointer 2 units above the tagged tech box, shown from time 0 for 8
 					// seconds. When no such object exists, no arrow is created.
-					GameObject _arrow = Instantiate(m_ArrowPointObj,_node.transform.position+Vector3.up*2,_node.transform.rotation) as GameObject;
+					GameObject _arrow = Instantiate(m_ArrowPointObj,techBox.transform.position+Vector3.up*2,techBox.transform.rotation) as GameObject;
 					ArrowPoint _ap = _arrow.GetComponent<ArrowPoint>();
 					if (_ap != null){
 						_ap.m_ShowTime = new float[1];
