@@ -645,7 +645,7 @@ public class GuideManage : MonoBehaviour {
 					m_layer.m_endCallBack = new GuideMaskLayer.endFunction(smallIdCallBack);
 				}
 			}else if (PlayerData.Instance.getSmallGuideByIndex(5)==1){
-				// Ending is delayed by 0.4 s. The m_isrun flag makes sure the lesson is completed
+				// Ending is delayed by 0.4 s. The m_gunLessonEnded flag makes sure the lesson is completed
 				// only once even though this branch runs every frame.
 				StartCoroutine(UpdateGunIdCall());
 			}
@@ -985,27 +985,27 @@ public class GuideManage : MonoBehaviour {
 			}
 		}
 	}
-	private bool m_isrun1 = false;
+	private bool m_aimStepEnded = false;
 	/// <summary>
-	/// m_isrun1 allows this to close the layer only once, even though each further slider change
+	/// m_aimStepEnded allows this to close the layer only once, even though each further slider change
 	/// starts another coroutine.
 	/// </summary>
 	IEnumerator MoveCall () {
 		yield return new WaitForSeconds(1f);
 		
-		if(!m_isrun1)
+		if(!m_aimStepEnded)
 		{
-			m_isrun1 = true;
+			m_aimStepEnded = true;
 			m_layer.exit();
 		}
 	}
-	private bool m_isrun = false;
+	private bool m_gunLessonEnded = false;
 	IEnumerator UpdateGunIdCall () {
 		yield return new WaitForSeconds(0.4f);
 		
-		if(!m_isrun)
+		if(!m_gunLessonEnded)
 		{
-			m_isrun = true;
+			m_gunLessonEnded = true;
 			m_layer.m_sphere.GetComponent<UISprite>().alpha = 0.51f;
 			IdCallBack();
 		}
