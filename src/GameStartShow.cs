@@ -7,8 +7,8 @@ using UnityEngine;
 public class GameStartShow : MonoBehaviour {
 	private Camera m_selfCamera;
 	private Transform m_selfTransform;
-	private Vector3 moveVec_1;
-	private Vector3 moveVec_2;
+	private Vector3 moveRight;
+	private Vector3 moveLeft;
 	private int _moveNum = 0;
 	private int _type = 0;
 	private Animator enemyAnimator;
@@ -35,9 +35,9 @@ public class GameStartShow : MonoBehaviour {
 			// camera returns to its start. Example: 1000 * 0.0005 = 0.5 units each way. At 2000
 			// the counter starts again from 0 with no move that frame.
 			if (_moveNum < 1000) {
-				m_selfTransform.localPosition += moveVec_1;
+				m_selfTransform.localPosition += moveRight;
 			} else if (_moveNum < 2000) {
-				m_selfTransform.localPosition += moveVec_2;
+				m_selfTransform.localPosition += moveLeft;
 			} else {
 				_moveNum = -1;
 			}
@@ -69,8 +69,8 @@ public class GameStartShow : MonoBehaviour {
 		m_selfTransform.LookAt (enemyTransform.position + y_vec);
 
 		Vector3 move_vec = m_selfTransform.right * 0.0005f;
-		moveVec_1 = move_vec;
-		moveVec_2 = -move_vec;
+		moveRight = move_vec;
+		moveLeft = -move_vec;
 
 		foreach(Enemy enemy in EnemyController.getInstance.Enemies.Values)
 		{
