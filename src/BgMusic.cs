@@ -2,21 +2,21 @@ using UnityEngine;
 
 public class BgMusic : MonoBehaviour {
 	private AudioSource m_audio;
-	private int m_audioMusic;
+	private int m_bgMusic;
 
 	// Use this for initialization
 	void Start () {
 		m_audio = GetComponent<AudioSource>();
 
-		m_audioMusic = PlayerPrefs.GetInt("bgMusic");
-		SoundState(m_audioMusic);
+		m_bgMusic = PlayerPrefs.GetInt("bgMusic");
+		SoundState(m_bgMusic);
 	}
 
-	public void SoundState(int num)
+	public void SoundState(int bgMusic)
 	{
-		m_audioMusic = num;
+		m_bgMusic = bgMusic;
 
-		if(num == 0)
+		if(bgMusic == 0)
 			m_audio.Play();
 		else
 			m_audio.Pause();
