@@ -5,8 +5,8 @@ public class GuideClickStart : MonoBehaviour
 {
     public GameObject m_guide;
 
-    private bool m_type = false;
-    private bool m_nowType = false;
+    private bool m_shouldShow = false;
+    private bool m_isShown = false;
 
     void Start()
     {
@@ -19,22 +19,22 @@ public class GuideClickStart : MonoBehaviour
         // Shown in region 1 up to map 10, only while m_guide is hidden.
         if (PlayerData.Instance.MapPrimary <= 10 && PlayerData.Instance.MapRegion == 1 && !m_guide.activeSelf)
         {
-            m_type = true;
+            m_shouldShow = true;
         }
         else
         {
-            m_type = false;
+            m_shouldShow = false;
         }
 
-        if (m_type && !m_nowType)
+        if (m_shouldShow && !m_isShown)
         {
             gameObject.GetComponent<UITexture>().enabled = true;
-            m_nowType = true;
+            m_isShown = true;
         }
-        else if(!m_type && m_nowType)
+        else if(!m_shouldShow && m_isShown)
         {
             gameObject.GetComponent<UITexture>().enabled = false;
-            m_nowType = false;
+            m_isShown = false;
         }
     }
 }
