@@ -372,14 +372,14 @@ public class GuideManage : MonoBehaviour {
 				// The target is briefly reparented under the layer's clone parent so its
 				// localPosition is in the mask's space when the sphere is placed. Its original
 				// parent is restored at the end.
-				Transform t = m_switch_WriteObj.transform.parent;
+				Transform oldParent = m_switch_WriteObj.transform.parent;
 				m_switch_WriteObj.transform.parent = m_layer.m_cloneParentsObj.transform;
 				m_hasShow = true;
 				m_layer.m_bg.SetActive(false);
 				m_layer.m_sphere.SetActive(true);
 				m_layer.m_sphere.GetComponent<GuideSprite>().setInfo(m_switch_WriteObj.transform.localPosition,260,120);
 				m_layer.m_endCallBack = new GuideMaskLayer.endFunction(smallIdCallBack);
-				m_switch_WriteObj.transform.parent = t;
+				m_switch_WriteObj.transform.parent = oldParent;
 
 				Dictionary<string ,object> parameters33 = new Dictionary<string ,object>();
 				parameters33 .Add("guide_3_3", "对话3-3");
@@ -631,7 +631,7 @@ public class GuideManage : MonoBehaviour {
 				// If the ammo attribute has already been upgraded, or the next ammo upgrade costs
 				// more than the current money, only the text hint is shown. Otherwise the player
 				// is pointed at the first upgrade button.
-				if (PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)>=1 || TSingleton<GunDataManage>.Instance.getGun(_type-1,_id-1).m_gunAttribute[0,PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)].getNeedMoney() > (int)PlayerData.Instance.Money){
+				if (PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)>=1 || TSingleton<GunDataManage>.Instance.getGun(_type-1,_id-1).m_gunAttribute[(int)EnumUpdateAttribute.Ammo,PlayerData.Instance.getMainGun().getAttrButeLevel(EnumUpdateAttribute.Ammo)].getNeedMoney() > PlayerData.Instance.Money){
 					m_layer.ShowOnlyMessage(true,"这在里可以提升枪的属性",0);
 					m_hasShow = true;
 					m_layer.m_endCallBack = new GuideMaskLayer.endFunction(smallIdCallBack);
@@ -645,7 +645,7 @@ public class GuideManage : MonoBehaviour {
 					m_layer.m_endCallBack = new GuideMaskLayer.endFunction(smallIdCallBack);
 				}
 			}else if (PlayerData.Instance.getSmallGuideByIndex(5)==1){
-				// Ending is delayed by 0.4 s. The m_isrun flag makes sure the lesson is completed
+				// Ending is delayed by 0.4 s. The m_gunLessonEnded flag makes sure the lesson is completed
 				// only once even though this branch runs every frame.
 				StartCoroutine(UpdateGunIdCall());
 			}
@@ -941,11 +941,11 @@ public class GuideManage : MonoBehaviour {
 				}
 				break;
 			case 2:
-				GameObject _node = GameObject.FindGameObjectWithTag("techbox");
-				if (_node!= null && PlayerData.Instance.m_playerInScene == GameScene.GameShootScene){
+				GameObject techBox = GameObject.FindGameObjectWithTag("techbox");
+				if (techBox!= null && PlayerData.Instance.m_playerInScene == GameScene.GameShootScene){
 					// Places a pointer 2 units above the tagged tech box, shown from time 0 for 8
 					// seconds. When no such object exists, no arrow is created.
-					GameObject _arrow = Instantiate(m_ArrowPointObj,_node.transform.position+Vector3.up*2,_node.transform.rotation) as GameObject;
+					GameObject _arrow = Instantiate(m_ArrowPointObj,techBox.transform.position+Vector3.up*2,techBox.transform.rotation) as GameObject;
 					ArrowPoint _ap = _arrow.GetComponent<ArrowPoint>();
 					if (_ap != null){
 						_ap.m_ShowTime = new float[1];
@@ -985,27 +985,27 @@ public class GuideManage : MonoBehaviour {
 			}
 		}
 	}
-	private bool m_isrun1 = false;
+	private bool m_aimStepEnded = false;
 	/// <summary>
-	/// m_isrun1 allows this to close the layer only once, even though each further slider change
+	/// m_aimStepEnded allows this to close the layer only once, even though each further slider change
 	/// starts another coroutine.
 	/// </summary>
 	IEnumerator MoveCall () {
 		yield return new WaitForSeconds(1f);
 		
-		if(!m_isrun1)
+		if(!m_aimStepEnded)
 		{
-			m_isrun1 = true;
+			m_aimStepEnded = true;
 			m_layer.exit();
 		}
 	}
-	private bool m_isrun = false;
+	private bool m_gunLessonEnded = false;
 	IEnumerator UpdateGunIdCall () {
 		yield return new WaitForSeconds(0.4f);
 		
-		if(!m_isrun)
+		if(!m_gunLessonEnded)
 		{
-			m_isrun = true;
+			m_gunLessonEnded = true;
 			m_layer.m_sphere.GetComponent<UISprite>().alpha = 0.51f;
 			IdCallBack();
 		}
