@@ -48,8 +48,8 @@ public class ShowGunControl : MonoBehaviour
     private string m_formt_zoom_add = "+{0:#0}";
     private string m_formt_clip_add = "+{0:#0}";
     private string m_formt_ther_add = "+{0:#0}";
-    private string m_str1 = string.Empty;
-    private string m_str2 = string.Empty;
+    private string m_firstAddStr = string.Empty;
+    private string m_secondAddStr = string.Empty;
     #endregion
 
 
@@ -447,8 +447,8 @@ public class ShowGunControl : MonoBehaviour
      /// </summary>
      public void setGunUpdateStr()
      {
-         m_str1 = string.Empty;
-         m_str2 = string.Empty;
+         m_firstAddStr = string.Empty;
+         m_secondAddStr = string.Empty;
 
          GunStruct t_gunStruct = TSingleton<GunDataManage>.Instance.getGun(m_gunType, m_midNum);
          if (t_gunStruct == null)
@@ -476,22 +476,22 @@ public class ShowGunControl : MonoBehaviour
         }
         int t_strStatus = 0;
         // Checked in order damage, accuracy, zoom, clip, thermal; the first two that are above
-        // zero fill m_str1 and m_str2, and the rest are dropped.
+        // zero fill m_firstAddStr and m_secondAddStr, and the rest are dropped.
         if (t_gunAttr.getDamage() > 0.0f)
         {
-            m_str1 = string.Format(m_formt_damage_add,t_gunAttr.getDamage());
+            m_firstAddStr = string.Format(m_formt_damage_add,t_gunAttr.getDamage());
             t_strStatus ++;
         }
         if (t_gunAttr.getAccuracy() > 0.0f)
         {
             if (t_strStatus == 0)
             {
-                 m_str1 = string.Format(m_formt_acc_add, t_gunAttr.getAccuracy());
+                 m_firstAddStr = string.Format(m_formt_acc_add, t_gunAttr.getAccuracy());
                  t_strStatus++;
             }
             else
             {
-                 m_str2 = string.Format(m_formt_acc_add, t_gunAttr.getAccuracy());
+                 m_secondAddStr = string.Format(m_formt_acc_add, t_gunAttr.getAccuracy());
                  t_strStatus++;	
             }        
         }
@@ -499,12 +499,12 @@ public class ShowGunControl : MonoBehaviour
         {
             if (t_strStatus == 0)
             {
-                m_str1 = string.Format(m_formt_zoom_add, t_gunAttr.getZoom());
+                m_firstAddStr = string.Format(m_formt_zoom_add, t_gunAttr.getZoom());
                 t_strStatus++;
             }
             else
             {
-                m_str2 = string.Format(m_formt_zoom_add, t_gunAttr.getZoom());
+                m_secondAddStr = string.Format(m_formt_zoom_add, t_gunAttr.getZoom());
                 t_strStatus++;
             }
         }
@@ -512,12 +512,12 @@ public class ShowGunControl : MonoBehaviour
         {
             if (t_strStatus == 0)
             {
-                m_str1 = string.Format(m_formt_clip_add, t_gunAttr.getClip());
+                m_firstAddStr = string.Format(m_formt_clip_add, t_gunAttr.getClip());
                 t_strStatus++;
             }
             else
             {
-                m_str2 = string.Format(m_formt_clip_add, t_gunAttr.getClip());
+                m_secondAddStr = string.Format(m_formt_clip_add, t_gunAttr.getClip());
                 t_strStatus++;
             }
         }
@@ -525,12 +525,12 @@ public class ShowGunControl : MonoBehaviour
         {
             if (t_strStatus == 0)
             {
-                m_str1 = string.Format(m_formt_ther_add, t_gunAttr.getThermal());
+                m_firstAddStr = string.Format(m_formt_ther_add, t_gunAttr.getThermal());
                 t_strStatus++;
             }
             else
             {
-                m_str2 = string.Format(m_formt_ther_add, t_gunAttr.getThermal());
+                m_secondAddStr = string.Format(m_formt_ther_add, t_gunAttr.getThermal());
                 t_strStatus++;
             }
         }
@@ -564,21 +564,21 @@ public class ShowGunControl : MonoBehaviour
                  showGunUpdateSucEffect();
 
                  setGunUpdateStr();
-                 if (string.IsNullOrEmpty(m_str1))
+                 if (string.IsNullOrEmpty(m_firstAddStr))
                  { 
                  //不存在属性更改
                      return;
                  }
-                 if (string.IsNullOrEmpty(m_str2))
+                 if (string.IsNullOrEmpty(m_secondAddStr))
                  { 
                      //只有一个属性进行表现
-                     m_GunUpdateAniamtion.setStatus(m_updateSelectId,m_str1,"+1.0%");
+                     m_GunUpdateAniamtion.setStatus(m_updateSelectId,m_firstAddStr,"+1.0%");
                      return;
                  }
                  else
                  { 
                  //2个属性进行表现
-                     m_GunUpdateAniamtion.setStatus(m_updateSelectId, m_str1,m_str2);
+                     m_GunUpdateAniamtion.setStatus(m_updateSelectId, m_firstAddStr,m_secondAddStr);
                      return;
                  }
              }
@@ -608,21 +608,21 @@ public class ShowGunControl : MonoBehaviour
                  m_movCenter.gameObject.GetComponent<RotateGun>().round();
 
                  setGunUpdateStr();
-                 if (string.IsNullOrEmpty(m_str1))
+                 if (string.IsNullOrEmpty(m_firstAddStr))
                  { 
                  //不存在属性更改
                      m_UpdateManage.onClick();
                      return;
                  }
-                 if (string.IsNullOrEmpty(m_str2))
+                 if (string.IsNullOrEmpty(m_secondAddStr))
                  { 
                      //只有一个属性进行表现
-                       m_GunUpdateAniamtion.setStatus(m_updateSelectId,m_str1,"+1.0%");
+                       m_GunUpdateAniamtion.setStatus(m_updateSelectId,m_firstAddStr,"+1.0%");
                  }
                  else
                  { 
                  //2个属性进行表现
-                     m_GunUpdateAniamtion.setStatus(m_updateSelectId,m_str1,m_str2);
+                     m_GunUpdateAniamtion.setStatus(m_updateSelectId,m_firstAddStr,m_secondAddStr);
                  }
              }
              else if (t_msg == 1)
