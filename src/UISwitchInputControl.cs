@@ -430,7 +430,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		if (!m_isShow && Input.GetKeyDown(KeyCode.Escape))
 		{
 			m_isShow = true;
-			if((GameObject)m_UI_exitObj == null) {
+			if(m_UI_exitObj == null) {
 				m_UI_exitObj = Instantiate(m_exitObj, Vector3.zero, Quaternion.identity) as GameObject;
 			    m_UI_exitObj.transform.parent = m_UIRoot;
 	            m_UI_exitObj.transform.localScale = Vector3.one;
@@ -479,7 +479,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		if (PlayerData.Instance.m_isLevelUp && !m_isShow)
 		{
 			m_isShow = true;
-			if((GameObject)m_UI_LevelUpObj == null)
+			if(m_UI_LevelUpObj == null)
 			{
 				m_UI_LevelUpObj = Instantiate(m_LevelUpObj, Vector3.zero, Quaternion.identity) as GameObject;
 			    m_UI_LevelUpObj.transform.parent = m_UIRoot;
@@ -507,7 +507,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		
 		if(PlayerData.Instance.m_showNewTask && !m_isShow) {
 			m_isShow = true;
-			if((GameObject)m_UI_newTaskObj == null)
+			if(m_UI_newTaskObj == null)
 			{
 				m_UI_newTaskObj = Instantiate(m_newTaskObj, Vector3.zero, Quaternion.identity) as GameObject;
 			    m_UI_newTaskObj.transform.parent = m_UIRoot;
@@ -527,7 +527,7 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_isShow = true;
 			// 显示礼包信息
 			
-			if((GameObject)m_UI_LiBaoPanelObj == null)
+			if(m_UI_LiBaoPanelObj == null)
 			{
 				m_UI_LiBaoPanelObj = Instantiate(m_LiBaoPanelObj, Vector3.zero, Quaternion.identity) as GameObject;
 			    m_UI_LiBaoPanelObj.transform.parent = m_UIRoot;
@@ -685,7 +685,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		_GameFuc.ObjSetActive(m_UI_KillTaskAwardObj, false);
 		m_gunName.SetActive(false);
 		
-		if((GameObject)m_UI_AchievementPanelObj == null)
+		if(m_UI_AchievementPanelObj == null)
 		{
 			m_UI_AchievementPanelObj = Instantiate(m_AchievementPanelObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_AchievementPanelObj.transform.parent = m_UIRoot;
@@ -724,7 +724,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		m_gunName.SetActive(false);
 		_GameFuc.ObjSetActive(m_UI_KillTaskAwardObj, false);
 		
-		if((GameObject)m_UI_ShopPanelObj == null)
+		if(m_UI_ShopPanelObj == null)
 		{
 			m_UI_ShopPanelObj = Instantiate(m_ShopPanelObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_ShopPanelObj.transform.parent = m_UIRoot;
@@ -968,7 +968,7 @@ public class UISwitchInputControl : MonoBehaviour {
 				_tempMapTime = 1;
 			}
 			
-			PlayerPrefs.SetInt("_MapTime", (int)_tempMapTime);
+			PlayerPrefs.SetInt("_MapTime", _tempMapTime);
 			PlayerPrefs.SetInt("_unit", _tempMap);
 				
 			// Kill tasks, main missions on map 1 below level 6, and daily missions whose daily gun
@@ -977,7 +977,7 @@ public class UISwitchInputControl : MonoBehaviour {
 			if (isKillTask) {
 				g_LoadName._LoadName = "Scene_KillMap";
 				
-			} else if ((int)_type == (int)MapType.MainMap && _tempMap == 1 && _level < 6) {
+			} else if (_type == MapType.MainMap && _tempMap == 1 && _level < 6) {
 				g_LoadName._LoadName = "Scene_KillMap";
 			} else if (_type == MapType.DailyMap) {
 				if (PlayerData.Instance.getDailyGun().m_gunType == (int)gunType.Gun_Shotgun) {
@@ -1058,7 +1058,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		
 		// Region 4 is treated as having no main missions: its card is never shown there, and its
 		// own map shows the lock card.
-		if((GameObject)m_mainJobStartObj != null && _tempMap == PlayerData.Instance.MapRegion 
+		if(m_mainJobStartObj != null && _tempMap == PlayerData.Instance.MapRegion 
 						&& PlayerData.Instance.MapPrimary <= TSingleton<MapManage>.Instance.m_map[_tempMap-1].m_mainJob.Length 
 						&& PlayerData.Instance.MapRegion != 4) 
 		{
@@ -1068,7 +1068,7 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_mainJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_finishJobStartObj != null && (_tempMap < PlayerData.Instance.MapRegion || 
+		if(m_finishJobStartObj != null && (_tempMap < PlayerData.Instance.MapRegion || 
 				(_tempMap == PlayerData.Instance.MapRegion && PlayerData.Instance.MapPrimary > TSingleton<MapManage>.Instance.m_map[_tempMap-1].m_mainJob.Length))) {	
 			m_finishJobStartObj.SetActive(true);
 			m_StartBtnObj.SetActive(false);
@@ -1079,7 +1079,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		}
 		
 		
-		if((GameObject)m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
+		if(m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
 				(_tempMap == 4 && PlayerData.Instance.MapRegion == 4))) {
 			m_lockJobStartObj.SetActive(true);
 			m_lockJobStartObj.GetComponent<LockJobItem>().setInfo(_tempMap);
@@ -1087,19 +1087,19 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_lockJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_killJobStartObj != null) {
+		if(m_killJobStartObj != null) {
 			m_killJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_snipJobStartObj != null) {
+		if(m_snipJobStartObj != null) {
 			m_snipJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_dailyJobStartObj != null) {
+		if(m_dailyJobStartObj != null) {
 			m_dailyJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_moneyJobStartObj != null) {
+		if(m_moneyJobStartObj != null) {
 			m_moneyJobStartObj.SetActive(false);
 		}
 		
@@ -1127,7 +1127,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		// getMoneyMap returns a 1-based level, which is stored 0-based here.
 		_MoneyLevel = PlayerData.Instance.getMoneyMap(_tempMap)-1;
 		
-		if((GameObject)m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
+		if(m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
 				(_tempMap == 4 && PlayerData.Instance.MapRegion == 4))) {
 			m_lockJobStartObj.SetActive(true);
 			m_lockJobStartObj.GetComponent<LockJobItem>().setInfo(_tempMap);
@@ -1135,24 +1135,24 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_lockJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_mainJobStartObj != null) {
+		if(m_mainJobStartObj != null) {
 			m_mainJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_killJobStartObj != null) {
+		if(m_killJobStartObj != null) {
 			m_killJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_snipJobStartObj != null) {
+		if(m_snipJobStartObj != null) {
 			m_snipJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_dailyJobStartObj != null) {
+		if(m_dailyJobStartObj != null) {
 			m_dailyJobStartObj.SetActive(false);
 		}
 		
 		// The money card shows on unlocked regions, except map 4 once the player is in region 4.
-		if( (GameObject)m_moneyJobStartObj != null && _tempMap <= PlayerData.Instance.MapRegion 
+		if( m_moneyJobStartObj != null && _tempMap <= PlayerData.Instance.MapRegion 
 			&& (PlayerData.Instance.MapRegion != 4 || 
 			(PlayerData.Instance.MapRegion == 4 && _tempMap != 4)))
 		{
@@ -1162,7 +1162,7 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_moneyJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_finishJobStartObj != null && m_finishJobStartObj.activeSelf) {
+		if(m_finishJobStartObj != null && m_finishJobStartObj.activeSelf) {
 			m_finishJobStartObj.SetActive(false);
 		}
 	
@@ -1177,7 +1177,7 @@ public class UISwitchInputControl : MonoBehaviour {
 	/// </summary>
 	public void showBuyUnlock() {
 		isShow();
-		if((GameObject)m_UI_taskUnlockObj == null)
+		if(m_UI_taskUnlockObj == null)
 		{
 			m_UI_taskUnlockObj = Instantiate(m_taskUnlockObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_taskUnlockObj.transform.parent = m_UIRoot;
@@ -1233,28 +1233,28 @@ public class UISwitchInputControl : MonoBehaviour {
 		m_backButton.setBack();
 		_KillLevel = level;
 		
-		if((GameObject)m_mainJobStartObj != null) {
+		if(m_mainJobStartObj != null) {
 			m_mainJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_killJobStartObj != null) {
+		if(m_killJobStartObj != null) {
 			m_killJobStartObj.SetActive(true);
 			m_killJobStartObj.GetComponent<KillJobItem>().setInfo(level);
 		}
 	
-		if((GameObject)m_snipJobStartObj != null) {
+		if(m_snipJobStartObj != null) {
 			m_snipJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_dailyJobStartObj != null) {
+		if(m_dailyJobStartObj != null) {
 			m_dailyJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_moneyJobStartObj != null) {
+		if(m_moneyJobStartObj != null) {
 			m_moneyJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_finishJobStartObj != null && m_finishJobStartObj.activeSelf) {
+		if(m_finishJobStartObj != null && m_finishJobStartObj.activeSelf) {
 			m_finishJobStartObj.SetActive(false);
 		}
 		
@@ -1283,7 +1283,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		
 		_type = MapType.SnipMap;
 		
-		if((GameObject)m_mainJobStartObj != null) {
+		if(m_mainJobStartObj != null) {
 			m_mainJobStartObj.SetActive(false);
 		}
 		
@@ -1294,7 +1294,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		
 		// The finished card and start button rules match main missions, but they use MapBlackOps
 		// and m_snipJob.
-		if((GameObject)m_finishJobStartObj != null && (_tempMap < PlayerData.Instance.MapRegion || 
+		if(m_finishJobStartObj != null && (_tempMap < PlayerData.Instance.MapRegion || 
 				(_tempMap == PlayerData.Instance.MapRegion && PlayerData.Instance.MapBlackOps > TSingleton<MapManage>.Instance.m_map[_tempMap-1].m_snipJob.Length))) {	
 			m_finishJobStartObj.SetActive(true);
 			m_StartBtnObj.SetActive(false);
@@ -1305,7 +1305,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		}
 		
 		
-		if((GameObject)m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
+		if(m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
 				(_tempMap == 4 && PlayerData.Instance.MapRegion == 4))) {
 			m_lockJobStartObj.SetActive(true);
 			m_lockJobStartObj.GetComponent<LockJobItem>().setInfo(_tempMap);
@@ -1313,11 +1313,11 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_lockJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_killJobStartObj != null) {
+		if(m_killJobStartObj != null) {
 			m_killJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_snipJobStartObj != null && _tempMap == PlayerData.Instance.MapRegion 
+		if(m_snipJobStartObj != null && _tempMap == PlayerData.Instance.MapRegion 
 						&& PlayerData.Instance.MapBlackOps <= TSingleton<MapManage>.Instance.m_map[_tempMap-1].m_snipJob.Length 
 						&& PlayerData.Instance.MapRegion != 4)  
 		{
@@ -1327,11 +1327,11 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_snipJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_dailyJobStartObj != null) {
+		if(m_dailyJobStartObj != null) {
 			m_dailyJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_moneyJobStartObj != null) {
+		if(m_moneyJobStartObj != null) {
 			m_moneyJobStartObj.SetActive(false);
 		}
 		
@@ -1354,11 +1354,11 @@ public class UISwitchInputControl : MonoBehaviour {
 			return;
 		}
 		
-		if((GameObject)m_mainJobStartObj != null) {
+		if(m_mainJobStartObj != null) {
 			m_mainJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
+		if(m_lockJobStartObj != null && (_tempMap > PlayerData.Instance.MapRegion || 
 				(_tempMap == 4 && PlayerData.Instance.MapRegion == 4))) {
 			m_lockJobStartObj.SetActive(true);
 			m_lockJobStartObj.GetComponent<LockJobItem>().setInfo(_tempMap);
@@ -1366,15 +1366,15 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_lockJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_killJobStartObj != null) {
+		if(m_killJobStartObj != null) {
 			m_killJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_snipJobStartObj != null) {
+		if(m_snipJobStartObj != null) {
 			m_snipJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_dailyJobStartObj != null && _tempMap <= PlayerData.Instance.MapRegion 
+		if(m_dailyJobStartObj != null && _tempMap <= PlayerData.Instance.MapRegion 
 			&& (PlayerData.Instance.MapRegion != 4 || 
 			(PlayerData.Instance.MapRegion == 4 && _tempMap != 4))) 
 		{
@@ -1384,11 +1384,11 @@ public class UISwitchInputControl : MonoBehaviour {
 			m_dailyJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_moneyJobStartObj != null) {
+		if(m_moneyJobStartObj != null) {
 			m_moneyJobStartObj.SetActive(false);
 		}
 		
-		if((GameObject)m_finishJobStartObj != null && m_finishJobStartObj.activeSelf) {
+		if(m_finishJobStartObj != null && m_finishJobStartObj.activeSelf) {
 			m_finishJobStartObj.SetActive(false);
 		}
 	
@@ -1438,7 +1438,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		}
 		
 		if (_isLockStart) {
-			if((GameObject)m_UI_attrNotEnough == null)
+			if(m_UI_attrNotEnough == null)
 			{
 				m_UI_attrNotEnough = Instantiate(m_attrNotEnough, Vector3.zero, Quaternion.identity) as GameObject;
 			    m_UI_attrNotEnough.transform.parent = m_UIRoot;
@@ -1469,7 +1469,7 @@ public class UISwitchInputControl : MonoBehaviour {
 	
 	public void UIS_SevenDay() {
 		
-		if((GameObject)m_UI_SevenDay == null)
+		if(m_UI_SevenDay == null)
 		{
 			m_UI_SevenDay = Instantiate(m_SevenDay, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_SevenDay.transform.parent = m_UIRoot;
@@ -1488,7 +1488,7 @@ public class UISwitchInputControl : MonoBehaviour {
 	
 	public void UIS_Setting() {
 		m_isShow = true;
-		if((GameObject)m_UI_setting == null)
+		if(m_UI_setting == null)
 		{
 			m_UI_setting = Instantiate(m_setting, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_setting.transform.parent = m_UIRoot;
@@ -1528,7 +1528,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		m_GunChangePanelObj.SetActive(false);
 		_GameFuc.ObjSetActive(m_UI_ShopPanelObj, false);
 		m_TopPanelObj.SetActive(false);
-		if((GameObject)m_UI_BossShowObj == null)
+		if(m_UI_BossShowObj == null)
 		{
 			m_UI_BossShowObj = Instantiate(m_BossShowObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_BossShowObj.transform.parent = m_UIRoot;
@@ -1545,7 +1545,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		m_StartPanelObj.SetActive(false);
 		_GameFuc.ObjSetActive(m_UI_ShopPanelObj, false);
 		
-		if((GameObject)m_UI_KillTaskAwardObj == null)
+		if(m_UI_KillTaskAwardObj == null)
 		{
 			m_UI_KillTaskAwardObj = Instantiate(m_KillTaskAwardObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_KillTaskAwardObj.transform.parent = m_UIRoot;
@@ -1580,7 +1580,7 @@ public class UISwitchInputControl : MonoBehaviour {
 	/// </summary>
 	public void UIS_EnergyTishi() {
 		m_isShow = true;
-		if((GameObject)m_UI_EnergyTishiObj == null)
+		if(m_UI_EnergyTishiObj == null)
 		{
 			m_UI_EnergyTishiObj = Instantiate(m_EnergyTishiObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_EnergyTishiObj.transform.parent = m_UIRoot;
@@ -1622,7 +1622,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		
 		// The instance is made once and then parented to the UI root. Scale and position are reset
 		// because reparenting would otherwise keep world-space values.
-		if((GameObject)m_UI_ShowMessage == null)
+		if(m_UI_ShowMessage == null)
 		{
 			m_UI_ShowMessage = Instantiate(m_ShowMessage, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_ShowMessage.transform.parent = m_UIRoot;
@@ -1640,7 +1640,7 @@ public class UISwitchInputControl : MonoBehaviour {
 	}
 	
 	private void ShowHaiqing_1() {
-		if((GameObject)m_UI_HaiqingTishiObj == null)
+		if(m_UI_HaiqingTishiObj == null)
 		{
 			m_UI_HaiqingTishiObj = Instantiate(m_HaiqingTishiObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_HaiqingTishiObj.transform.parent = m_UIRoot;
@@ -1673,7 +1673,7 @@ public class UISwitchInputControl : MonoBehaviour {
 	public void showGetGoods(int[] goods, int[] nums) {
 		
 		
-		if((GameObject)m_UI_GetGoodsObj == null)
+		if(m_UI_GetGoodsObj == null)
 		{
 			m_UI_GetGoodsObj = Instantiate(m_GetGoodsObj, Vector3.zero, Quaternion.identity) as GameObject;
 		    m_UI_GetGoodsObj.transform.parent = m_UIRoot;
@@ -1695,7 +1695,7 @@ public class UISwitchInputControl : MonoBehaviour {
 		dict.Add("LiBaoItem", "点开礼包界面");
 		TalkingDataGA.OnEvent("InSwitchSence", dict);
 		
-		if((GameObject)m_UI_LiBaoPanelObj == null)
+		if(m_UI_LiBaoPanelObj == null)
 		{
 			m_UI_LiBaoPanelObj = Instantiate(m_LiBaoPanelObj, Vector3.zero, Quaternion.identity) as GameObject;
 			m_UI_LiBaoPanelObj.transform.parent = m_UIRoot;
@@ -1723,7 +1723,7 @@ public class UISwitchInputControl : MonoBehaviour {
 	private GameObject m_UI_LiBaoXinShouObj;
 	private LibaoXinShou m_libaoXinshou;
 	public void UIS_LiBaoXinShouItem() {
-		if((GameObject)m_UI_LiBaoXinShouObj == null)
+		if(m_UI_LiBaoXinShouObj == null)
 		{
 			m_UI_LiBaoXinShouObj = Instantiate(m_XinShouPanelObj, Vector3.zero, Quaternion.identity) as GameObject;
 			m_UI_LiBaoXinShouObj.transform.parent = m_UIRoot;
