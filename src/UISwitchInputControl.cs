@@ -297,19 +297,19 @@ public class UISwitchInputControl : MonoBehaviour {
 		
 		m_TopLevelLabel.text = "LV"+PlayerData.Instance.Level.ToString();
 		
-		int _tempNumMid = 0;
+		int _slot = 0;
 		// Energy icons are filled in order. Slots below EnergyNum get the full texture in white.
 		// Slots below EnergyMaxNum get the same texture tinted green. Any slot past the maximum
 		// gets the second texture. With EnergyNum 3 and EnergyMaxNum 5, slots 0-2 are white, 3-4
 		// are tinted, and the rest use texture 1.
 		foreach(GameObject blood in m_TopBloods) {
-			if (_tempNumMid < PlayerData.Instance.EnergyNum) {
+			if (_slot < PlayerData.Instance.EnergyNum) {
 				
 				blood.GetComponent<UITexture>().mainTexture = m_goodsList.m_energy[0];
 				blood.GetComponent<UITexture>().color = new Color(1.0f, 1.0f, 1.0f); 
 				
 				blood.SetActive(true);
-			} else if (_tempNumMid < PlayerData.Instance.EnergyMaxNum) {
+			} else if (_slot < PlayerData.Instance.EnergyMaxNum) {
 				
 				blood.GetComponent<UITexture>().mainTexture = m_goodsList.m_energy[0];
 				blood.GetComponent<UITexture>().color = new Color(0.27f, 0.486f, 0.31f); 
@@ -321,7 +321,7 @@ public class UISwitchInputControl : MonoBehaviour {
 				
 				blood.SetActive(true);
 			}
-			_tempNumMid ++;
+			_slot ++;
 		}
 		// Recording the count here lets UserDataUpdate repaint the icons only when energy actually
 		// changes.
@@ -347,8 +347,8 @@ public class UISwitchInputControl : MonoBehaviour {
 	/// </summary>
 	public void AchievementUpdate() {
 		
-		int _tempNumMid = m_achievementNum.AchievementNumUpdate();
-		if (_tempNumMid <= 0) {
+		int _claimable = m_achievementNum.AchievementNumUpdate();
+		if (_claimable <= 0) {
 			m_achievementShanObj.SetActive(false);
 		}
 		
@@ -368,15 +368,15 @@ public class UISwitchInputControl : MonoBehaviour {
 		// repaint repeats every frame until the next TopPanelDataInit.
 		if (m_oldEnergy != PlayerData.Instance.EnergyNum)
 		{
-			int _tempNumMid = 0;
+			int _slot = 0;
 			foreach(GameObject blood in m_TopBloods) {
-				if (_tempNumMid < PlayerData.Instance.EnergyNum) {
+				if (_slot < PlayerData.Instance.EnergyNum) {
 					
 					blood.GetComponent<UITexture>().mainTexture = m_goodsList.m_energy[0];
 					blood.GetComponent<UITexture>().color = new Color(1.0f, 1.0f, 1.0f); 
 					
 					blood.SetActive(true);
-				} else if (_tempNumMid < PlayerData.Instance.EnergyMaxNum) {
+				} else if (_slot < PlayerData.Instance.EnergyMaxNum) {
 					
 					blood.GetComponent<UITexture>().mainTexture = m_goodsList.m_energy[0];
 					blood.GetComponent<UITexture>().color = new Color(0.27f, 0.486f, 0.31f); 
@@ -386,7 +386,7 @@ public class UISwitchInputControl : MonoBehaviour {
 					blood.GetComponent<UITexture>().color = new Color(1.0f, 1.0f, 1.0f);
 					blood.SetActive(true);
 				}
-				_tempNumMid ++;
+				_slot ++;
 			}
 		}
 		
