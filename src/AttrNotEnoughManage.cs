@@ -16,13 +16,13 @@ public class AttrNotEnoughManage : MonoBehaviour {
 	public void showMessage(int _type)
 	{
 		UISwitchInputControl.getInstance.isShow();
-		int t_n = 0;
+		int t_shortNum = 0;
 		m_type = _type;
 		for(int i = 0;i < m_enter[_type].m_items.Length;i++)
 		{
 			if(!m_enter[_type].m_items[i].GetComponent<AttrItem>().m_fullState)
 			{
-				t_n++;
+				t_shortNum++;
 			}
 		}
 		for(int i =0;i < m_itemsObj.Length;i++)
@@ -30,13 +30,13 @@ public class AttrNotEnoughManage : MonoBehaviour {
 			m_itemsObj[i].SetActive(false);
 		}
 
-		if(t_n > 2)
+		if(t_shortNum > 2)
 		{
 			bg[2].SetActive(true);
 			bg[1].SetActive(false);
 			bg[0].SetActive(false);
 		}
-		else if(t_n == 2)
+		else if(t_shortNum == 2)
 		{
 			bg[0].SetActive(false);
 			bg[1].SetActive(true);
@@ -55,9 +55,9 @@ public class AttrNotEnoughManage : MonoBehaviour {
 			m_goodList = GoodsList.getInstance;
 		}
 
-		int t_n1 = 0;
-		m_itemsObj[t_n - 1].SetActive(true);
-		AttrNotEnoughItems t_itemsList = m_itemsObj[t_n - 1].GetComponent<AttrNotEnoughItems>();
+		int t_row = 0;
+		m_itemsObj[t_shortNum - 1].SetActive(true);
+		AttrNotEnoughItems t_itemsList = m_itemsObj[t_shortNum - 1].GetComponent<AttrNotEnoughItems>();
 		for(int i = 0;i < m_enter[_type].m_items.Length;i++)
 		{
 			AttrItem t_tishi = m_enter[_type].m_items[i].GetComponent<AttrItem>();
@@ -65,20 +65,20 @@ public class AttrNotEnoughManage : MonoBehaviour {
 			{
 				if(i == 0)
 				{
-					t_itemsList.m_items[t_n1].setInfo(m_goodList.m_gunType[t_tishi.m_shouldGunType],m_goodList.m_gunInfo[t_tishi.m_shouldGunType]);
+					t_itemsList.m_items[t_row].setInfo(m_goodList.m_gunType[t_tishi.m_shouldGunType],m_goodList.m_gunInfo[t_tishi.m_shouldGunType]);
 				}
 				else
 				{
 					if(m_type == 3)
 					{
-						t_itemsList.m_items[t_n1].setInfo(m_goodList.m_attrList[t_tishi.m_id -1],string.Format(m_goodList.m_attrBossInfoList[t_tishi.m_id-1],t_tishi.m_shouldValue));
+						t_itemsList.m_items[t_row].setInfo(m_goodList.m_attrList[t_tishi.m_id -1],string.Format(m_goodList.m_attrBossInfoList[t_tishi.m_id-1],t_tishi.m_shouldValue));
 					}
 					else
 					{
-						t_itemsList.m_items[t_n1].setInfo(m_goodList.m_attrList[t_tishi.m_id -1],string.Format(m_goodList.m_attrInfoList[t_tishi.m_id-1],t_tishi.m_shouldValue));
+						t_itemsList.m_items[t_row].setInfo(m_goodList.m_attrList[t_tishi.m_id -1],string.Format(m_goodList.m_attrInfoList[t_tishi.m_id-1],t_tishi.m_shouldValue));
 					}
 				}
-				t_n1++;
+				t_row++;
 			}
 		}
 	}
