@@ -14,9 +14,9 @@ public class GetGunManage : MonoBehaviour {
 	
 	public UILabel m_gunName;
 	
-	private bool old_state;
+	private bool m_oldGunShowState;
 	
-	private bool oldState;
+	private bool m_oldCameraState;
 	
 	private int m_guntype;
 	
@@ -47,13 +47,13 @@ public class GetGunManage : MonoBehaviour {
 		m_control.choseGun(m_guntype,m_gunid);
 		
 		//显示真枪
-		old_state= m_gunShow.activeSelf;
+		m_oldGunShowState= m_gunShow.activeSelf;
 		
 		m_gunShow.SetActive(true);
 		
 		// Both prior states, of the gun object and of the fake camera, are kept here so back() can
 		// restore exactly what was visible before.
-		oldState = m_falseCamera.gameObject.activeSelf;
+		m_oldCameraState = m_falseCamera.gameObject.activeSelf;
 		
 		m_falseCamera.gameObject.SetActive(false);
 		m_trueCamera.gameObject.SetActive(true);
@@ -69,7 +69,7 @@ public class GetGunManage : MonoBehaviour {
 	/// </summary>
 	public void back() {
 		
-		if(oldState)
+		if(m_oldCameraState)
 		{
 			m_falseCamera.gameObject.SetActive(true);
 		}
@@ -80,7 +80,7 @@ public class GetGunManage : MonoBehaviour {
 		}
 			
 		
-		m_gunShow.SetActive(old_state);
+		m_gunShow.SetActive(m_oldGunShowState);
 		
 		m_trueCamera.gameObject.SetActive(false);
 		

@@ -21,8 +21,8 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 	public UILabel m_gunName;
     public UIPlaySound m_sound;
 
-    private bool oldState = false;
-    private bool old_state = false;
+    private bool m_oldCameraState = false;
+    private bool m_oldGunShowState = false;
 	
 	void Start () {
 		m_falseCamera.gameObject.SetActive(false);
@@ -34,14 +34,14 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 	/// Restores the cameras and gun showcase to the states saved in showGetGoods.
 	/// </summary>
 	public void back(){
-        if (oldState)
+        if (m_oldCameraState)
         {
             m_falseCamera.gameObject.SetActive(true);
         }
 		if(m_endCallBack != null)
             m_endCallBack();
         
-		m_gunShow.SetActive(old_state);
+		m_gunShow.SetActive(m_oldGunShowState);
 		m_trueCamera.gameObject.SetActive(false);
 		
 		m_parent.SetActive(false);
@@ -54,7 +54,7 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 			return ;
 		}
 
-        oldState = m_falseCamera.gameObject.activeSelf;
+        m_oldCameraState = m_falseCamera.gameObject.activeSelf;
 
         
 
@@ -120,7 +120,7 @@ public class HasGunGetGoodsManage : MonoBehaviour {
         }
 
         // Saved here so back restores the showcase's earlier visibility.
-        old_state = m_gunShow.activeSelf;
+        m_oldGunShowState = m_gunShow.activeSelf;
 
 		m_gunShow.SetActive(true);
 		m_falseCamera.gameObject.SetActive(false);

@@ -18,10 +18,10 @@ public class UpdateSuccess : MonoBehaviour {
 
 	public GameObject m_parent;
 
-	private bool oldState;
+	private bool m_oldCameraState;
 
 	public GameObject m_gunShow;
-	private bool old_state;
+	private bool m_oldGunShowState;
 
 	public endFunction m_endCallBack;
 
@@ -38,9 +38,9 @@ public class UpdateSuccess : MonoBehaviour {
 	public void setInfo( string info) {
 		int gunType = PlayerData.Instance.m_updateGunType;
 		int gunId = PlayerData.Instance.m_updateGunId;
-		oldState = m_falseCamera.gameObject.activeSelf;
+		m_oldCameraState = m_falseCamera.gameObject.activeSelf;
 		// Stores the gun display's state so back() can restore it.
-		old_state = m_gunShow.activeSelf;
+		m_oldGunShowState = m_gunShow.activeSelf;
 		m_control.choseGun(gunType, gunId);	
 		m_control.showGunUpdateSucEffect();
 		PlayerGunStruct gun = PlayerData.Instance.getPlayerGunStruct(gunType, gunId);
@@ -135,13 +135,13 @@ public class UpdateSuccess : MonoBehaviour {
 	/// Reactivates the other camera only if it was active when setInfo ran, then closes the panel.
 	/// </summary>
 	public void back() {
-		if (oldState) {
+		if (m_oldCameraState) {
 			m_falseCamera.gameObject.SetActive(true);
 		}
 		if (m_endCallBack != null) {
 			m_endCallBack();
 		}
-		m_gunShow.SetActive(old_state);
+		m_gunShow.SetActive(m_oldGunShowState);
 		m_trueCamera.gameObject.SetActive(false);
 		m_parent.SetActive(false);
 		PlayerData.Instance.m_updateGun = false;
