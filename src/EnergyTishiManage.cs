@@ -81,19 +81,19 @@ public class EnergyTishiManage : MonoBehaviour {
 	public void buyEnergy(){
 		// A positive result means bought; -1 bad data, -2 energy full, -3 not enough money. The
 		// panel closes whatever the outcome.
-		int num = PlayerData.Instance.buyEnergy(m_castCoin);
-        if (num >= 1)
+		int result = PlayerData.Instance.buyEnergy(m_castCoin);
+        if (result >= 1)
         {
             if (PlayerPrefs.GetInt("audioMusic") == 0)
             {
                 AudioSource.PlayClipAtPoint(m_getEnergySound, transform.position);
             }
         }
-        else if (num == -1)
+        else if (result == -1)
             showMessage(1, StringManage.str_alert_errData);
-        else if (num == -2)
+        else if (result == -2)
             showMessage(1, StringManage.str_alert_fullEnergy);
-        else if (num == -3)
+        else if (result == -3)
         {
             // During play, pause or aim the message uses style 1, elsewhere style 2.
             if (PlayerData.Instance.m_playerInScene == GameScene.GameShootScene || PlayerData.Instance.m_playerInScene == GameScene.GamePauseScene || PlayerData.Instance.m_playerInScene == GameScene.GameAimScene)
@@ -105,8 +105,8 @@ public class EnergyTishiManage : MonoBehaviour {
 	}
 	
 	public void useEnergyMedic(){
-		int num = PlayerData.Instance.useEnergyMedic();
-		if(num >= 1){
+		int result = PlayerData.Instance.useEnergyMedic();
+		if(result >= 1){
 			if(PlayerPrefs.GetInt("audioMusic") == 0){
                 AudioSource.PlayClipAtPoint(m_getEnergySound, transform.position);
 			}
@@ -115,13 +115,13 @@ public class EnergyTishiManage : MonoBehaviour {
 			if(PlayerData.Instance.EnergyNum >= PlayerData.Instance.EnergyMaxNum){
 				waitEnergy();
 			}
-		}else if(num == -1){
+		}else if(result == -1){
 			showMessage(1, StringManage.str_alert_medicNotEnough);
 			waitEnergy();
-		}else if(num == -2){
+		}else if(result == -2){
 			showMessage(1, StringManage.str_alert_fullEnergy);
 			waitEnergy();
-		}else if(num == -3){
+		}else if(result == -3){
 			showMessage(1, StringManage.str_alert_errData);
 			waitEnergy();
 		}
