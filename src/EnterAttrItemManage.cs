@@ -33,7 +33,7 @@ public class EnterAttrItemManage : MonoBehaviour
 		m_level = level;
 
 
-		SmallMapStruct temp = null;
+		SmallMapStruct map = null;
 
 		bool ifShow = false;
 
@@ -45,20 +45,20 @@ public class EnterAttrItemManage : MonoBehaviour
 		switch(mapType)
 		{
 		case MapType.DailyMap:
-			temp = null;
+			map = null;
 			break;
 		case MapType.KillMap:
 			// Kill missions are indexed by level alone; the other map types also by bigMap.
-			temp = TSingleton<MapManage>.Instance.m_killJob[m_level];
+			map = TSingleton<MapManage>.Instance.m_killJob[m_level];
 			break;
 		case MapType.MainMap:
-			temp = TSingleton<MapManage>.Instance.m_map[bigMap].m_mainJob[level];
+			map = TSingleton<MapManage>.Instance.m_map[bigMap].m_mainJob[level];
 			break;
 		case MapType.MoneyMap:
-			temp = TSingleton<MapManage>.Instance.m_map[bigMap].m_moneyJob[level];
+			map = TSingleton<MapManage>.Instance.m_map[bigMap].m_moneyJob[level];
 			break;
 		case MapType.SnipMap:
-			temp = TSingleton<MapManage>.Instance.m_map[bigMap].m_snipJob[level];
+			map = TSingleton<MapManage>.Instance.m_map[bigMap].m_snipJob[level];
 			break;
 		}
 
@@ -67,13 +67,13 @@ public class EnterAttrItemManage : MonoBehaviour
 		for (int i = 0; i < m_items.Length; i++) {
 			m_items[i].SetActive(false);
 			m_items[i].GetComponent<AttrItem> ().m_fullState = true;
-			if (temp != null)
-				m_items[i].GetComponent<AttrItem> ().m_shouldGunType = temp.getGunType () - 1;
+			if (map != null)
+				m_items[i].GetComponent<AttrItem> ().m_shouldGunType = map.getGunType () - 1;
 		}
 
 		// Daily maps have no requirements, so the row stays empty and false is returned without
 		// notifying the job item.
-		if (temp == null) {
+		if (map == null) {
 			return ifShow;
 		}
 
@@ -84,13 +84,13 @@ public class EnterAttrItemManage : MonoBehaviour
 
 		// When both weapons match the type, the other one is taken unless the attribute check
 		// below decides again.
-		if (gunMain != null && gunMain.GunType == temp.getGunType ()) {
+		if (gunMain != null && gunMain.GunType == map.getGunType ()) {
 			gun_num ++;
 			gun_judId = 1;
 			gunShould = gunMain;
 		}
 
-		if (gunOhter != null && gunOhter.GunType == temp.getGunType ()) {
+		if (gunOhter != null && gunOhter.GunType == map.getGunType ()) {
 			gun_num ++;
 			gun_judId = 2;
 			gunShould = gunOhter;
@@ -99,13 +99,13 @@ public class EnterAttrItemManage : MonoBehaviour
 		if (gun_num == 0) {
 						m_items [count].SetActive (true);
 						// Snipe maps use state icon 2 for unmet requirements, other maps icon 1.
-						m_items [count].GetComponent<AttrItem> ().setInfo (m_goodList.m_gunType [temp.getGunType () - 1], m_mapType == MapType.SnipMap ? m_goodList.m_state [2] : m_goodList.m_state [1]);
+						m_items [count].GetComponent<AttrItem> ().setInfo (m_goodList.m_gunType [map.getGunType () - 1], m_mapType == MapType.SnipMap ? m_goodList.m_state [2] : m_goodList.m_state [1]);
 						m_items [count].GetComponent<AttrItem> ().m_id = 0;
 						m_items [count].GetComponent<AttrItem> ().m_fullState = false;
 						ifShow = true;
 				} else {
 						m_items [count].SetActive (true);
-						m_items [count].GetComponent<AttrItem> ().setInfo (m_goodList.m_gunType [temp.getGunType () - 1], m_goodList.m_state [0]);
+						m_items [count].GetComponent<AttrItem> ().setInfo (m_goodList.m_gunType [map.getGunType () - 1], m_goodList.m_state [0]);
 						m_items [count].GetComponent<AttrItem> ().m_id = 0;
 			
 				}
@@ -121,57 +121,57 @@ public class EnterAttrItemManage : MonoBehaviour
 			// is judged, ties going to main.
 			int mainFullNum = 0;
 			int otheFullNum = 0;
-			if(temp.getDam()>0)
+			if(map.getDam()>0)
 			{
-				if(gunMain.Damage < temp.getDam())
+				if(gunMain.Damage < map.getDam())
 				{
 					mainFullNum ++;
 				}
-				if(gunOhter.Damage < temp.getDam())
+				if(gunOhter.Damage < map.getDam())
 				{
 					otheFullNum ++;
 				}
 			}
-			if(temp.getAcc()>0)
+			if(map.getAcc()>0)
 			{
-				if(gunMain.Accuracy < temp.getAcc())
+				if(gunMain.Accuracy < map.getAcc())
 				{
 					mainFullNum ++;
 				}
-				if(gunOhter.Accuracy < temp.getAcc())
+				if(gunOhter.Accuracy < map.getAcc())
 				{
 					otheFullNum ++;
 				}
 			}
-			if(temp.getZoom()>0)
+			if(map.getZoom()>0)
 			{
-				if(gunMain.Zoom < temp.getZoom())
+				if(gunMain.Zoom < map.getZoom())
 				{
 					mainFullNum ++;
 				}
-				if(gunOhter.Zoom < temp.getZoom())
+				if(gunOhter.Zoom < map.getZoom())
 				{
 					otheFullNum ++;
 				}
 			}
-			if(temp.getClip()>0)
+			if(map.getClip()>0)
 			{
-				if(gunMain.Clip < temp.getClip())
+				if(gunMain.Clip < map.getClip())
 				{
 					mainFullNum ++;
 				}
-				if(gunOhter.Clip < temp.getClip())
+				if(gunOhter.Clip < map.getClip())
 				{
 					otheFullNum ++;
 				}
 			}
-			if(temp.getTherm()>0)
+			if(map.getTherm()>0)
 			{
-				if(gunMain.Thermal < temp.getTherm())
+				if(gunMain.Thermal < map.getTherm())
 				{
 					mainFullNum ++;
 				}
-				if(gunOhter.Thermal < temp.getTherm())
+				if(gunOhter.Thermal < map.getTherm())
 				{
 					otheFullNum ++;
 				}
@@ -189,7 +189,7 @@ public class EnterAttrItemManage : MonoBehaviour
 		// Only the first unmet attribute opens its tip by itself on each rebuild.
 		_isFirstShow = true;
 
-		bool re = setItem (temp,gunShould, count,gun_judId);
+		bool re = setItem (map,gunShould, count,gun_judId);
 
 		ifShow = ifShow || re;
 
