@@ -189,9 +189,9 @@ public class EnterAttrItemManage : MonoBehaviour
 		// Only the first unmet attribute opens its tip by itself on each rebuild.
 		_isFirstShow = true;
 
-		bool re = setItem (map,gunShould, count,gun_judId);
+		bool attrShort = setItem (map,gunShould, count,gun_judId);
 
-		ifShow = ifShow || re;
+		ifShow = ifShow || attrShort;
 
 		JobItemInterface ifEnough = null;
 

@@ -299,8 +299,8 @@ public class EnterAttrUpdateManage : MonoBehaviour
         }
         // Reset so that only the first short row found by setItem runs doClicked.
         _isFirstShow = true;
-        bool tmp = setItem(map, judGun, count, gun_judId);
-        returnJud = returnJud || tmp;
+        bool attrShort = setItem(map, judGun, count, gun_judId);
+        returnJud = returnJud || attrShort;
 
         return returnJud;
     }
