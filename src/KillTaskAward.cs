@@ -37,26 +37,26 @@ public class KillTaskAward : MonoBehaviour {
 		
 		killInfo = TSingleton<KillTaskAwardManage>.Instance.m_killAward[m_id];
 		
-		UILabel num = null;
+		UILabel limitLabel = null;
 		
 		// leftType 1 uses the first left variant and any other value uses the second. The limit
 		// goes into whichever label is active.
 		if(killInfo.m_leftType == 1)
 		{
 			m_left[0].SetActive(true);
-			num = m_left[0].GetComponentInChildren<UILabel>();
+			limitLabel = m_left[0].GetComponentInChildren<UILabel>();
 			m_left[1].SetActive(false);
 		}
 		else
 		{
 			m_left[0].SetActive(false);
 			m_left[1].SetActive(true);
-			num = m_left[1].GetComponentInChildren<UILabel>();
+			limitLabel = m_left[1].GetComponentInChildren<UILabel>();
 		}
 		
-		if(num != null)
+		if(limitLabel != null)
 		{
-			num.text = killInfo.getLimitNum()+"";
+			limitLabel.text = killInfo.getLimitNum()+"";
 		}
 		
 		// All four award layouts are hidden first. m_awards[n-1] has n slots, so the goods count
