@@ -16,7 +16,7 @@ public class KillTaskAwardGrid : MonoBehaviour {
 	
 	private bool m_hasShow = false;
 	
-	private KillTaskAward _tmpAward;
+	private KillTaskAward _firstAward;
 
 	public void showInfo()
 	{
@@ -47,18 +47,18 @@ public class KillTaskAwardGrid : MonoBehaviour {
 		// Builds the display order: claimable tiers (state 1) first in ascending order, then all
 		// others in ascending order. For example, states [0,1,0,1] give the order [1,3,0,2].
 		m_itemNum = new int[t_count];
-		int m_count = 0;//使用数量
+		int claimableCount = 0;//使用数量
 		for(int i=0;i<m_itemNum.Length;i++)
 		{
 			int state = PlayerData.Instance.getKillAwardStateById(i);
 			if(state ==1)
 			{
-				for(int j=i;j>m_count;j--)
+				for(int j=i;j>claimableCount;j--)
 				{
 					m_itemNum[j]=m_itemNum[j-1];
 				}
-				m_itemNum[m_count]=i;
-				m_count+=1;
+				m_itemNum[claimableCount]=i;
+				claimableCount+=1;
 			}else{
 				m_itemNum[i]=i;
 			}
@@ -72,7 +72,7 @@ public class KillTaskAwardGrid : MonoBehaviour {
 			award.transform.localPosition = new Vector3(0,-i*10,0);
 			
 			if(i == 0){
-				_tmpAward = award;
+				_firstAward = award;
 			}
 			
 		}
@@ -89,8 +89,8 @@ public class KillTaskAwardGrid : MonoBehaviour {
 		if(m_hasShow){
 			m_hasShow = false;
 			
-			m_grid.cellWidth = 	_tmpAward.m_bg.localSize.x;
-			m_grid.cellHeight = _tmpAward.m_bg.localSize.y +5f;
+			m_grid.cellWidth = 	_firstAward.m_bg.localSize.x;
+			m_grid.cellHeight = _firstAward.m_bg.localSize.y +5f;
 			m_grid.repositionNow = true;
 		}
 	}
