@@ -43,10 +43,10 @@ public class KillTaskManage : MonoBehaviour
             m_centerOnChild.CenterOn(m_gameObjs[PlayerData.Instance.MapZhongjiChallenge - 1].transform);
         }
 
-        GameObject t = m_centerOnChild.centeredObject;
-        if (t != null && t != m_obj)
+        GameObject centered = m_centerOnChild.centeredObject;
+        if (centered != null && centered != m_obj)
         {
-            m_obj = t;
+            m_obj = centered;
             // Item names are expected to be five characters followed by a number, e.g. "xxxxx7"
             // gives index 7. Other names make int.Parse throw.
             int index = int.Parse((m_obj.name.Remove(0, 5)));
