@@ -16,8 +16,7 @@ public class MoneyJobItem : MonoBehaviour,JobItemInterface {
     public void setInfo(int mapRegion, int level)
     {
         int regionIndex = PlayerData.Instance.MapRegion - 1;
-        int l = level;
-        SmallMapStruct map = TSingleton<MapManage>.Instance.m_map[regionIndex].m_moneyJob[l];
+        SmallMapStruct map = TSingleton<MapManage>.Instance.m_map[regionIndex].m_moneyJob[level];
 
         m_castNum.text = "-" + TSingleton<MapManage>.Instance.m_map[regionIndex].getMoneyCast();
 
