@@ -104,7 +104,7 @@ public class RotateGun : MonoBehaviour
         {
             return 0.0f;
         }
-        float tempspeed = 0.0f;
+        float idleSpeed = 0.0f;
         if (!RoationOnly)
         {
             if (m_AxisPos_2 == -1)
@@ -126,9 +126,9 @@ public class RotateGun : MonoBehaviour
             {
                 tempSpeed = 0.0f;
             }
-            tempspeed = 0.5f;
+            idleSpeed = 0.5f;
         }
-        return tempSpeed + tempspeed;
+        return tempSpeed + idleSpeed;
     }
 
     /// <summary>
