@@ -88,22 +88,22 @@ public class BossJobItem : MonoBehaviour, JobItemInterface
     {
         // The boss image arrays are indexed from zero by MapBlackOps - 1. Only regions 1 to 4 set
         // an image.
-        int mapX = PlayerData.Instance.MapBlackOps;
-        int mapY = PlayerData.Instance.MapRegion;
+        int mission = PlayerData.Instance.MapBlackOps;
+        int region = PlayerData.Instance.MapRegion;
 
-        switch (mapY)
+        switch (region)
         {
             case 1:
-                m_head.mainTexture = GoodsList.getInstance.m_region1BossImage[mapX - 1];
+                m_head.mainTexture = GoodsList.getInstance.m_region1BossImage[mission - 1];
                 break;
             case 2:
-                m_head.mainTexture = GoodsList.getInstance.m_region2BossImage[mapX - 1];
+                m_head.mainTexture = GoodsList.getInstance.m_region2BossImage[mission - 1];
                 break;
             case 3:
-                m_head.mainTexture = GoodsList.getInstance.m_region3BossImage[mapX - 1];
+                m_head.mainTexture = GoodsList.getInstance.m_region3BossImage[mission - 1];
                 break;
             case 4:
-                m_head.mainTexture = GoodsList.getInstance.m_region4BossImage[mapX - 1];
+                m_head.mainTexture = GoodsList.getInstance.m_region4BossImage[mission - 1];
                 break;
         }
     }
