@@ -59,32 +59,32 @@ public class TuiJianGuan : MonoBehaviour
         {
             float _angleY = m_centerGun.GetComponent<RotateGun>().getAnglesY();
             // Exactly 360° gives sector 8, which wraps to 0.
-            int _id = (int)(_angleY / 45f);
-            if (_id >= 8)
+            int _sector = (int)(_angleY / 45f);
+            if (_sector >= 8)
             {
-                _id = 0;
+                _sector = 0;
             }
 
-            // Example: at 92°, sector 2 with _c = 2, so alpha is 0.4. At 130°, _c = 40, so alpha
+            // Example: at 92°, sector 2 with _offset = 2, so alpha is 0.4. At 130°, _offset = 40, so alpha
             // is 1.
-            float _c = _angleY - (_id * 45f);
-            if (_c >= 0 && _c < 5)
+            float _offset = _angleY - (_sector * 45f);
+            if (_offset >= 0 && _offset < 5)
             {
-                alph = _c / 5f;
+                alph = _offset / 5f;
             }
-            else if (_c >= 5 && _c < 40)
+            else if (_offset >= 5 && _offset < 40)
             {
                 alph = 1f;
             }
             else
             {
-                alph = (45f - _c) / 5f;
+                alph = (45f - _offset) / 5f;
             }
             // The text and icon are rebuilt only on entering a new sector. The index picks both
             // the format and the attribute art.
-            if (_id != oldId)
+            if (_sector != oldId)
             {
-                oldId = _id;
+                oldId = _sector;
                 switch (oldId)
                 {
                     case 0:
@@ -189,10 +189,10 @@ public class TuiJianGuan : MonoBehaviour
 
     public void buyGun()
     {
-        int _tempGotgun = PlayerData.Instance.buyGunByCoin((enGunInfoType)PlayerData.Instance.getDailyGunType(), PlayerData.Instance.getDailyGunId());
+        int _buyResult = PlayerData.Instance.buyGunByCoin((enGunInfoType)PlayerData.Instance.getDailyGunType(), PlayerData.Instance.getDailyGunId());
         // On a successful buy the callback moves to the gun-get screen, so it runs after that
         // screen closes rather than now.
-        if (_tempGotgun == 1)
+        if (_buyResult == 1)
         {
             m_showCallBack = false;
             m_gunman.m_endCallBack = callback;
@@ -200,7 +200,7 @@ public class TuiJianGuan : MonoBehaviour
         }
         // Result codes: 1 bought, -1 and -3 error message, -2 re-init the UI and reselect the gun,
         // any other value not enough coin.
-        switch (_tempGotgun)
+        switch (_buyResult)
         {
             case -1:
                 m_control.ShowMessage(1, StringManage.str_alert_errData);
