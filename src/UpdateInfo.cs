@@ -91,18 +91,18 @@ public class UpdateInfo : MonoBehaviour {
 			long attrTime = m_gun.getAttrButeTime((EnumUpdateAttribute)m_attr);
 			// Seconds passed since the stored attribute time, taken from CDTime; for example
 			// CDTime 300 with 120 s passed leaves 180.
-			long m =  (curTime - attrTime);
-			int s = (int)m / 1000;
-			s = m_CDTime - s;
+			long passedMs =  (curTime - attrTime);
+			int seconds = (int)passedMs / 1000;
+			seconds = m_CDTime - seconds;
 			int cd = PlayerData.Instance.getCDCoin((enGunInfoType)m_gun.GunType,m_gun.GunId,(EnumUpdateAttribute)m_attr);
 			if (cd > 0) {
 				m_cdValue.text = string.Empty+cd;
 			} else {
 				m_cdValue.text = string.Empty;
 			}
-			if (s > 0) {
-				int hour = s/60;
-				int min = s-hour*60;
+			if (seconds > 0) {
+				int hour = seconds/60;
+				int min = seconds-hour*60;
 				m_leftTime.text = string.Format(m_leftFormat, hour,min);
 			} else {
 				// When the countdown ends, the panel shows the next upgrade's cost and time, or
