@@ -149,8 +149,7 @@ public class UpdateAnimation : MonoBehaviour
 	/// Every step is checked against m_nOverlap, so a newer setStatus call stops this sequence part
 	/// way through.
 	/// </summary>
-	IEnumerator TweenCallBack(int _nOverlap) {
-		int nOverlap = _nOverlap;
+	IEnumerator TweenCallBack(int nOverlap) {
 		if(nOverlap == m_nOverlap) {
 			yield return new WaitForSeconds(0.2f);
 		}
