@@ -178,8 +178,8 @@ public class UpdateAnimation : MonoBehaviour
 			m_Type.SetActive(false);
 			m_Type = null;
 
-			foreach(UITweener temp in Tweeners) {
-				UnityEngine.Object.Destroy(temp);
+			foreach(UITweener tweener in Tweeners) {
+				UnityEngine.Object.Destroy(tweener);
 			}
 			Tweeners.Clear();
 		}
@@ -190,8 +190,8 @@ public class UpdateAnimation : MonoBehaviour
 	/// </summary>
 	public void ClearAnima() {
 		if(m_Type != null) {
-			foreach(UITweener temptween in Tweeners) {
-				temptween.enabled = false;
+			foreach(UITweener tweener in Tweeners) {
+				tweener.enabled = false;
 			}
 			Tweeners.Clear();
 			m_Type.transform.localPosition = m_startTypePos;
