@@ -202,7 +202,7 @@ public class UpdateAttrManage : MonoBehaviour {
 
 		// Levels 0 to 4 have upgrade data; anything else is treated as fully upgraded and
 		// upgrading is disabled.
-		if (level < 0 || level >= 5) {//满级了
+		if (level < 0 || level >= GunDataManage.GunMaxLevel) {//满级了
 			m_updateControl.disabledUpdate();
 			init();
 			// At full level only the stats this part affects are highlighted, without bonus
@@ -238,7 +238,7 @@ public class UpdateAttrManage : MonoBehaviour {
 			}
 			// Level 5 with the timer still running means the last upgrade is pending, so its
 			// countdown is still shown.
-			if (level == 5 && gun.getAttrButeTime((EnumUpdateAttribute)attrId) > 0) {
+			if (level == GunDataManage.GunMaxLevel && gun.getAttrButeTime((EnumUpdateAttribute)attrId) > 0) {
 				GunAttributeManage attr = gunStruct.m_gunAttribute[attrId, level];
 				m_updateControl.showCDTime( attr.UpdateType,attrId, gun, attr.getCdTime(),0,0);
 			}
