@@ -48,8 +48,7 @@ public class UISceneTableEffect : MonoBehaviour
 			}
 			else
 			{
-				Vector3 temp=Vector3.Lerp(m_ScaleStartVec,m_ScaleVec,_ScaleNum);
-				m_selfTransform.localScale=temp;
+				m_selfTransform.localScale=Vector3.Lerp(m_ScaleStartVec,m_ScaleVec,_ScaleNum);
 			}
 		}
 
@@ -63,8 +62,7 @@ public class UISceneTableEffect : MonoBehaviour
 			}
 			else
 			{
-				Vector3 temp=Vector3.Lerp(m_ScaleVec,m_ScaleStartVec,_ScaleNum);
-				m_selfTransform.localScale=temp;
+				m_selfTransform.localScale=Vector3.Lerp(m_ScaleVec,m_ScaleStartVec,_ScaleNum);
 			}
 		}
 
