@@ -72,12 +72,12 @@ public class SevenDayUI : MonoBehaviour {
         {
             if (m_day[i] != null)
             {
-                int nTemp = clickDay - 1;
-                if (i > nTemp)
+                int dayIndex = clickDay - 1;
+                if (i > dayIndex)
                 {
                     m_day[i].toRight();
                 }
-                else if (i == nTemp)
+                else if (i == dayIndex)
                 {
                     m_day[i].showClick();
                 }
