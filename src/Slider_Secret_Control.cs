@@ -12,7 +12,7 @@ public class Slider_Secret_Control : MonoBehaviour
     {
         int sniplen = TSingleton<MapManage>.Instance.m_map[unit - 1].m_snipJob.Length;
 
-        Transform t;
+        Transform marker;
         int nullNum = 0;
         // A past chapter starts hiding from index sniplen, so the loop hides nothing. The current
         // chapter keeps the first MapBlackOps - 1 markers.
@@ -26,11 +26,11 @@ public class Slider_Secret_Control : MonoBehaviour
         }
         for (int i = nullNum; i < sniplen; i++)
         {
-            t = transform.FindChild("Secret_" + i);
+            marker = transform.FindChild("Secret_" + i);
             // Children named Secret_i may be missing. Missing ones are skipped.
-            if (t)
+            if (marker)
             {
-                t.gameObject.SetActive(false);
+                marker.gameObject.SetActive(false);
             }
         }
     }
