@@ -40,9 +40,9 @@ public class MainJobItem : MonoBehaviour, JobItemInterface
 
             m_castNum.text = "-" + TSingleton<MapManage>.Instance.m_map[regionIndex].getMainCast();
             // Progress fraction, e.g. 3 cleared of 10 scales the bar to 0.3 and shows "3/10".
-            float dis = (float)level / (float)TSingleton<MapManage>.Instance.m_map[regionIndex].m_mainJob.Length;
+            float progress = (float)level / (float)TSingleton<MapManage>.Instance.m_map[regionIndex].m_mainJob.Length;
 
-            m_jinduTiao.transform.localScale = new Vector3(dis, 1, 1);
+            m_jinduTiao.transform.localScale = new Vector3(progress, 1, 1);
             m_jindu.text = string.Format(m_form, level, TSingleton<MapManage>.Instance.m_map[regionIndex].m_mainJob.Length);
 
             m_des.text = "[2D9A30]任务:[-]" + map.getInfo();
