@@ -18,9 +18,9 @@ public class GroundAnima : MonoBehaviour
 	{
 		m_selfMeshArray=GetComponentsInChildren<MeshRenderer>(true);
 
-		foreach(MeshRenderer temp in m_selfMeshArray)
+		foreach(MeshRenderer mesh in m_selfMeshArray)
 		{
-			temp.enabled=false;
+			mesh.enabled=false;
 		}
 
 		m_LeiAudio=GetComponent<AudioSource>();
@@ -35,9 +35,9 @@ public class GroundAnima : MonoBehaviour
 
 		if(m_RoundNum==m_WaitTime_1)
 		{
-			foreach(MeshRenderer temp in m_selfMeshArray)
+			foreach(MeshRenderer mesh in m_selfMeshArray)
 			{
-				temp.enabled=true;
+				mesh.enabled=true;
 			}
 			// Thunder plays only with the first flash, at a random volume for variation.
 			m_LeiAudio.volume=Random.Range(0.5f,0.7f);
@@ -45,23 +45,23 @@ public class GroundAnima : MonoBehaviour
 		}
 		else if(m_RoundNum==m_VisitTime_1)
 		{
-			foreach(MeshRenderer temp in m_selfMeshArray)
+			foreach(MeshRenderer mesh in m_selfMeshArray)
 			{
-				temp.enabled=false;
+				mesh.enabled=false;
 			}
 		}
 		else if(m_RoundNum==m_WaitTime_2)
 		{
-			foreach(MeshRenderer temp in m_selfMeshArray)
+			foreach(MeshRenderer mesh in m_selfMeshArray)
 			{
-				temp.enabled=true;
+				mesh.enabled=true;
 			}
 		}
 		else if(m_RoundNum==m_VisitTime_2)
 		{
-			foreach(MeshRenderer temp in m_selfMeshArray)
+			foreach(MeshRenderer mesh in m_selfMeshArray)
 			{
-				temp.enabled=false;
+				mesh.enabled=false;
 			}
 			// Resetting only at the last threshold means a misordered or unreachable m_VisitTime_2
 			// lets the counter run on without looping.
