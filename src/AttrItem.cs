@@ -158,7 +158,7 @@ public class AttrItem : MonoBehaviour
 	/// Formats the required value per attribute, e.g. 12.34 gives " 12.3" for id 1 and " 12.3 %"
 	/// for id 2; id 0 gives a single space.
 	/// </summary>
-	string formatStr (float fStr)
+	string formatStr (float fValue)
 	{
 		string re = string.Empty;
 
@@ -172,19 +172,19 @@ public class AttrItem : MonoBehaviour
 		case 0:
 			break;
 		case 1:
-			re = string.Format (str1, fStr);
+			re = string.Format (str1, fValue);
 			break;
 		case 2:
-			re = string.Format (str2, fStr);
+			re = string.Format (str2, fValue);
 			break;
 		case 3:
-			re = string.Format (str3, fStr);
+			re = string.Format (str3, fValue);
 			break;
 		case 4:
-			re = string.Format (str4, fStr);
+			re = string.Format (str4, fValue);
 			break;
 		case 5:
-			re = string.Format (str5, fStr);
+			re = string.Format (str5, fValue);
 			break;
 		}
 

@@ -173,7 +173,7 @@ public class UpdateAttrItem : MonoBehaviour
     /// Formats the value by attribute. Damage is shown as "12.5", accuracy as "12.5 %", zoom as "x
     /// 3", clip as "30", and thermal as "5 sec". A leading space is always added.
     /// </summary>
-    private string formatStr(float fStr)
+    private string formatStr(float fValue)
     {
         string resultStr = string.Empty;
         string baseNumber = "{0:F1}";
@@ -188,19 +188,19 @@ public class UpdateAttrItem : MonoBehaviour
             case 0:
                 break;
             case 1:
-                resultStr = string.Format(baseNumber, fStr);
+                resultStr = string.Format(baseNumber, fValue);
                 break;
             case 2:
-                resultStr = string.Format(baseNumberPrecent, fStr);
+                resultStr = string.Format(baseNumberPrecent, fValue);
                 break;
             case 3:
-                resultStr = string.Format(baseTime, fStr);
+                resultStr = string.Format(baseTime, fValue);
                 break;
             case 4:
-                resultStr = string.Format(baseInt, fStr);
+                resultStr = string.Format(baseInt, fValue);
                 break;
             case 5:
-                resultStr = string.Format(baseSec, fStr);
+                resultStr = string.Format(baseSec, fValue);
                 break;
         }
 
