@@ -6,15 +6,15 @@ using UnityEngine;
 /// </summary>
 public class TestEnable : MonoBehaviour {
 	
-	private GameObject m_obj;
+	private GameObject m_sceneObj;
 	
 	public GameObject m_camera;
 
 	// Use this for initialization
 	void Start () {
 		
-		m_obj = GameObject.FindGameObjectWithTag("Scene");
-		m_obj.SetActive(false);
+		m_sceneObj = GameObject.FindGameObjectWithTag("Scene");
+		m_sceneObj.SetActive(false);
 		
 		m_camera.SetActive(false);
 	}
