@@ -79,38 +79,38 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 		
 		m_gunName.text = GunDataManage.Instance.getGun(data.getGunType()-1, data.getGunId()-1).m_gunName;
 		
-		int n = 0;
+		int slot = 0;
 		// Rewards fill the slots in a fixed order (money, coin, bomb, bullet, time, target) and
 		// stop after three; zero amounts are skipped.
-		if(data.getMoney() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getMoney(), GoodsList.getInstance.m_goodList[6]);
-			n++;
+		if(data.getMoney() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getMoney(), GoodsList.getInstance.m_goodList[6]);
+			slot++;
 		}
-		if(data.getCoin() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getCoin(), GoodsList.getInstance.m_goodList[5]);
-			n++;
+		if(data.getCoin() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getCoin(), GoodsList.getInstance.m_goodList[5]);
+			slot++;
 		}
-		if(data.getBomb() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getBomb(), GoodsList.getInstance.m_goodList[0]);
-			n++;
+		if(data.getBomb() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getBomb(), GoodsList.getInstance.m_goodList[0]);
+			slot++;
 		}
-		if(data.getBullt() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getBullt(), GoodsList.getInstance.m_goodList[1]);
-			n++;
+		if(data.getBullt() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getBullt(), GoodsList.getInstance.m_goodList[1]);
+			slot++;
 		}
-		if(data.getTime() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getTime(), GoodsList.getInstance.m_goodList[2]);
-			n++;
+		if(data.getTime() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getTime(), GoodsList.getInstance.m_goodList[2]);
+			slot++;
 		}
-		if(data.getTarget() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getTarget(), GoodsList.getInstance.m_goodList[3]);
-			n++;
+		if(data.getTarget() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getTarget(), GoodsList.getInstance.m_goodList[3]);
+			slot++;
 		}
 
 
