@@ -105,52 +105,52 @@ public class ChangeGunInfo : MonoBehaviour {
     /// </summary>
     public void changInfo(int gunType, int gunId)
     {
-        GunStruct tempStruct = TSingleton<GunDataManage>.Instance.getGun(gunType, gunId);
-        if (tempStruct != null)
+        GunStruct gunStruct = TSingleton<GunDataManage>.Instance.getGun(gunType, gunId);
+        if (gunStruct != null)
         {
             if (damage)
             {
-                damage.text = string.Format(m_formt_damage, tempStruct.getDamage());
+                damage.text = string.Format(m_formt_damage, gunStruct.getDamage());
             }
             if (accuracy)
             {
-                accuracy.text = string.Format(m_formt_acc, tempStruct.getAccuracy());
+                accuracy.text = string.Format(m_formt_acc, gunStruct.getAccuracy());
             }
             if (zoom)
             {
-                zoom.text = string.Format(m_formt_zoom, tempStruct.getZoom());
+                zoom.text = string.Format(m_formt_zoom, gunStruct.getZoom());
             }
             if (clip)
             {
-                clip.text = string.Format(m_formt_clip, tempStruct.getClip());
+                clip.text = string.Format(m_formt_clip, gunStruct.getClip());
             }
             if (thermal)
             {
-                thermal.text = string.Format(m_formt_ther, tempStruct.getThermal());
+                thermal.text = string.Format(m_formt_ther, gunStruct.getThermal());
             }
             if (maxaDamage)
             {
-                maxaDamage.text = string.Format(m_formt_damage, tempStruct.getMaxDamage());
+                maxaDamage.text = string.Format(m_formt_damage, gunStruct.getMaxDamage());
             }
             if (reload)
             {
-                reload.text = string.Format(m_formt_reload, tempStruct.getReload());
+                reload.text = string.Format(m_formt_reload, gunStruct.getReload());
             }
             if (fireRate)
             {
-                fireRate.text = string.Format(m_formt_fir, tempStruct.getFireRate());
+                fireRate.text = string.Format(m_formt_fir, gunStruct.getFireRate());
             }
             if (needMoney)
             {
-                needMoney.text = string.Format(m_formt_money, tempStruct.getNeedMoney());
+                needMoney.text = string.Format(m_formt_money, gunStruct.getNeedMoney());
             }
             if (needCoin)
             {
-                needCoin.text = string.Format(m_formt_coin, tempStruct.getNeedCoin());
+                needCoin.text = string.Format(m_formt_coin, gunStruct.getNeedCoin());
             }
             if (name)
             {
-                name.text = tempStruct.m_gunName;
+                name.text = gunStruct.m_gunName;
             }
         }
     }
