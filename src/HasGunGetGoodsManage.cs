@@ -21,8 +21,8 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 	public UILabel m_gunName;
     public UIPlaySound m_sound;
 
-    private bool oldState = false;
-    private bool old_state = false;
+    private bool m_oldCameraState = false;
+    private bool m_oldGunShowState = false;
 	
 	void Start () {
 		m_falseCamera.gameObject.SetActive(false);
@@ -34,14 +34,14 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 	/// Restores the cameras and gun showcase to the states saved in showGetGoods.
 	/// </summary>
 	public void back(){
-        if (oldState)
+        if (m_oldCameraState)
         {
             m_falseCamera.gameObject.SetActive(true);
         }
 		if(m_endCallBack != null)
             m_endCallBack();
         
-		m_gunShow.SetActive(old_state);
+		m_gunShow.SetActive(m_oldGunShowState);
 		m_trueCamera.gameObject.SetActive(false);
 		
 		m_parent.SetActive(false);
@@ -54,7 +54,7 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 			return ;
 		}
 
-        oldState = m_falseCamera.gameObject.activeSelf;
+        m_oldCameraState = m_falseCamera.gameObject.activeSelf;
 
         
 
@@ -79,38 +79,38 @@ public class HasGunGetGoodsManage : MonoBehaviour {
 		
 		m_gunName.text = GunDataManage.Instance.getGun(data.getGunType()-1, data.getGunId()-1).m_gunName;
 		
-		int n = 0;
+		int slot = 0;
 		// Rewards fill the slots in a fixed order (money, coin, bomb, bullet, time, target) and
 		// stop after three; zero amounts are skipped.
-		if(data.getMoney() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getMoney(), GoodsList.getInstance.m_goodList[6]);
-			n++;
+		if(data.getMoney() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getMoney(), GoodsList.getInstance.m_goodList[6]);
+			slot++;
 		}
-		if(data.getCoin() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getCoin(), GoodsList.getInstance.m_goodList[5]);
-			n++;
+		if(data.getCoin() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getCoin(), GoodsList.getInstance.m_goodList[5]);
+			slot++;
 		}
-		if(data.getBomb() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getBomb(), GoodsList.getInstance.m_goodList[0]);
-			n++;
+		if(data.getBomb() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getBomb(), GoodsList.getInstance.m_goodList[0]);
+			slot++;
 		}
-		if(data.getBullt() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getBullt(), GoodsList.getInstance.m_goodList[1]);
-			n++;
+		if(data.getBullt() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getBullt(), GoodsList.getInstance.m_goodList[1]);
+			slot++;
 		}
-		if(data.getTime() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getTime(), GoodsList.getInstance.m_goodList[2]);
-			n++;
+		if(data.getTime() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getTime(), GoodsList.getInstance.m_goodList[2]);
+			slot++;
 		}
-		if(data.getTarget() > 0 && n < 3){
-			m_goodsItems[n].gameObject.SetActive(true);
-			m_goodsItems[n].setGoods("X" + data.getTarget(), GoodsList.getInstance.m_goodList[3]);
-			n++;
+		if(data.getTarget() > 0 && slot < 3){
+			m_goodsItems[slot].gameObject.SetActive(true);
+			m_goodsItems[slot].setGoods("X" + data.getTarget(), GoodsList.getInstance.m_goodList[3]);
+			slot++;
 		}
 
 
@@ -120,7 +120,7 @@ public class HasGunGetGoodsManage : MonoBehaviour {
         }
 
         // Saved here so back restores the showcase's earlier visibility.
-        old_state = m_gunShow.activeSelf;
+        m_oldGunShowState = m_gunShow.activeSelf;
 
 		m_gunShow.SetActive(true);
 		m_falseCamera.gameObject.SetActive(false);
