@@ -1,6 +1,6 @@
 namespace Game.Tests;
 
-// Issue 9: the enemy kinds and the props of a level: the sniper, the heavy gunner, the engineer and
+// The enemy kinds and the props of a level: the sniper, the heavy gunner, the engineer and
 // his radio, the medic, the bomb carriers, oil drums and wooden boxes, the five props and their
 // counts; EnemyBomb's blast radius and the props refused at zero.
 public class EnemyTests

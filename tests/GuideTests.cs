@@ -1,6 +1,6 @@
 namespace Game.Tests;
 
-// Issue 10: the first-time tutorial: GuideManage's lessons in the menu and in a level (GuideMaskLayer's
+// The first-time tutorial: GuideManage's lessons in the menu and in a level (GuideMaskLayer's
 // dialogues and highlights, GuideGetGun), the free props lessons give, the hints and the props kept
 // hidden by progress; then the rules of the lesson and step flags in PlayerData.
 public class GuideTests

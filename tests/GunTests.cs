@@ -1,6 +1,6 @@
 namespace Game.Tests;
 
-// Issue 5: the guns. The showroom (ShowGunControl and the panels it drives) as the menu joins it to
+// The guns. The showroom (ShowGunControl and the panels it drives) as the menu joins it to
 // PlayerData: browsing, buying with silver or gold, equipping, upgrading parts, the timed upgrade
 // that finishes in the background, the mission requirement hints and the daily gun; then the
 // result codes of PlayerData's buy, upgrade and speed-up.

@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 
 namespace Game.Tests;
 
-// Issue 8: a level from its start to its rewards: the goal and the timer, aim and shoot from the HUD,
+// A level from its start to its rewards: the goal and the timer, aim and shoot from the HUD,
 // the kill that wins, the time-out and the escape that lose, the rewards saved, pause, restart, the
 // way to the shop, the kill missions' panel, the daily range; GameDataControl's rules; the damage a
 // shot does by the collider it hits.

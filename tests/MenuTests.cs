@@ -2,7 +2,7 @@ using System.Reflection;
 
 namespace Game.Tests;
 
-// Issue 4: the menu (SwitchUIScene, root UISwitchInputControl) as the host builds it: the top bar
+// The menu (SwitchUIScene, root UISwitchInputControl) as the host builds it: the top bar
 // and the pop-up queue, choosing a map and a mission and starting it, energy, settings and the exit
 // dialog (the daily tries' message is TaskTests'); then the rules beneath them in PlayerData.
 public class MenuTests

@@ -2,7 +2,7 @@ using System.Text;
 
 namespace Game.Tests;
 
-// Issue 3: the system data and the player's save, kept from one run to the next in the game's own
+// The system data and the player's save, kept from one run to the next in the game's own
 // DES+MD5 format, with FileManage's backups.
 public class SaveTests
 {

@@ -1,6 +1,6 @@
 namespace Game.Tests;
 
-// Issue 7: the shop and the packs bought for real money, through PlayerData.RMBBuyGoods and the
+// The shop and the packs bought for real money, through PlayerData.RMBBuyGoods and the
 // billing stand-in: the shop's gold and silver packs, the gift packs (offered on leaving the shop
 // and by the pop-up queue after a lost mission), the starter pack and the rifle unlock. The
 // stand-in answers unpaid as it ships; a test's own SetAnswerForTest(true) makes it answer paid.

@@ -1,6 +1,6 @@
 namespace Game.Tests;
 
-// Issue 2: the launch scene (GameStart), the intro CG for a new player, and the start button that
+// The launch scene (GameStart), the intro CG for a new player, and the start button that
 // hands on to the menu through LoadingScene.
 public class StartTests
 {

@@ -2,7 +2,7 @@ using System.Reflection;
 
 namespace Game.Tests;
 
-// Issue 6: tasks and rewards: the mission cards and the progress mapSuc makes, the kill challenges
+// Tasks and rewards: the mission cards and the progress mapSuc makes, the kill challenges
 // and their milestone awards, the secret missions, the daily trial tries, the new-task pop-up, the
 // seven-day reward and the achievement badge; then PlayerData's rules beneath them (award states,
 // the seven-day day change, progress through the chapters).
