@@ -134,12 +134,12 @@ namespace GameHost
 
 			// Back: swaps between the gun look (to the gun screen) and the back look.
 			GameObject back = SceneKit.Obj("m_backButton", m.TopPanel, typeof(UISprite), typeof(UIButton), typeof(BackButton));
-			BackButton bb = back.GetComponent<BackButton>();
-			bb.m_uitex = SceneKit.Child<UITexture>("m_uitex", back.transform);
-			bb.m_selfSprite = back.GetComponent<UISprite>();
-			bb.m_tex = SceneKit.Blank<Texture>("back", 2);
-			bb.m_Atlas = SceneKit.Blank<UIAtlas>("backAtlas", 2);
-			c.m_backButton = bb;
+			BackButton backButton = back.GetComponent<BackButton>();
+			backButton.m_uitex = SceneKit.Child<UITexture>("m_uitex", back.transform);
+			backButton.m_selfSprite = back.GetComponent<UISprite>();
+			backButton.m_tex = SceneKit.Blank<Texture>("back", 2);
+			backButton.m_Atlas = SceneKit.Blank<UIAtlas>("backAtlas", 2);
+			c.m_backButton = backButton;
 			m.BackButton = SceneKit.OnClick(back, c.UIS_BackItem);
 
 			Button("ShopItem", m.TopPanel);
