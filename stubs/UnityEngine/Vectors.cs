@@ -101,9 +101,9 @@ namespace UnityEngine
 		public static float Dot(Vector3 lhs, Vector3 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z; }
 		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
 		{
-			float num = Dot(onNormal, onNormal);
-			if (num < float.Epsilon) return zero;
-			return onNormal * Dot(vector, onNormal) / num;
+			float sqrLength = Dot(onNormal, onNormal);
+			if (sqrLength < float.Epsilon) return zero;
+			return onNormal * Dot(vector, onNormal) / sqrLength;
 		}
 		public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) { return vector - Project(vector, planeNormal); }
 		public static float Angle(Vector3 from, Vector3 to)
