@@ -9,8 +9,8 @@ public class GuideGetGun : MonoBehaviour
 
     public GameObject m_gunShow;
 
-    private bool m_oldGunShowActive;
-    private bool m_oldFalseCameraActive;
+    private bool m_oldGunShowState;
+    private bool m_oldCameraState;
 
     public delegate void endFunction();
     public endFunction m_endCallBack;
@@ -28,9 +28,9 @@ public class GuideGetGun : MonoBehaviour
     {
         gameObject.SetActive(true);
         m_control.choseGun(0,0);
-        m_oldGunShowActive = m_gunShow.activeSelf;
+        m_oldGunShowState = m_gunShow.activeSelf;
         m_gunShow.SetActive(true);
-        m_oldFalseCameraActive = m_falseCamera.gameObject.activeSelf;
+        m_oldCameraState = m_falseCamera.gameObject.activeSelf;
         m_falseCamera.gameObject.SetActive(false);
         m_trueCamera.gameObject.SetActive(true);
         // Depth 10 makes this camera render above lower-depth ones.
@@ -44,13 +44,13 @@ public class GuideGetGun : MonoBehaviour
     /// </summary>
     public void back()
     {
-        if (m_oldFalseCameraActive)
+        if (m_oldCameraState)
         {
             m_falseCamera.gameObject.SetActive(true);
         }
         if (m_endCallBack != null)
             m_endCallBack();
-        m_gunShow.SetActive(m_oldGunShowActive);
+        m_gunShow.SetActive(m_oldGunShowState);
         m_trueCamera.gameObject.SetActive(false);
         gameObject.SetActive(false);
     }
