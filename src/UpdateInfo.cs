@@ -52,9 +52,9 @@ public class UpdateInfo : MonoBehaviour {
 		if(time > 0)
 		{
 			// The value is split into two parts of 60, so 125 shows as 02:05.
-			int hour = time/60;
-			int min = time-hour*60;
-			ui_tishi.text = string.Format(m_format, hour,min);
+			int minutes = time/60;
+			int restSeconds = time-minutes*60;
+			ui_tishi.text = string.Format(m_format, minutes,restSeconds);
 			ui_tishi.enabled = true;
 		}
 		else
@@ -101,9 +101,9 @@ public class UpdateInfo : MonoBehaviour {
 				m_cdValue.text = string.Empty;
 			}
 			if (seconds > 0) {
-				int hour = seconds/60;
-				int min = seconds-hour*60;
-				m_leftTime.text = string.Format(m_leftFormat, hour,min);
+				int minutes = seconds/60;
+				int restSeconds = seconds-minutes*60;
+				m_leftTime.text = string.Format(m_leftFormat, minutes,restSeconds);
 			} else {
 				// When the countdown ends, the panel shows the next upgrade's cost and time, or
 				// hides itself when there is none.
